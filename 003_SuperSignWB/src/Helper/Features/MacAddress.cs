@@ -1,0 +1,75 @@
+using SELSALIO.Driver.IPlugIn;
+using System.Linq;
+using System.Text;
+using static SELSALIO.Driver.IPlugIn.CommonEventArgs;
+using System;
+using System.Globalization;
+using SuperSign_WB.Helper.Convert;
+using System.Runtime.CompilerServices;
+
+namespace SuperSign_WB.Helper.Features
+{
+    /// <summary>
+    /// Builds the read request for the network hardware address and decodes the hex reply into
+    /// text.
+    /// </summary>
+    public class MacAddress
+    {
+        static string get;
+        static string readValue;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void FeatureRequest(ref CommonEventArgs args)
+        {
+            if (args.CommandType == EventCommandType.GetValue)
+            {
+                args.CommandCode = MakeGetValueProtocolString(args);
+            }
+
+            if (args.CommandType == EventCommandType.GetResult)
+            {
+                args.Result = MakeResultString(args.CommandAck);
+            }
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string MakeGetValueProtocolString(CommonEventArgs args)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            sb.Append(get);
+            // Appending an int writes its decimal digits, so 0x00 adds "0", 0xEF adds "239" and
+            // 0x11 adds "17".
+            sb.Append(0x00);
+            // Set ID is parsed as decimal and written as two lowercase hex digits, so "10" becomes
+            // "0a"; a non-numeric ID throws.
+            sb.Append(string.Format("{0:x2}", (int.Parse(args.DeviceInfo.SetID))));
+            sb.Append(0xEF);
+            sb.Append(readValue);
+            sb.Append(0x11);
+
+            return sb.ToString();
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string MakeResultString(string asciiString)
+        {
+            StringBuilder sb = new StringBuilder();
+            // The payload starts two characters after the last colon; the length subtracts the
+            // position of the last carriage return plus three from the total length.
+            string DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.Length - (asciiString.LastIndexOf("\r") + 3));
+            // Each pair of hex digits becomes one character, so "4142" yields "AB"; an odd
+            // trailing digit is dropped.
+            for (int i = 0; i < DATA_1.Length / 2; i++)
+            {
+                string tmpHex = DATA_1.Substring(2 * i, 2);
+                int Hexdec = int.Parse(tmpHex, System.Globalization.NumberStyles.AllowHexSpecifier);
+
+                sb.Append((char)Hexdec);
+            }
+            return sb.ToString();
+        }
+    }
+}

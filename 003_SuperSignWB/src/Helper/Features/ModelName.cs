@@ -1,0 +1,81 @@
+using SELSALIO.Driver.IPlugIn;
+using System.Linq;
+using System.Text;
+using static SELSALIO.Driver.IPlugIn.CommonEventArgs;
+using System;
+using SuperSign_WB.Helper.Convert;
+using System.Runtime.CompilerServices;
+
+namespace SuperSign_WB.Helper.Features
+{
+    /// <summary>
+    /// Builds the model-name read request and decodes the hex reply into text.
+    /// </summary>
+    public class ModelName
+    {
+        static string get;
+        static string readValue;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void FeatureRequest(ref CommonEventArgs args)
+        {
+            if (args.CommandType == EventCommandType.GetValue)
+            {
+                args.CommandCode = MakeGetValueProtocolString(args);
+            }
+
+            if (args.CommandType == EventCommandType.GetResult)
+            {
+                args.Result = MakeResultString(args.CommandAck);
+            }
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string MakeGetValueProtocolString(CommonEventArgs args)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            sb.Append(get);
+            sb.Append(0x00);
+            // Set ID "10" is written as "0a"; a non-numeric ID throws.
+            sb.Append(string.Format("{0:x2}", (int.Parse(args.DeviceInfo.SetID))));
+            sb.Append(0xEF);
+            sb.Append(readValue);
+            sb.Append(0x11);
+
+            return sb.ToString();
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string MakeResultString(string asciiString)
+        {
+            StringBuilder sb = new StringBuilder();
+            string DATA_1 = string.Empty;
+            // A reply with no colon has no payload to slice, so it is not sliced.
+            if (asciiString.Contains(":"))
+            {
+
+                // Same slicing as the other readers: the payload starts two characters after the
+                // last colon.
+                DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.Length - (asciiString.LastIndexOf("\r") + 3));
+                for (int i = 0; i < DATA_1.Length / 2; i++)
+                {
+                    string tmpHex = DATA_1.Substring(2 * i, 2);
+                    int Hexdec = int.Parse(tmpHex, System.Globalization.NumberStyles.AllowHexSpecifier);
+
+                    sb.Append((char)Hexdec);
+                }
+            }
+            else
+            {
+                // This text is never returned; an empty string comes back for a reply with no
+                // colon.
+                DATA_1 = "Not supported";
+            }
+
+            return sb.ToString();
+        }
+    }
+}

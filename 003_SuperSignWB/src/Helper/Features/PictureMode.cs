@@ -1,0 +1,75 @@
+using SELSALIO.Driver.IPlugIn;
+using System.Text;
+
+namespace SuperSign_WB.Helper.Features
+{
+  public class PictureMode
+  {
+    private static string _requestCommand = "POWR 06 ";
+
+    /// <summary>
+    /// Request builds the outgoing command text; Response maps the screen's reply to OK or NG. Any
+    /// other command type leaves args unchanged.
+    /// </summary>
+    public static void FeatureRequest(ref CommonEventArgs args)
+    {
+      if (args.CommandType == EventCommandType.Request)
+        args.CommandCode = MakeRequestString(args);
+
+      if (args.CommandType == EventCommandType.Response)
+        args.Result = MakeResultString(args.CommandAck);
+    }
+
+    private static string MakeRequestString(CommonEventArgs args)
+    {
+      StringBuilder arString = new StringBuilder();
+      arString.Append(_requestCommand);
+      arString.Append("Id=");
+      // SetID must parse as an integer or this throws; it is padded to two digits, so "3" becomes
+      // "03".
+      arString.Append(string.Format("{0:00}", int.Parse(args.DeviceInfo.SetID)));
+      arString.Append(" Command=");
+      // An unrecognised mode name yields an empty Command value, not an error.
+      arString.Append(_picturemode(args.Command));
+      // The trailing space and newline terminate the command line.
+      arString.Append(" \n");
+      return arString.ToString();
+    }
+
+    private static string _picturemode(string asValue)
+    {
+      string powermode = string.Empty;
+      switch (asValue)
+      {
+        case "CVM":
+          powermode = string.Format("{0}", 16);
+          break;
+        case "standard":
+          powermode = string.Format("{0}", 8);
+          break;
+        case "Vivid":
+          powermode = string.Format("{0}", 10);
+          break;
+      }
+
+      return powermode;
+    }
+
+    public static string MakeResultString(string asciiString)
+    {
+      StringBuilder arResult = new StringBuilder();
+      string resultString = null;
+
+      // Any reply containing "OK" anywhere counts as success; everything else, including an empty
+      // reply, is NG. A null reply throws.
+      if (asciiString.Contains("OK"))
+      {
+        resultString = "OK";
+        return resultString;
+      }
+
+      resultString = "NG";
+      return resultString;
+    }
+  }
+}

@@ -1,0 +1,93 @@
+using SELSALIO.Driver.IPlugIn;
+using System.Linq;
+using System.Text;
+using static SELSALIO.Driver.IPlugIn.CommonEventArgs;
+using System;
+using SuperSign_WB.Helper.Convert;
+using System.Runtime.CompilerServices;
+
+namespace SuperSign_WB.Helper.Features
+{
+    /// <summary>
+    /// Sends one remote-control key to the screen and reports whether the reply counts as accepted.
+    /// </summary>
+    public class RemoconKey
+    {
+        static string set;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void FeatureRequest(ref CommonEventArgs args)
+        {
+            if (args.CommandType == EventCommandType.SetValue)
+            {
+                args.CommandCode = MakeSetValueProtocolString(args);
+            }
+
+            if (args.CommandType == EventCommandType.GetResult)
+            {
+                args.Result = MakeResultString(args.CommandAck);
+            }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string MakeSetValueProtocolString(CommonEventArgs body)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            sb.Append(set);
+            sb.Append(0x00);
+            sb.Append(string.Format("{0:x2}", (int.Parse(body.DeviceInfo.SetID))));
+            sb.Append(0xEF);
+            // An unrecognised command gives an empty key value, and the frame is still built and
+            // returned.
+            sb.Append(GetKeyValue(body.Command));
+            sb.Append(0x11);
+
+            return sb.ToString();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string GetKeyValue(string command)
+        {
+            string setValue = string.Empty;
+            switch (command)
+            {
+                case SELSALIO.Driver.SuperSign.Command.IRResponse.KEY_420:
+                    // The key is written as "0x" plus at least two hex digits, taken from the
+                    // command table entry matching the response name.
+                    setValue = string.Format("0x{0:x2}", SELSALIO.Driver.SuperSign.Command.IRCommand.KEY_420);
+                    break;
+                case SELSALIO.Driver.SuperSign.Command.IRResponse.KEY_YES:
+                    setValue = string.Format("0x{0:x2}", SELSALIO.Driver.SuperSign.Command.IRCommand.KEY_YES);
+                    break;
+                case SELSALIO.Driver.SuperSign.Command.IRResponse.KEY_PLAY:
+                    setValue = string.Format("0x{0:x2}", SELSALIO.Driver.SuperSign.Command.IRCommand.KEY_PLAY);
+                    break;
+                case SELSALIO.Driver.SuperSign.Command.IRResponse.KEY_SOURCE:
+                    setValue = string.Format("0x{0:x2}", SELSALIO.Driver.SuperSign.Command.IRCommand.KEY_SOURCE);
+                    break;
+            }
+            return setValue;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string MakeResultString(string asciiString)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            string DATA_1 = null;
+
+            // Any reply containing ":OK" or "NG" is reported as "OK"; only a reply with neither
+            // gives "FAIL".
+            if (asciiString.Contains(":OK") || asciiString.Contains("NG"))
+            {
+                DATA_1 = "OK";
+                return DATA_1;
+            }
+            else
+            {
+                DATA_1 = "FAIL";
+                return DATA_1;
+            }
+        }
+    }
+}

@@ -1,0 +1,126 @@
+using SELSALIO.Driver.IPlugIn;
+using System.Linq;
+using System.Text;
+using static SELSALIO.Driver.IPlugIn.CommonEventArgs;
+using System;
+using SuperSign_WB.Helper.Convert;
+using System.Runtime.CompilerServices;
+
+namespace SuperSign_WB.Helper.Features
+{
+    /// <summary>
+    /// Switches screen mute on or off, reads its state back, and maps the reply to on or off.
+    /// </summary>
+    public class ScreenMute
+    {
+        static string set;
+        static string get;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void FeatureRequest(ref CommonEventArgs args)
+        {
+            if (args.CommandType == EventCommandType.SetValue)
+            {
+                args.CommandCode = MakeSetValueProtocolString(args);
+            }
+
+            if (args.CommandType == EventCommandType.GetValue)
+            {
+                args.CommandCode = MakeGetValueProtocolString(args);
+            }
+
+            if (args.CommandType == EventCommandType.GetResult)
+            {
+                args.Result = MakeResultString(args.CommandAck);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string MakeSetValueProtocolString(CommonEventArgs body)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            sb.Append(set);
+            sb.Append(0x00);
+            sb.Append(string.Format("{0:x2}", (int.Parse(body.DeviceInfo.SetID))));
+            sb.Append(0xEF);
+            // An unmatched command contributes an empty value, but the frame is still built.
+            sb.Append(GetMuteValue(body.Command));
+            sb.Append(0x11);
+
+            return sb.ToString();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string MakeGetValueProtocolString(CommonEventArgs args)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            // The read request starts with the set prefix; the get value goes in the data position
+            // further on.
+            sb.Append(set);
+            sb.Append(0x00);
+            // IDs below 16 get an extra "48" before the hex ID, so ID 5 is sent as "4805".
+            if (int.Parse(args.DeviceInfo.SetID) < 16)
+                sb.Append(0x30);
+            sb.Append(string.Format("{0:x2}", (int.Parse(args.DeviceInfo.SetID))));
+            sb.Append(0xEF);
+            sb.Append(get);
+            sb.Append(0x11);
+
+            return sb.ToString();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string GetMuteValue(string command)
+        {
+            string setValue = string.Empty;
+            switch (command)
+            {
+                case SELSALIO.Driver.SuperSign.Command.DisplayControlResponse.Off:
+                    setValue = SELSALIO.Driver.SuperSign.Command.DisplayControlCommand.Off;
+                    break;
+                // The literal "0x11" command selects the BothVideo value.
+                case "0x11":
+                    setValue = SELSALIO.Driver.SuperSign.Command.DisplayControlCommand.BothVideo;
+                    break;
+
+            }
+            return setValue;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string MakeResultString(string asciiString)
+        {
+            StringBuilder sb = new StringBuilder();
+            string DATA_1 = null;
+
+            if (asciiString.Contains(":"))
+            {
+                // The payload is upper-cased before matching, so "0a" and "0A" are treated alike.
+                DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.Length - (asciiString.LastIndexOf("\r") + 3));
+                return ParseMuteState(DATA_1.ToUpper());
+            }
+            // A reply with no colon returns null.
+            return DATA_1;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string ParseMuteState(string value)
+        {
+            string OnOff = string.Empty;
+            // Only "00" and "01" are recognised; any other state gives an empty string.
+            switch (value)
+            {
+                case "00":
+                    OnOff = SELSALIO.Driver.SuperSign.Command.DisplayControlResponse.Off;
+                    break;
+                case "01":
+                    OnOff = SELSALIO.Driver.SuperSign.Command.DisplayControlResponse.On;
+                    break;
+
+            }
+            return OnOff;
+        }
+    }
+}

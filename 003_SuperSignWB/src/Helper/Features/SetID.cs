@@ -1,0 +1,71 @@
+using SELSALIO.Driver.IPlugIn;
+using System.Linq;
+using System.Text;
+using static SELSALIO.Driver.IPlugIn.CommonEventArgs;
+using System;
+using System.Globalization;
+using SuperSign_WB.Helper.Convert;
+using System.Runtime.CompilerServices;
+
+namespace SuperSign_WB.Helper.Features
+{
+    /// <summary>
+    /// Reads the set ID using the broadcast character in place of a specific ID, so no configured
+    /// ID is needed.
+    /// </summary>
+    public class SetID
+    {
+        static string get;
+        static string set;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void FeatureRequest(ref CommonEventArgs args)
+        {
+            if (args.CommandType == EventCommandType.GetValue)
+            {
+                args.CommandCode = MakeGetValueProtocolString(args);
+            }
+
+            if (args.CommandType == EventCommandType.GetResult)
+            {
+                args.Result = MakeResultString(args.CommandAck);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string MakeGetValueProtocolString(CommonEventArgs args)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            sb.Append(get);
+            sb.Append(0x00);
+            // The broadcast character replaces the hex set ID used by the other requests.
+            sb.Append(SELSALIO.Driver.SuperSign.Command.SetID.BroadCastChar);
+            sb.Append(0xEF);
+            // The set prefix is sent in the data position of this read request.
+            sb.Append(set);
+            sb.Append(0x11);
+
+            return sb.ToString();
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string MakeResultString(string asciiString)
+        {
+            StringBuilder sb = new StringBuilder();
+            // A reply without a colon is not guarded here: LastIndexOf returns -1, and the slice
+            // then starts at index 1.
+            string DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.Length - (asciiString.LastIndexOf("\r") + 3));
+            // Each pair of hex digits becomes one character.
+            for (int i = 0; i < DATA_1.Length / 2; i++)
+            {
+                string tmpHex = DATA_1.Substring(2 * i, 2);
+                int Hexdec = int.Parse(tmpHex, System.Globalization.NumberStyles.AllowHexSpecifier);
+
+                sb.Append((char)Hexdec);
+            }
+            return sb.ToString();
+        }
+    }
+}
