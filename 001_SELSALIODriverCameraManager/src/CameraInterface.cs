@@ -227,7 +227,7 @@ namespace SELSALIO.Driver.CameraManager
             CommonEventArgs args = eventInfo;
             args.Source = EventModule.MD_Camera_Manager;
             args.Destination = EventModule.MD_UI_Manager;
-            args.EventTarget = EventTarget.Client;
+            args.EventTarget = EventTarget.Target_Resonse;
 
             OnTranslateResponseEvent(args);
         }
