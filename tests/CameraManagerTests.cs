@@ -9,7 +9,7 @@ namespace SuperSignWB.Tests
         [Fact]
         public void ResponseReachesTheProgramAsAReplyTowardTheUserInterface()
         {
-            IPlugInWrapper wrapper = PlugInHost.Load("SELSALIO.Driver.CameraManager");
+            IPlugInWrapper wrapper = PlugInHost.Load(EventModule.MD_Camera_Manager);
             CommonEventArgs received = null;
             wrapper.OnPlugInEventOccurred += (sender, e) => received = e;
 

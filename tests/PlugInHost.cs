@@ -2,29 +2,43 @@ using System;
 using System.IO;
 using System.Reflection;
 using SELSALIO.Driver.IPlugIn;
+using SuperSign_WB.Helper;
 
 namespace SuperSignWB.Tests
 {
     /// <summary>
-    /// Loads a plug-in as DriverInterface.loadDriverDll does: the assembly file by path, the first
-    /// type that implements CommonInterface, wrapped in IPlugInWrapper and initialized.
+    /// Loads a plug-in as DriverInterface.loadDriverDll does: the assembly from the plug-in folder
+    /// by path, the first type that implements CommonInterface, wrapped in IPlugInWrapper and
+    /// initialized.
     /// </summary>
     internal static class PlugInHost
     {
-        public static IPlugInWrapper Load(string assemblyName)
+        public static readonly string Folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Functions.getPlugInPath());
+
+        public static IPlugInWrapper Load(string destination)
         {
-            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, assemblyName + ".dll");
-            Assembly assembly = Assembly.LoadFile(Path.GetFullPath(file));
-            foreach (Type type in assembly.GetTypes())
+            foreach (string file in Directory.GetFiles(Folder, Functions.getIPlugInText()))
             {
-                if (type.GetInterface("CommonInterface") != null)
+                Assembly assembly = Assembly.LoadFile(Path.GetFullPath(file));
+                foreach (Type type in assembly.GetTypes())
                 {
-                    var plugIn = new IPlugInWrapper((CommonInterface)Activator.CreateInstance(type));
-                    plugIn.Initialize(assembly);
-                    return plugIn;
+                    if (type.GetInterface(Functions.IPlugin) != null && type.FullName.Contains(destination))
+                    {
+                        var plugIn = new IPlugInWrapper((CommonInterface)Activator.CreateInstance(type));
+                        plugIn.Initialize(assembly);
+                        return plugIn;
+                    }
                 }
             }
-            throw new InvalidOperationException("no plug-in in " + file);
+            throw new InvalidOperationException("no plug-in for " + destination);
+        }
+
+        /// <summary>
+        /// Hands a request to the plug-in as SetEventToTarget does: its public Request method.
+        /// </summary>
+        public static void Request(IPlugInWrapper plugIn, CommonEventArgs request)
+        {
+            plugIn._plugIn.GetType().GetMethod(Functions.getReceiveEvent()).Invoke(plugIn._plugIn, new object[] { request });
         }
     }
 }

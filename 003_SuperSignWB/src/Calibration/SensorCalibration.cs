@@ -101,15 +101,15 @@ namespace SuperSign_WB.Calibration
         #region Remocon/Mode Functions
         /// <summary>
         /// Sends the remote EXIT key. It returns true only for a non-null reply that contains
-        /// StringTable.OK, and only then does it advance progress.
+        /// CommonControlCommand.RESULT_OK, and only then does it advance progress.
         /// </summary>
         public static bool RemoconExit()
         {
-            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_REMOTE_KEY, StringTable.KEY_EXIT, null);
+            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_REMOTE_KEY, DisplayControlCommand.REMOTE_EXIT, null);
             if (returnString != null)
             {
                 returnString.ToUpper();
-                if (returnString.Contains(StringTable.OK))
+                if (returnString.Contains(CommonControlCommand.RESULT_OK))
                 {
                     CommonObject.Instance.PanelCalibration.UpdateProgress();
                     CommonObject.Instance.PanelDuplication.UpdateProgress();
@@ -124,11 +124,11 @@ namespace SuperSign_WB.Calibration
 
         /// <summary>
         /// Switches the test pattern to the gamma main pattern. Success is judged by the reply
-        /// containing StringTable.K, not StringTable.OK.
+        /// containing StringTable.K, not CommonControlCommand.RESULT_OK.
         /// </summary>
         public static bool EnterMode()
         {
-            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_TEST_PATTERN, StringTable.KEY_GAMMA_MAIN, null);
+            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_TEST_PATTERN, StringTable.KEY_GAMMA_MAIN, null);
             if (returnString != null)
             {
                 returnString.ToUpper();
@@ -146,16 +146,16 @@ namespace SuperSign_WB.Calibration
         }
 
         /// <summary>
-        /// Turns the test pattern off. Success requires StringTable.OK in the reply. MeasureMonitor
+        /// Turns the test pattern off. Success requires CommonControlCommand.RESULT_OK in the reply. MeasureMonitor
         /// turns the pattern off itself and checks StringTable.K instead.
         /// </summary>
         public static bool ExitMode()
         {
-            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_TEST_PATTERN, StringTable.KEY_PATTERN_OFF, null);
+            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_TEST_PATTERN, StringTable.KEY_PATTERN_OFF, null);
             if (returnString != null)
             {
                 returnString.ToUpper();
-                if (returnString.Contains(StringTable.OK))
+                if (returnString.Contains(CommonControlCommand.RESULT_OK))
                 {
                     CommonObject.Instance.PanelCalibration.UpdateProgress();
                     CommonObject.Instance.PanelDuplication.UpdateProgress();
@@ -173,7 +173,7 @@ namespace SuperSign_WB.Calibration
         /// </summary>
         public static bool StudioModeOn()
         {
-            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_STUDIO_MODE, StringTable.KEY_MODE_ON, null);
+            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_STUDIO_MODE, CommonControlCommand.CONTROL_ON, null);
             if (returnString != null)
             {
                 returnString.ToUpper();
@@ -195,7 +195,7 @@ namespace SuperSign_WB.Calibration
         /// </summary>
         public static bool StudioModeOff()
         {
-            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_STUDIO_MODE, StringTable.KEY_MODE_OFF, null);
+            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_STUDIO_MODE, CommonControlCommand.CONTROL_OFF, null);
             if (returnString != null)
             {
                 returnString.ToUpper();
@@ -264,14 +264,14 @@ namespace SuperSign_WB.Calibration
 
         /// <summary>
         /// Reads red, then green, then blue gain. The result is all or nothing: any null or
-        /// non-integer reply sets all three outputs to StringTable.NG and returns false, even if
+        /// non-integer reply sets all three outputs to CommonControlCommand.RESULT_NG and returns false, even if
         /// earlier channels were read.
         /// </summary>
         public static bool ReadRGBGain(out string r_Gain, out string g_Gain, out string b_Gain)
         {
             bool retVal;
             int data = 0;
-            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.GET, FeatureList.FEATURE_RED_GAIN, null, null);
+            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_GetValue, FeatureList.FEATURE_RED_GAIN, null, null);
             if (returnString != null)
             {
                 // Parsing and reformatting normalises the reply, for example " 192" becomes "192".
@@ -283,7 +283,7 @@ namespace SuperSign_WB.Calibration
                 }
                 else
                 {
-                    r_Gain = g_Gain = b_Gain = StringTable.NG;
+                    r_Gain = g_Gain = b_Gain = CommonControlCommand.RESULT_NG;
                     return false;
                 }
                 CommonObject.Instance.PanelCalibration.UpdateProgress();
@@ -291,11 +291,11 @@ namespace SuperSign_WB.Calibration
             }
             else
             {
-                r_Gain = g_Gain = b_Gain = StringTable.NG;
+                r_Gain = g_Gain = b_Gain = CommonControlCommand.RESULT_NG;
                 return false;
             }
 
-            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.GET, FeatureList.FEATURE_GREEN_GAIN, null, null);
+            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_GetValue, FeatureList.FEATURE_GREEN_GAIN, null, null);
             if (returnString != null)
             {
                 retVal = int.TryParse(returnString, out data);
@@ -305,19 +305,19 @@ namespace SuperSign_WB.Calibration
                 }
                 else
                 {
-                    r_Gain = g_Gain = b_Gain = StringTable.NG;
+                    r_Gain = g_Gain = b_Gain = CommonControlCommand.RESULT_NG;
                     return false;
                 }
             }
             else
             {
-                r_Gain = g_Gain = b_Gain = StringTable.NG;
+                r_Gain = g_Gain = b_Gain = CommonControlCommand.RESULT_NG;
                 return false;
             }
             CommonObject.Instance.PanelCalibration.UpdateProgress();
             CommonObject.Instance.PanelDuplication.UpdateProgress();
 
-            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.GET, FeatureList.FEATURE_BLUE_GAIN, null, null);
+            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_GetValue, FeatureList.FEATURE_BLUE_GAIN, null, null);
             if (returnString != null)
             {
                 retVal = int.TryParse(returnString, out data);
@@ -327,13 +327,13 @@ namespace SuperSign_WB.Calibration
                 }
                 else
                 {
-                    r_Gain = g_Gain = b_Gain = StringTable.NG;
+                    r_Gain = g_Gain = b_Gain = CommonControlCommand.RESULT_NG;
                     return false;
                 }
             }
             else
             {
-                r_Gain = g_Gain = b_Gain = StringTable.NG;
+                r_Gain = g_Gain = b_Gain = CommonControlCommand.RESULT_NG;
                 return false;
             }
             CommonObject.Instance.PanelCalibration.UpdateProgress();
@@ -348,13 +348,13 @@ namespace SuperSign_WB.Calibration
         /// </summary>
         public static bool ResetRGBGain(int r, int g, int b)
         {
-            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_RED_GAIN, Convert.ToString(r), null);
+            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_RED_GAIN, Convert.ToString(r), null);
             if (returnString != null)
             {
                 returnString.ToUpper();
-                // Only a reply containing StringTable.NG or a null reply counts as failure. Any
+                // Only a reply containing CommonControlCommand.RESULT_NG or a null reply counts as failure. Any
                 // other text is accepted.
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                     return false;
                 CommonObject.Instance.PanelCalibration.UpdateProgress();
                 CommonObject.Instance.PanelDuplication.UpdateProgress();
@@ -362,11 +362,11 @@ namespace SuperSign_WB.Calibration
             else
                 return false;
 
-            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(g), null);
+            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(g), null);
             if (returnString != null)
             {
                 returnString.ToUpper();
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                     return false;
                 CommonObject.Instance.PanelCalibration.UpdateProgress();
                 CommonObject.Instance.PanelDuplication.UpdateProgress();
@@ -374,11 +374,11 @@ namespace SuperSign_WB.Calibration
             else
                 return false;
 
-            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(b), null);
+            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(b), null);
             if (returnString != null)
             {
                 returnString.ToUpper();
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                     return false;
                 CommonObject.Instance.PanelCalibration.UpdateProgress();
                 CommonObject.Instance.PanelDuplication.UpdateProgress();
@@ -395,11 +395,11 @@ namespace SuperSign_WB.Calibration
         /// </summary>
         public static bool ResetRGBOffset(int r, int g, int b)
         {
-            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_RED_OFFSET, Convert.ToString(r), null);
+            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_RED_OFFSET, Convert.ToString(r), null);
             if (returnString != null)
             {
                 returnString.ToUpper();
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                     return false;
                 CommonObject.Instance.PanelCalibration.UpdateProgress();
                 CommonObject.Instance.PanelDuplication.UpdateProgress();
@@ -407,11 +407,11 @@ namespace SuperSign_WB.Calibration
             else
                 return false;
 
-            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_GREEN_OFFSET, Convert.ToString(g), null);
+            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_GREEN_OFFSET, Convert.ToString(g), null);
             if (returnString != null)
             {
                 returnString.ToUpper();
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                     return false;
                 CommonObject.Instance.PanelCalibration.UpdateProgress();
                 CommonObject.Instance.PanelDuplication.UpdateProgress();
@@ -419,11 +419,11 @@ namespace SuperSign_WB.Calibration
             else
                 return false;
 
-            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BLUE_OFFSET, Convert.ToString(b), null);
+            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BLUE_OFFSET, Convert.ToString(b), null);
             if (returnString != null)
             {
                 returnString.ToUpper();
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                     return false;
                 CommonObject.Instance.PanelCalibration.UpdateProgress();
                 CommonObject.Instance.PanelDuplication.UpdateProgress();
@@ -436,16 +436,16 @@ namespace SuperSign_WB.Calibration
         #endregion
         #region LuminanceUniformity 
         /// <summary>
-        /// Sets the backlight level. A null reply or one containing StringTable.NG returns false
+        /// Sets the backlight level. A null reply or one containing CommonControlCommand.RESULT_NG returns false
         /// without updating progress.
         /// </summary>
         public static bool SetBackLight(int backlight)
         {
-            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BACKLIGHT, Convert.ToString(backlight), null);
+            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BACKLIGHT, Convert.ToString(backlight), null);
             if (returnString == null)
                 return false;
             returnString.ToUpper();
-            if (returnString.Contains(StringTable.NG))
+            if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 return false;
             else
             {
@@ -468,7 +468,7 @@ namespace SuperSign_WB.Calibration
             float Y1 = 0;
             float Z1 = 0;
             // The reply to this set is not checked; only the sensor result decides success.
-            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BACKLIGHT, StringTable.KEY_LEVEL100, null);
+            string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BACKLIGHT, StringTable.KEY_LEVEL100, null);
             // Waits 3 s so the backlight can settle before measuring. A shorter wait would measure
             // a panel that is still changing.
             Thread.Sleep(3000);
@@ -482,7 +482,7 @@ namespace SuperSign_WB.Calibration
                 return false;
             }
             MaxLuminace = (int)Y;
-            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BACKLIGHT, StringTable.KEY_LEVEL00, null);
+            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BACKLIGHT, StringTable.KEY_LEVEL00, null);
             Thread.Sleep(3000);
             if (sensor.Measure(out X1, out Y1, out Z1) == false)
             {
@@ -647,7 +647,7 @@ namespace SuperSign_WB.Calibration
 
             if (PatternLevel == 9)  //<-- 8 steps pattern
             {
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_TEST_PATTERN, StringTable.KEY_RP_LUT_8STEPS, null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_TEST_PATTERN, DisplayControlCommand.PATTERN_LEVEL9, null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -659,7 +659,7 @@ namespace SuperSign_WB.Calibration
             }
             else if (PatternLevel == 17)  //<-- 16 steps pattern
             {
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_TEST_PATTERN, StringTable.KEY_RP_LUT_16STEPS, null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_TEST_PATTERN, DisplayControlCommand.PATTERN_LEVEL17, null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -671,7 +671,7 @@ namespace SuperSign_WB.Calibration
             }
             else if (PatternLevel == 33)  //<-- 32 steps pattern
             {
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_TEST_PATTERN, StringTable.KEY_RP_LUT_32STEPS, null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_TEST_PATTERN, DisplayControlCommand.PATTERN_LEVEL33, null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -715,7 +715,7 @@ namespace SuperSign_WB.Calibration
                     // The same command is sent for every pattern and level, and each measurement
                     // is stored in loop order. The order of the loops is therefore what ties a
                     // sample to its pattern and level.
-                    returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_TEST_PATTERN, StringTable.KEY_RP_LUT_AUTO, null);
+                    returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_TEST_PATTERN, DisplayControlCommand.PATTERN_NEXT, null);
                     if (returnString != null)
                     {
                         returnString.ToUpper();
@@ -741,7 +741,7 @@ namespace SuperSign_WB.Calibration
             }
 
             // The pattern is turned off only after every sample has succeeded.
-            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_TEST_PATTERN, StringTable.KEY_PATTERN_OFF, null);
+            returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_TEST_PATTERN, StringTable.KEY_PATTERN_OFF, null);
             if (returnString != null)
             {
                 returnString.ToUpper();
@@ -857,7 +857,7 @@ namespace SuperSign_WB.Calibration
 
                 _sb.Append((calibratedGammaTable[i++] * 16.0).ToString(StringTable.FORMAT_S));
                 #endregion
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_TEST_PATTERN, StringTable.KEY_CALI_GAMMA, _sb.ToString());
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_TEST_PATTERN, DisplayControlCommand.GAMMA_SEND, _sb.ToString());
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -972,7 +972,7 @@ namespace SuperSign_WB.Calibration
                 // green and measurement 3 lowers blue.
                 float[,] CxyY = { { defaultgain, defaultgain, defaultgain }, { defaultgain, min, defaultgain }, { defaultgain, defaultgain, min } };
 
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_RED_GAIN, Convert.ToString(defaultgain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_RED_GAIN, Convert.ToString(defaultgain), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -987,14 +987,14 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
                     GapY = 0.0006;
                     return false;
                 }
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(defaultgain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(defaultgain), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1006,14 +1006,14 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
                     GapY = 0.0006;
                     return false;
                 }
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(defaultgain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(defaultgain), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1025,7 +1025,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1044,7 +1044,7 @@ namespace SuperSign_WB.Calibration
                 }
                 CommonObject.Instance.PanelCalibration.UpdateProgress();
                 CommonObject.Instance.PanelDuplication.UpdateProgress();
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(min), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(min), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1056,7 +1056,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1066,7 +1066,7 @@ namespace SuperSign_WB.Calibration
                 sensor.Measure(out G_X, out G_Y, out G_Z);
                 CommonObject.Instance.PanelCalibration.UpdateProgress();
                 CommonObject.Instance.PanelDuplication.UpdateProgress();
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(min), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(min), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1078,14 +1078,14 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
                     GapY = 0.0006;
                     return false;
                 }
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(defaultgain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(defaultgain), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1097,7 +1097,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1171,7 +1171,7 @@ namespace SuperSign_WB.Calibration
                 // Gains outside 0..254 are replaced by 128, not clamped.
                 if (G > 254 || G < 0)
                     G = 128;
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(G), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(G), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1183,7 +1183,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1193,7 +1193,7 @@ namespace SuperSign_WB.Calibration
                 B = Convert.ToInt32((temp2[2, 0] * targetXCoord / targetYCoord + temp2[2, 1] + temp2[2, 2] * ((1 - targetXCoord - targetYCoord) / (targetYCoord))) * temp);
                 if (B > 254 || B < 0)
                     B = 128;
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(B), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(B), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1205,7 +1205,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1228,7 +1228,7 @@ namespace SuperSign_WB.Calibration
                 // Measurement 2 lowers red, and measurement 3 restores red and lowers blue. Green
                 // is held at 192 in this branch.
                 float[,] CxyY = { { defaultgain, min, defaultgain }, { defaultgain, defaultgain, defaultgain }, { defaultgain, defaultgain, min } };
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_RED_GAIN, Convert.ToString(defaultgain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_RED_GAIN, Convert.ToString(defaultgain), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1240,14 +1240,14 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
                     GapY = 0.0006;
                     return false;
                 }
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(defaultgain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(defaultgain), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1259,7 +1259,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1267,7 +1267,7 @@ namespace SuperSign_WB.Calibration
                     return false;
                 }
 
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(defaultgain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(defaultgain), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1279,7 +1279,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1296,7 +1296,7 @@ namespace SuperSign_WB.Calibration
                 }
                 CommonObject.Instance.PanelCalibration.UpdateProgress();
                 CommonObject.Instance.PanelDuplication.UpdateProgress();
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_RED_GAIN, Convert.ToString(min), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_RED_GAIN, Convert.ToString(min), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1308,7 +1308,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1318,7 +1318,7 @@ namespace SuperSign_WB.Calibration
                 sensor.Measure(out G_X, out G_Y, out G_Z);
                 CommonObject.Instance.PanelCalibration.UpdateProgress();
                 CommonObject.Instance.PanelDuplication.UpdateProgress();
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_RED_GAIN, Convert.ToString(defaultgain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_RED_GAIN, Convert.ToString(defaultgain), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1330,7 +1330,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1338,7 +1338,7 @@ namespace SuperSign_WB.Calibration
                     return false;
                 }
 
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(min), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(min), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1350,7 +1350,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1412,7 +1412,7 @@ namespace SuperSign_WB.Calibration
                 }
                 if (R > 254 || R < 0)
                     R = 128;
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_RED_GAIN, Convert.ToString(R), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_RED_GAIN, Convert.ToString(R), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1424,7 +1424,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1434,7 +1434,7 @@ namespace SuperSign_WB.Calibration
                 B = Convert.ToInt32((temp2[2, 0] * targetXCoord / targetYCoord + temp2[2, 1] + temp2[2, 2] * ((1 - targetXCoord - targetYCoord) / (targetYCoord))) * temp);
                 if (B > 254 || B < 0)
                     B = 128;
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(B), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(B), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1446,7 +1446,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1467,7 +1467,7 @@ namespace SuperSign_WB.Calibration
                 // Measurement 2 lowers red, and measurement 3 restores red and lowers green. Blue
                 // is held at 192 in this branch.
                 float[,] CxyY = { { defaultgain, min, defaultgain }, { defaultgain, defaultgain, min }, { defaultgain, defaultgain, defaultgain } };
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_RED_GAIN, Convert.ToString(defaultgain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_RED_GAIN, Convert.ToString(defaultgain), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1479,14 +1479,14 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
                     GapY = 0.0006;
                     return false;
                 }
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(defaultgain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(defaultgain), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1498,7 +1498,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1506,7 +1506,7 @@ namespace SuperSign_WB.Calibration
                     return false;
                 }
 
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(defaultgain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(defaultgain), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1518,7 +1518,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1535,7 +1535,7 @@ namespace SuperSign_WB.Calibration
                 }
                 CommonObject.Instance.PanelCalibration.UpdateProgress();
                 CommonObject.Instance.PanelDuplication.UpdateProgress();
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_RED_GAIN, Convert.ToString(min), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_RED_GAIN, Convert.ToString(min), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1547,7 +1547,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1557,7 +1557,7 @@ namespace SuperSign_WB.Calibration
                 sensor.Measure(out G_X, out G_Y, out G_Z);
                 CommonObject.Instance.PanelCalibration.UpdateProgress();
                 CommonObject.Instance.PanelDuplication.UpdateProgress();
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_RED_GAIN, Convert.ToString(defaultgain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_RED_GAIN, Convert.ToString(defaultgain), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1569,7 +1569,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1577,7 +1577,7 @@ namespace SuperSign_WB.Calibration
                     return false;
                 }
 
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(min), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(min), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1589,7 +1589,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1651,7 +1651,7 @@ namespace SuperSign_WB.Calibration
                 }
                 if (R > 254 || R < 0)
                     R = 128;
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_RED_GAIN, Convert.ToString(R), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_RED_GAIN, Convert.ToString(R), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1663,7 +1663,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1673,7 +1673,7 @@ namespace SuperSign_WB.Calibration
                 G = Convert.ToInt32((temp2[1, 0] * targetXCoord / targetYCoord + temp2[1, 1] + temp2[1, 2] * ((1 - targetXCoord - targetYCoord) / (targetYCoord))) * temp);
                 if (G > 254 || G < 0)
                     G = 128;
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(G), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(G), null);
                 if (returnString != null)
                 {
                     returnString.ToUpper();
@@ -1685,7 +1685,7 @@ namespace SuperSign_WB.Calibration
                     GapY = 0.0006;
                     return false;
                 }
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                 {
                     R = G = B = defaultgain;
                     GapX = 0.0003;
@@ -1769,12 +1769,12 @@ namespace SuperSign_WB.Calibration
                     xgaincount++;
                 }
 
-                string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_RED_GAIN, Convert.ToString(rGain), null);
+                string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_RED_GAIN, Convert.ToString(rGain), null);
                 if (returnString != null)
                     returnString.ToUpper();
                 else
                     return false;
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                     return false;
 
                 // A 250 ms settle before re-measuring after each gain write.
@@ -1829,12 +1829,12 @@ namespace SuperSign_WB.Calibration
                     gGain = 254;
                     xgaincount++;
                 }
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(gGain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(gGain), null);
                 if (returnString != null)
                     returnString.ToUpper();
                 else
                     return false;
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                     return false;
                 if (xgaincount > 10)
                     return false;
@@ -1918,12 +1918,12 @@ namespace SuperSign_WB.Calibration
                     bGain = 254;
                     xgaincount++;
                 }
-                string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(bGain), null);
+                string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(bGain), null);
                 if (returnString != null)
                     returnString.ToUpper();
                 else
                     return false;
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                     return false;
 
                 Thread.Sleep(250);
@@ -1972,12 +1972,12 @@ namespace SuperSign_WB.Calibration
                     rGain = 254;
                     xgaincount++;
                 }
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_RED_GAIN, Convert.ToString(rGain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_RED_GAIN, Convert.ToString(rGain), null);
                 if (returnString != null)
                     returnString.ToUpper();
                 else
                     return false;
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                     return false;
                 if (xgaincount > 10)
                     return false;
@@ -2060,12 +2060,12 @@ namespace SuperSign_WB.Calibration
                     bGain = 254;
                     xgaincount++;
                 }
-                string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(bGain), null);
+                string returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(bGain), null);
                 if (returnString != null)
                     returnString.ToUpper();
                 else
                     return false;
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                     return false;
 
                 Thread.Sleep(250);
@@ -2114,12 +2114,12 @@ namespace SuperSign_WB.Calibration
                     gGain = 254;
                     xgaincount++;
                 }
-                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.CMD, EventCommandType.SET, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(gGain), null);
+                returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(gGain), null);
                 if (returnString != null)
                     returnString.ToUpper();
                 else
                     return false;
-                if (returnString.Contains(StringTable.NG))
+                if (returnString.Contains(CommonControlCommand.RESULT_NG))
                     return false;
                 if (xgaincount > 10)
                     return false;

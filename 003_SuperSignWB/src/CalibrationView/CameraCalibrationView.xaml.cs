@@ -9,7 +9,6 @@ using SELSALIO.Driver.IPlugIn;
 using System.Threading;
 using System.Windows.Threading;
 using SuperSign_WB.Resource.Control;
-using SuperSign_WB.ResolutionAnalysis;
 using SuperSign_WB.Calibration;
 using Xceed.Wpf.Toolkit;
 using SuperSign_WB.PopupUI;
@@ -386,7 +385,7 @@ namespace SuperSign_WB.CalibrationView
             }
             // The wall size comes from the up-down texts, and the panel size comes from the last
             // Landscape or Portrait click.
-            Result = (int)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.USER, EventCommandType.WRITE, COMMAND_HEADER.USER_WB_MEASURE, null, _displaywallInfo, null, null);
+            Result = (int)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Camera, EventCommandType.CMD_SetValue, CameraControlFeatures.WBS_MEASURE, null, _displaywallInfo, null, null);
 
             if (!CommonObject.Instance.PanelCameraCalibration.CheckAPI(Result))
             {

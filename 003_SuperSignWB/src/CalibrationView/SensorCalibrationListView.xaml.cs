@@ -107,7 +107,7 @@ namespace SuperSign_WB.CalibrationView
                     if (dev.SetID != text)
                     {
                         dev.SetID = text;
-                        Instance.DriverInterface.SendEvent(EventTarget.Enumerator, EventCommandType.Request, null, DeviceCommand.SetID, dev);
+                        Instance.DriverInterface.SendEvent(EventTarget.Target_DB, EventCommandType.CMD_SetValue, null, DataControlCommand.UPDATE_DEVICE_INFO, dev);
                     }
                     break;
                 }
@@ -221,7 +221,7 @@ namespace SuperSign_WB.CalibrationView
             {
                 device_item.Tag = textBox.Text;
                 // The driver gets a SetTag request on every keystroke, not only when editing ends.
-                Instance.DriverInterface.SendEvent(EventTarget.Enumerator, EventCommandType.Request, null, DeviceCommand.SetTag, device_item);
+                Instance.DriverInterface.SendEvent(EventTarget.Target_DB, EventCommandType.CMD_SetValue, null, DataControlCommand.UPDATE_DEVICE_INFO, device_item);
             }
         }
         private void textbox_tag_KeyDown(object sender, KeyEventArgs e)

@@ -410,8 +410,8 @@ namespace SuperSign_WB.ControlPanel
             r_Gain = g_Gain = b_Gain = "";
 
             string result = (string)CommonObject.Instance.DriverInterface.SendEvent(
-                SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                SELSALIO.Driver.IPlugIn.EventCommandType.Get,
+                SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                SELSALIO.Driver.IPlugIn.EventCommandType.CMD_GetValue,
                 FeatureList.FEATURE_RED_GAIN);
 
             if (result != null)
@@ -424,8 +424,8 @@ namespace SuperSign_WB.ControlPanel
             }
 
             result = (string)CommonObject.Instance.DriverInterface.SendEvent(
-                SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                SELSALIO.Driver.IPlugIn.EventCommandType.Get,
+                SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                SELSALIO.Driver.IPlugIn.EventCommandType.CMD_GetValue,
                 FeatureList.FEATURE_GREEN_GAIN);
 
             if (result != null)
@@ -438,8 +438,8 @@ namespace SuperSign_WB.ControlPanel
             }
 
             result = (string)CommonObject.Instance.DriverInterface.SendEvent(
-                SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                SELSALIO.Driver.IPlugIn.EventCommandType.Get,
+                SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                SELSALIO.Driver.IPlugIn.EventCommandType.CMD_GetValue,
                 FeatureList.FEATURE_BLUE_GAIN);
             if (result != null)
             {
@@ -461,8 +461,8 @@ namespace SuperSign_WB.ControlPanel
             r_Offset = g_Offset = b_Offset = "";
 
             string result = (string)CommonObject.Instance.DriverInterface.SendEvent(
-                SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                SELSALIO.Driver.IPlugIn.EventCommandType.Get,
+                SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                SELSALIO.Driver.IPlugIn.EventCommandType.CMD_GetValue,
                 FeatureList.FEATURE_RED_OFFSET);
 
             if (result != null)
@@ -475,8 +475,8 @@ namespace SuperSign_WB.ControlPanel
             }
 
             result = (string)CommonObject.Instance.DriverInterface.SendEvent(
-                SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                SELSALIO.Driver.IPlugIn.EventCommandType.Get,
+                SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                SELSALIO.Driver.IPlugIn.EventCommandType.CMD_GetValue,
                 FeatureList.FEATURE_GREEN_OFFSET);
 
             if (result != null)
@@ -489,8 +489,8 @@ namespace SuperSign_WB.ControlPanel
             }
 
             result = (string)CommonObject.Instance.DriverInterface.SendEvent(
-                SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                SELSALIO.Driver.IPlugIn.EventCommandType.Get,
+                SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                SELSALIO.Driver.IPlugIn.EventCommandType.CMD_GetValue,
                 FeatureList.FEATURE_BLUE_OFFSET);
             if (result != null)
             {
@@ -511,8 +511,8 @@ namespace SuperSign_WB.ControlPanel
             backLight = contrast = "";
 
             string result = (string)CommonObject.Instance.DriverInterface.SendEvent(
-                SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                SELSALIO.Driver.IPlugIn.EventCommandType.Get,
+                SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                SELSALIO.Driver.IPlugIn.EventCommandType.CMD_GetValue,
                 FeatureList.FEATURE_BACKLIGHT);
 
             if (result != null)
@@ -525,8 +525,8 @@ namespace SuperSign_WB.ControlPanel
             }
 
             result = (string)CommonObject.Instance.DriverInterface.SendEvent(
-                SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                SELSALIO.Driver.IPlugIn.EventCommandType.Get,
+                SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                SELSALIO.Driver.IPlugIn.EventCommandType.CMD_GetValue,
                 FeatureList.FEATURE_CONTRAST);
 
             if (result != null)
@@ -815,8 +815,8 @@ namespace SuperSign_WB.ControlPanel
 
                 // The reply is ignored, so the controls show the requested value whether or not
                 // the display accepted it.
-                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                    SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                    SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                     FeatureList.FEATURE_RED_GAIN, Convert.ToString(cbxRedGain.SelectedIndex));
                 // Setting the slider to the value it already has raises no ValueChanged, so the
                 // slider and box do not update each other in a loop.
@@ -846,8 +846,8 @@ namespace SuperSign_WB.ControlPanel
             if (!bStartupInitialization && !isMouseLDown)
             {
 
-                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                    SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                    SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                     FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(cbxGreenGain.SelectedIndex));
                 this.trbGreenGain.Value = this.cbxGreenGain.SelectedIndex;
             }
@@ -874,8 +874,8 @@ namespace SuperSign_WB.ControlPanel
             }
             if (!bStartupInitialization && !isMouseLDown)
             {
-                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                    SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                    SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                     FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(cbxBlueGain.SelectedIndex));
                 this.trbBlueGain.Value = this.cbxBlueGain.SelectedIndex;
             }
@@ -902,8 +902,8 @@ namespace SuperSign_WB.ControlPanel
             
             if (!bStartupInitialization && !isMouseLDown)
             {
-                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                    SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                    SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                     FeatureList.FEATURE_BACKLIGHT, Convert.ToString(cbxBacklight.SelectedIndex));
                 this.trbBacklight.Value = this.cbxBacklight.SelectedIndex;
             }
@@ -927,8 +927,8 @@ namespace SuperSign_WB.ControlPanel
             
             if (!bStartupInitialization && !isMouseLDown)
             {
-                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                    SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                    SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                     FeatureList.FEATURE_CONTRAST, Convert.ToString(cbxContrast.SelectedIndex));
                 this.trbContrast.Value = this.cbxContrast.SelectedIndex;
             }
@@ -955,8 +955,8 @@ namespace SuperSign_WB.ControlPanel
             
             if (!bStartupInitialization && !isMouseLDown)
             {
-                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                    SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                    SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                     FeatureList.FEATURE_RED_OFFSET, Convert.ToString(cbxRedOffset.SelectedIndex));
                 this.trbRedOffset.Value = this.cbxRedOffset.SelectedIndex;
             }
@@ -981,8 +981,8 @@ namespace SuperSign_WB.ControlPanel
             
             if (!bStartupInitialization && !isMouseLDown)
             {
-                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                    SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                    SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                     FeatureList.FEATURE_GREEN_OFFSET, Convert.ToString(cbxGreenOffset.SelectedIndex));
                 this.trbGreenOffset.Value = this.cbxGreenOffset.SelectedIndex;
             }
@@ -1007,8 +1007,8 @@ namespace SuperSign_WB.ControlPanel
             
             if (!bStartupInitialization && !isMouseLDown)
             {
-                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                    SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                    SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                     FeatureList.FEATURE_BLUE_OFFSET, Convert.ToString(cbxBlueOffset.SelectedIndex));
                 this.trbBlueOffset.Value = this.cbxBlueOffset.SelectedIndex;
             }
@@ -1061,59 +1061,59 @@ namespace SuperSign_WB.ControlPanel
                 isMouseLDown = false;
                 if (sender.Equals(this.trbRedGain))
                 {
-                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                        SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                        SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                         FeatureList.FEATURE_RED_GAIN, Convert.ToString(cbxRedGain.SelectedIndex));
                     return;
                 }
                 if (sender.Equals(this.trbGreenGain))
                 {
 
-                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                        SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                        SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                         FeatureList.FEATURE_GREEN_GAIN, Convert.ToString(cbxGreenGain.SelectedIndex));
                     return;
                 }
                 if (sender.Equals(this.trbBlueGain))
                 {
 
-                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                        SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                        SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                         FeatureList.FEATURE_BLUE_GAIN, Convert.ToString(cbxBlueGain.SelectedIndex));
                     return;
                 }
                 if (sender.Equals(this.trbRedOffset))
                 {
-                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                 FeatureList.FEATURE_RED_OFFSET, Convert.ToString(cbxRedOffset.SelectedIndex));
                     return;
                 }
                 if (sender.Equals(this.trbGreenOffset))
                 {
-                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                        SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                        SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                         FeatureList.FEATURE_GREEN_OFFSET, Convert.ToString(cbxGreenOffset.SelectedIndex));
                     return;
                 }
                 if (sender.Equals(this.trbBlueOffset))
                 {
-                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                        SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                        SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                         FeatureList.FEATURE_BLUE_OFFSET, Convert.ToString(cbxBlueOffset.SelectedIndex));
                     return;
                 }
                 if (sender.Equals(this.trbBacklight))
                 {
-                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                        SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                        SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                         FeatureList.FEATURE_BACKLIGHT, Convert.ToString(cbxBacklight.SelectedIndex));
                     return;
                 }
                 if (sender.Equals(this.trbContrast))
                 {
-                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.MDC,
-                        SELSALIO.Driver.IPlugIn.EventCommandType.Set,
+                    string result = (string)CommonObject.Instance.DriverInterface.SendEvent(SELSALIO.Driver.IPlugIn.EventTarget.Target_Display,
+                        SELSALIO.Driver.IPlugIn.EventCommandType.CMD_SetValue,
                         FeatureList.FEATURE_CONTRAST, Convert.ToString(cbxContrast.SelectedIndex));
                     return;
                 }

@@ -1,5 +1,4 @@
 using System.Windows;
-using SuperSign_WB.FeildFunc;
 using System.Windows.Controls;
 using System.Windows.Media;
 using SuperSign_WB.PopupUI;

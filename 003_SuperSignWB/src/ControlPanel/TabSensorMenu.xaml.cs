@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using SELSALIO.Driver.IPlugIn;
 
 using LGDisplay = SELSALIO.Driver.IPlugIn.EventTarget;
 using EventType = SELSALIO.Driver.IPlugIn.EventCommandType;
@@ -100,7 +101,7 @@ namespace SuperSign_WB.ControlPanel
                 // An empty list triggers a driver request for the sensors. The cast assumes the
                 // reply is a List of ISensor. Items are added here without checking the combo
                 // first.
-                Volatile.Write(ref CommonObject.Instance.SensorList, (List<Sensor>)CommonObject.Instance.DriverInterface.SendEvent(LGDisplay.Self, EventType.Requset, "REQ_GET_SENSORLIST", null, null));
+                Volatile.Write(ref CommonObject.Instance.SensorList, (List<Sensor>)CommonObject.Instance.DriverInterface.SendEvent(LGDisplay.Target_Sensor, EventType.CMD_GetValue, SensorControlCommand.GET_SENSOR_LIST, null, null));
                 foreach (var sensor in CommonObject.Instance.SensorList)
                 {
                     string plugins = sensor.ToString();
@@ -157,7 +158,7 @@ namespace SuperSign_WB.ControlPanel
             {
                 // Same sensor fetch and fill as on the Measure tab, but it targets this panel's
                 // own combo box.
-                Volatile.Write(ref CommonObject.Instance.SensorList, (List<Sensor>)CommonObject.Instance.DriverInterface.SendEvent(LGDisplay.Self, EventType.Requset, "REQ_GET_SENSORLIST", null, null));
+                Volatile.Write(ref CommonObject.Instance.SensorList, (List<Sensor>)CommonObject.Instance.DriverInterface.SendEvent(LGDisplay.Target_Sensor, EventType.CMD_GetValue, SensorControlCommand.GET_SENSOR_LIST, null, null));
                 foreach (var sensor in CommonObject.Instance.SensorList)
                 {
                     string plugins = sensor.ToString();
@@ -213,7 +214,7 @@ namespace SuperSign_WB.ControlPanel
             {
                 // The driver is queried again only when no sensors are cached yet. Otherwise each
                 // panel fills its combo from the shared list.
-                Volatile.Write(ref CommonObject.Instance.SensorList, (List<Sensor>)CommonObject.Instance.DriverInterface.SendEvent(LGDisplay.Self, EventType.Requset, "REQ_GET_SENSORLIST", null, null));
+                Volatile.Write(ref CommonObject.Instance.SensorList, (List<Sensor>)CommonObject.Instance.DriverInterface.SendEvent(LGDisplay.Target_Sensor, EventType.CMD_GetValue, SensorControlCommand.GET_SENSOR_LIST, null, null));
                 foreach (var sensor in CommonObject.Instance.SensorList)
                 {
                     string plugins = sensor.ToString();

@@ -70,7 +70,7 @@ namespace SuperSign_WB.Helper
             // This runs during construction, after loadDriverDll, because the database request is
             // routed to a data plug-in that must already be loaded. If no data plug-in matches,
             // the result is null and dtResult.Rows throws.
-            DataTable dtResult = (DataTable)(SendEvent(EventTarget.Database, EventCommandType.Request, null, Functions.getDeviceListData(), null));
+            DataTable dtResult = (DataTable)(SendEvent(EventTarget.Target_DB, EventCommandType.CMD_GetValue, null, DataControlCommand.INIT_DEVICE_LIST, null));
             if (dtResult.Rows.Count > 0)
             {
                 foreach (DataRow row in dtResult.Rows)
@@ -183,9 +183,10 @@ namespace SuperSign_WB.Helper
             string[] files = Directory.GetFiles(Functions.getPlugInPath(), Functions.getIPlugInText());
             foreach (string file in files)
             {
-                // The absolute path is built from the current directory, so loading depends on the
-                // working directory and not only on the exe location.
-                Assembly assembly = Assembly.LoadFile(Environment.CurrentDirectory + Functions.getPlugInPath() + file);
+                // GetFiles already returns the path below the plug-in folder; it is made absolute
+                // from the current directory, so loading depends on the working directory and not
+                // only on the exe location.
+                Assembly assembly = Assembly.LoadFile(Path.GetFullPath(file));
                 Type[] types = assembly.GetTypes();
                 foreach (Type type in types)
                 {
@@ -253,7 +254,7 @@ namespace SuperSign_WB.Helper
 
             // EventTarget is set only as a tag here. This method sends to one device directly and
             // does not go through setTargetDisplayAll.
-            eArgs.EventTarget = EventTarget.SensorDeviceListAndAll;
+            eArgs.EventTarget = EventTarget.Target_Display;
             eArgs.CommandType = cmdType;
             eArgs.Feature = feature;
             eArgs.Command = command;
@@ -287,14 +288,14 @@ namespace SuperSign_WB.Helper
             if (!eArgs.WaitingHandle.WaitOne(eArgs.DeviceInfo.TimeOut * 1000))
             {
                 eArgs.Result = null;
-                eArgs.CommandAck = Functions.getResTimeOut();
+                eArgs.CommandAck = CommonControlCommand.RESULT_TIME_OUT;
                 CommonObject.Instance.UpdateLog(eArgs);
                 return eArgs.Result;
             }
 
             // Switching to Response before the second FeatureRequest lets ModelHelper parse the
             // reply into Result rather than build a request again.
-            eArgs.CommandType = EventCommandType.Response;
+            eArgs.CommandType = EventCommandType.CMD_Response;
             CommonObject.Instance.ModelHelper.FeatureRequest(ref eArgs);
 
             CommonObject.Instance.UpdateLog(eArgs);
@@ -311,7 +312,7 @@ namespace SuperSign_WB.Helper
         /// <param name="data">전달할 Data</param>
         /// <returns></returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public object SendEvent(EventTarget eventType, EventCommandType cmdType, string feature, string command, object data)
+        public object SendEvent(EventTarget eventType, EventCommandType cmdType, string feature, string command = null, object data = null)
         {
             var eArgs = new CommonEventArgs();
             eArgs.EventTarget = eventType;
@@ -324,29 +325,27 @@ namespace SuperSign_WB.Helper
 
             switch (eventType)
             {
-                case EventTarget.DisplayDevice:
+                case EventTarget.Target_Registration:
                     // data must be a DeviceProperty for display targets, and a DeviceProperty or
                     // null for database targets. Any other type throws on the cast.
                     setTargetDisplay(ref eArgs, data);
                     break;
-                case EventTarget.SensorDeviceListAndAll:
+                case EventTarget.Target_Display:
                     setTargetDisplayAll(ref eArgs);
                     break;
-                case EventTarget.CameraDevice:
+                case EventTarget.Target_Camera:
                     setTargetCamera(ref eArgs);
                     break;
-                case EventTarget.SensorDevice:
+                case EventTarget.Target_Sensor:
                     setTargetSensor(ref eArgs);
                     break;
-                case EventTarget.Database:
+                case EventTarget.Target_DB:
                     // Database requests go through only this overload. The overload that takes
                     // DisplayWallInfo does nothing for Database.
                     setTargetDataBase(ref eArgs, data);
                     break;
                 // ForceExit and Refresh send nothing, so the result is null.
-                case EventTarget.ForceExit:
-                    break;
-                case EventTarget.Refresh:
+                case EventTarget.Target_NA:
                     break;
             }
 
@@ -380,23 +379,21 @@ namespace SuperSign_WB.Helper
 
             switch (eventType)
             {
-                case EventTarget.DisplayDevice:
+                case EventTarget.Target_Registration:
                     setTargetDisplay(ref eArgs, data);
                     break;
-                case EventTarget.SensorDeviceListAndAll:
+                case EventTarget.Target_Display:
                     setTargetDisplayAll(ref eArgs);
                     break;
-                case EventTarget.CameraDevice:
+                case EventTarget.Target_Camera:
                     setTargetCamera(ref eArgs);
                     break;
-                case EventTarget.SensorDevice:
+                case EventTarget.Target_Sensor:
                     setTargetSensor(ref eArgs);
                     break;
-                case EventTarget.Database:
+                case EventTarget.Target_DB:
                     break;
-                case EventTarget.ForceExit:
-                    break;
-                case EventTarget.Refresh:
+                case EventTarget.Target_NA:
                     break;
             }
             return eArgs.Result;
@@ -433,7 +430,7 @@ namespace SuperSign_WB.Helper
                     return e.Result;
                 }
 
-                e.CommandType = EventCommandType.Response;
+                e.CommandType = EventCommandType.CMD_Response;
                 CommonObject.Instance.ModelHelper.FeatureRequest(ref e);
             }
             catch (Exception)
@@ -485,14 +482,14 @@ namespace SuperSign_WB.Helper
                     if (!e.WaitingHandle.WaitOne(e.DeviceInfo.TimeOut * 1000))
                     {
                         e.Result = null;
-                        e.CommandAck = Functions.getResTimeOut();
+                        e.CommandAck = CommonControlCommand.RESULT_TIME_OUT;
                         CommonObject.Instance.UpdateLog(e);
                         // The first device that times out ends the whole wall loop. Devices after
                         // it in SelectedDeviceList are not sent this command.
                         return e.Result;
                     }
 
-                    e.CommandType = EventCommandType.Response;
+                    e.CommandType = EventCommandType.CMD_Response;
                     CommonObject.Instance.ModelHelper.FeatureRequest(ref e);
                     CommonObject.Instance.UpdateLog(e);
                 }
@@ -571,7 +568,7 @@ namespace SuperSign_WB.Helper
         {
             // Shared-memory updates are pushed without a waiter. Every other event counts as a
             // reply and releases the thread blocked in WaitOne.
-            if (e.Feature == Functions.getSharedMemory())
+            if (e.Feature == CameraControlFeatures.WBS_UPDATE_SHM)
             {
                 CommonObject.Instance.UpdateSharedMemoryData(e);
             }

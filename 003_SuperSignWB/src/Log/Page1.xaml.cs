@@ -7,8 +7,24 @@ namespace SuperSign_WB.Log
   {
     public Page1()
     {
-        // Loads the markup in Page1.xaml; the page declares no content of its own.
+        // Loads the markup in Page1.xaml: the list of log lines.
         InitializeComponent();
+    }
+
+    /// <summary>
+    /// Adds one line for a device reply or time-out; callable from any thread.
+    /// </summary>
+    public void UpdateLogData(SELSALIO.Driver.IPlugIn.CommonEventArgs args)
+    {
+        string device = args.DeviceInfo == null ? string.Empty
+            : (args.DeviceInfo.NetworkProperty.IpAddress ?? args.DeviceInfo.SerialProperty.PortName);
+        string line = string.Format("{0:HH:mm:ss} {1} {2} {3} {4} -> {5}", System.DateTime.Now, device,
+            args.Feature, args.Command, args.CommandCode, args.CommandAck);
+        Dispatcher.BeginInvoke(new System.Action(() =>
+        {
+            List_Log.Items.Add(line);
+            List_Log.ScrollIntoView(line);
+        }));
     }
   }
 }

@@ -187,7 +187,7 @@ namespace SuperSign_WB.PopupUI
                     // shift every number by one.
                     Volatile.Read(ref CommonObject.Instance.DeviceList).Add(this.m_deviceProperties[checkNum]);
 
-                    CommonObject.Instance.DriverInterface.SendEvent(EventTarget.MAIN, EventCommandType.INSERT_COMPLETE, null, "LIST_ADD", this.m_deviceProperties[checkNum]);
+                    CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_DB, EventCommandType.CMD_SetValue, null, DataControlCommand.ADD_NEW_DEVICE, this.m_deviceProperties[checkNum]);
                     checkNum++;
                 }
             }

@@ -1,7 +1,5 @@
 using SELSALIO.Driver.IPlugIn;
-using SuperSign_WB.Properties;
 using SuperSign_WB.Resource.Control;
-using SuperSign_WB.ViewModel.SingleTon;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -237,7 +235,7 @@ namespace SuperSign_WB.PopupUI
                     {
                         CommonObject.Instance.DeviceList.Remove(item);
                         // The driver is told about each device only after it has left DeviceList.
-                        CommonObject.Instance.DriverInterface.SendEvent(EventTarget.EventTarget_MainWindow, EventCommandType.DeviceCommand, null, "DeviceDelete", item);
+                        CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_DB, EventCommandType.CMD_SetValue, null, DataControlCommand.DELETE_DEVICE, item);
                     }
                 }
 

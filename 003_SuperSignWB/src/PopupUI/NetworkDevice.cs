@@ -107,8 +107,8 @@ namespace SuperSign_WB.PopupUI
 			// The MAC must be empty before the Get calls, because the driver reads this same
 			// DeviceProperty when answering SetID and ModelName.
 			driverInformation.MacAddress = string.Empty;					// 비어있는 값으로 Driver의 GetDeviceInfo()에서 사용
-			driverInformation.SetID = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Device,
-																							EventCommandType.Get,
+			driverInformation.SetID = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Registration,
+																							EventCommandType.CMD_GetValue,
 																							FeatureList.FEATURE_SET_ID,
 																							null,
 																							driverInformation);
@@ -118,8 +118,8 @@ namespace SuperSign_WB.PopupUI
 				errorInfoCount++;
 			}
 
-			driverInformation.ModelName = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Device,
-																								  EventCommandType.Get,
+			driverInformation.ModelName = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Registration,
+																								  EventCommandType.CMD_GetValue,
 																								  FeatureList.FEATURE_MODEL_NAME,
 																								  null,
 																								  driverInformation);
@@ -129,8 +129,8 @@ namespace SuperSign_WB.PopupUI
 				errorInfoCount++;
 			}
 
-			driverInformation.MacAddress = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Device,
-																								  EventCommandType.Get,
+			driverInformation.MacAddress = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Registration,
+																								  EventCommandType.CMD_GetValue,
 																								  FeatureList.FEATURE_MAC_ADDRESS,
 																								  null,
 																								  driverInformation);

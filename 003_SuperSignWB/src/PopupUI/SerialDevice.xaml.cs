@@ -127,8 +127,8 @@ namespace SuperSign_WB.PopupUI
 
             // Name과 MAC 정보를 읽어오고..
             property.ModelName = (string)Instance.DriverInterface.SendEvent(
-                SELSALIO.Driver.IPlugIn.EventTarget.USER_INTERFACE,
-                SELSALIO.Driver.IPlugIn.EventCommandType.REQ,
+                SELSALIO.Driver.IPlugIn.EventTarget.Target_Registration,
+                SELSALIO.Driver.IPlugIn.EventCommandType.CMD_GetValue,
                 FeatureList.FEATURE_MODEL_NAME,
                 null,
                 property);
@@ -139,8 +139,8 @@ namespace SuperSign_WB.PopupUI
             }
 
             property.MacAddress = (string)Instance.DriverInterface.SendEvent(
-                SELSALIO.Driver.IPlugIn.EventTarget.USER_INTERFACE,
-                SELSALIO.Driver.IPlugIn.EventCommandType.REQ,
+                SELSALIO.Driver.IPlugIn.EventTarget.Target_Registration,
+                SELSALIO.Driver.IPlugIn.EventCommandType.CMD_GetValue,
                 FeatureList.FEATURE_MAC_ADDRESS,
                 null,
                 property);

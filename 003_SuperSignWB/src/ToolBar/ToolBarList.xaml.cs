@@ -1,8 +1,6 @@
 using SELSALIO.Driver.IPlugIn;
 using Microsoft.Win32;
 using SuperSign_WB.CommonObject;
-using SuperSign_WB.Define.Command;
-using SuperSign_WB.Driver;
 using SuperSign_WB.Helper;
 using SuperSign_WB.PopupUI;
 using System;
@@ -66,7 +64,7 @@ namespace SuperSign_WB.ToolBar
 
             // With an empty list, an info popup is shown in place of the delete dialog. Both paths
             // share the result check below.
-            if (CommonObject.CommonObject.Instance.SensorCalibrationView.List_DeviceListView.Items.Count == 0)
+            if (CommonObject.Instance.SensorCalibrationView.List_DeviceListView.Items.Count == 0)
             {
                 DetailPopup popup = new DetailPopup();
                 popup.Title.Content = (String)FindResource("ReadToDelete_Info");
@@ -101,7 +99,7 @@ namespace SuperSign_WB.ToolBar
         private void Btn_PatternOn_Click(object sender, RoutedEventArgs e)
         {
             // The pattern event is not sent unless at least one device is selected.
-            if (CommonObject.CommonObject.Instance.SelectedDeviceList.Count < 1)
+            if (CommonObject.Instance.SelectedDeviceList.Count < 1)
             {
                 Filefail_Popup(
                        "NotReady_Info",
@@ -110,9 +108,9 @@ namespace SuperSign_WB.ToolBar
                 return; 
             }
 
-            CommonObject.CommonObject.Instance.DriverInterface.SendEvent(
-                EventTarget.Device,
-                EventCommandType.ExecAction,
+            CommonObject.Instance.DriverInterface.SendEvent(
+                EventTarget.Target_Display,
+                EventCommandType.CMD_SetValue,
                 FeatureList.FEATURE_TEST_PATTERN,
                 "SelectedDevices_Json",
                 null
@@ -124,7 +122,7 @@ namespace SuperSign_WB.ToolBar
         /// 
         private void Btn_PatternOff_Click(object sender, RoutedEventArgs e)
         {
-            if (CommonObject.CommonObject.Instance.SelectedDeviceList.Count < 1)
+            if (CommonObject.Instance.SelectedDeviceList.Count < 1)
             {
                 Filefail_Popup(
                        "NotReady_Info",
@@ -133,9 +131,9 @@ namespace SuperSign_WB.ToolBar
                 return;
             }
 
-            CommonObject.CommonObject.Instance.DriverInterface.SendEvent(
-                EventTarget.Device,
-                EventCommandType.ExecAction,
+            CommonObject.Instance.DriverInterface.SendEvent(
+                EventTarget.Target_Display,
+                EventCommandType.CMD_SetValue,
                 FeatureList.FEATURE_TEST_PATTERN,
                 "StopVideoPattern_Device_Message",
                 null
@@ -149,7 +147,7 @@ namespace SuperSign_WB.ToolBar
         {
             // An empty device list is refused before the dialog opens, so an empty file is never
             // produced.
-            if (CommonObject.CommonObject.Instance.DeviceList.Count == 0)
+            if (CommonObject.Instance.DeviceList.Count == 0)
             {
                 Filefail_Popup(
                        "CreateFail_Info",
@@ -159,9 +157,9 @@ namespace SuperSign_WB.ToolBar
             }
 
             SaveFileDialog saveDialog = new SaveFileDialog();
-            saveDialog.DefaultExt = "DevicelistXmlExt_NonMdi";
-            saveDialog.FileName = "DevicelistXmlFile_NonMdi";
-            saveDialog.Filter = "DevicelistXmlFilter_NonMdi";
+            saveDialog.DefaultExt = (String)FindResource("DevicelistXmlExt_NonMdi");
+            saveDialog.FileName = (String)FindResource("DevicelistXmlFile_NonMdi");
+            saveDialog.Filter = (String)FindResource("DevicelistXmlFilter_NonMdi");
             saveDialog.FilterIndex = 1;
             saveDialog.RestoreDirectory = true;
             _mainWindow.BackPanel.Visibility = Visibility.Visible;
@@ -181,7 +179,7 @@ namespace SuperSign_WB.ToolBar
                 }
 
                 // The chosen path must contain the expected format text, or nothing is written.
-                if (fileName.Contains("FileFormat")==false)
+                if (fileName.Contains((String)FindResource("FileFormat"))==false)
                 {
                     Filefail_Popup("FileSaveFail_Info",
                         "WrongFastFileName_Message",
@@ -199,7 +197,7 @@ namespace SuperSign_WB.ToolBar
                     writer.WriteStartDocument();
                     writer.WriteStartElement("XmlMainTemplate");
 
-                    foreach (DeviceProperty device in CommonObject.CommonObject.Instance.DeviceList)
+                    foreach (DeviceProperty device in CommonObject.Instance.DeviceList)
                     {
                         writer.WriteStartElement("XmlSubMainTemplate");
 
@@ -282,8 +280,8 @@ namespace SuperSign_WB.ToolBar
             String connectionInfo = null;
 
             OpenFileDialog openDialog = new OpenFileDialog();
-            openDialog.FileName = "DevicelistXmlFile_NonMdi";
-            openDialog.Filter = "DevicelistXmlFilter_NonMdi";
+            openDialog.FileName = (String)FindResource("DevicelistXmlFile_NonMdi");
+            openDialog.Filter = (String)FindResource("DevicelistXmlFilter_NonMdi");
             _mainWindow.BackPanel.Visibility = Visibility.Visible;
 
             bool? result = openDialog.ShowDialog();
@@ -394,10 +392,10 @@ namespace SuperSign_WB.ToolBar
 
                         // All four views take the same provisional number here. The loops below
                         // renumber each item from the size of its own target list.
-                        sensorData.Number = CommonObject.CommonObject.Instance.DeviceList.Count + 1;
-                        cameraData.Number = CommonObject.CommonObject.Instance.DeviceList.Count + 1;
-                        deleteData.Number = CommonObject.CommonObject.Instance.DeviceList.Count + 1;
-                        deviceProperty.DeviceNumber = CommonObject.CommonObject.Instance.DeviceList.Count + 1;
+                        sensorData.Number = CommonObject.Instance.DeviceList.Count + 1;
+                        cameraData.Number = CommonObject.Instance.DeviceList.Count + 1;
+                        deleteData.Number = CommonObject.Instance.DeviceList.Count + 1;
+                        deviceProperty.DeviceNumber = CommonObject.Instance.DeviceList.Count + 1;
 
                         sensorData.ConnectionType = connectionType;
                         cameraData.ConnectionType = connectionType;
@@ -431,7 +429,7 @@ namespace SuperSign_WB.ToolBar
                         // The network or serial branch is picked from the stored connection type.
                         // This mirrors how the save writes ConnectionInfo from either IpAddress or
                         // PortName.
-                        if (sensorData.ConnectionType == "ConnectionType_NetworkLine_NonMdi")
+                        if (sensorData.ConnectionType == UICommonString.CONNECTION_TYPE_NETWORK)
                         {
                             deviceProperty.NetworkProperty.IpAddress = connectionInfo;
                         }
@@ -471,38 +469,38 @@ namespace SuperSign_WB.ToolBar
                     // hold.
                     foreach (SensorDeviceListData sensorItem in _loadedSensorDeviceList)
                     {
-                        sensorItem.Number = CommonObject.CommonObject.Instance.SensorCalibrationView.List_DeviceListView.Items.Count + 1;
-                        CommonObject.CommonObject.Instance.SensorCalibrationView.List_DeviceListView.Items.Add(sensorItem);
+                        sensorItem.Number = CommonObject.Instance.SensorCalibrationView.List_DeviceListView.Items.Count + 1;
+                        CommonObject.Instance.SensorCalibrationView.List_DeviceListView.Items.Add(sensorItem);
                     }
 
                     foreach (CameraDeviceListData cameraItem in _loadedCameraDeviceList)
                     {
-                        cameraItem.Number = CommonObject.CommonObject.Instance.CameraCalibrationView.List_CameraDeviceList.Items.Count + 1;
-                        CommonObject.CommonObject.Instance.CameraCalibrationView.List_CameraDeviceList.Items.Add(cameraItem);
+                        cameraItem.Number = CommonObject.Instance.CameraCalibrationView.List_CameraDeviceList.Items.Count + 1;
+                        CommonObject.Instance.CameraCalibrationView.List_CameraDeviceList.Items.Add(cameraItem);
                     }
 
                     // Each device is added to DeviceList before the driver app is told about it.
                     // The item sent therefore already carries its final DeviceNumber.
                     foreach (DeviceProperty deviceItem in _loadedDeviceList)
                     {
-                        deviceItem.DeviceNumber = CommonObject.CommonObject.Instance.DeviceList.Count + 1;
-                        CommonObject.CommonObject.Instance.DeviceList.Add(deviceItem);
+                        deviceItem.DeviceNumber = CommonObject.Instance.DeviceList.Count + 1;
+                        CommonObject.Instance.DeviceList.Add(deviceItem);
 
                         _addedDeviceList.Add(deviceItem);
-                        CommonObject.CommonObject.Instance.DriverInterface.SendEvent(
-                            EventTarget.DriverApp,
-                            EventCommandType.ExecAction,
+                        CommonObject.Instance.DriverInterface.SendEvent(
+                            EventTarget.Target_DB,
+                            EventCommandType.CMD_SetValue,
                             null,
-                            "AddDevice_DriverApp_Message",
+                            DataControlCommand.ADD_NEW_DEVICE,
                             deviceItem
                         );
                     }
 
                     foreach (DeleteDeviceListViewData deleteItem in _loadedDeleteDeviceList)
                     {
-                        deleteItem.Number = CommonObject.CommonObject.Instance.DeleteDeviceViewList.Count + 1;
+                        deleteItem.Number = CommonObject.Instance.DeleteDeviceViewList.Count + 1;
                         deleteItem.isChecked = false;
-                        CommonObject.CommonObject.Instance.DeleteDeviceViewList.Add(deleteItem);
+                        CommonObject.Instance.DeleteDeviceViewList.Add(deleteItem);
                     }
 
                     // The staging lists are fields and would otherwise carry items into the next
@@ -541,15 +539,15 @@ namespace SuperSign_WB.ToolBar
         {
             // Non-network devices are never treated as duplicates. For network devices a match
             // needs the same MAC on an existing device that is also a network device.
-            if (connetType.Equals("ConnectionType_NetworkLine_NonMdi") == false)
+            if (connetType.Equals(UICommonString.CONNECTION_TYPE_NETWORK) == false)
             {
                 return true;
             }
 
-            foreach (var device in CommonObject.CommonObject.Instance.DeviceList)
+            foreach (var device in CommonObject.Instance.DeviceList)
             {
                 if (device.MacAddress == mac
-                    && device.ConnectionType.Equals("ConnectionType_NetworkLine_NonMdi"))
+                    && device.ConnectionType.Equals(UICommonString.CONNECTION_TYPE_NETWORK))
                 {
                     return false;
                 }
@@ -650,7 +648,7 @@ namespace SuperSign_WB.ToolBar
         private bool CheckDeviceListLimit(int addCount)
         {
             bool isAllowed = false;
-            int totalCount = CommonObject.CommonObject.Instance.DeviceList.Count + addCount;
+            int totalCount = CommonObject.Instance.DeviceList.Count + addCount;
 
             if (totalCount > 1000)
             {

@@ -4,7 +4,6 @@ using System.Text;
 using static SELSALIO.Driver.IPlugIn.CommonEventArgs;
 using System;
 using System.Globalization;
-using SuperSign_WB.Helper.Convert;
 using System.Runtime.CompilerServices;
 
 namespace SuperSign_WB.Helper.Features
@@ -21,12 +20,12 @@ namespace SuperSign_WB.Helper.Features
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FeatureRequest(ref CommonEventArgs args)
         {
-            if (args.CommandType == EventCommandType.GetValue)
+            if (args.CommandType == EventCommandType.CMD_GetValue)
             {
                 args.CommandCode = MakeGetValueProtocolString(args);
             }
 
-            if (args.CommandType == EventCommandType.GetResult)
+            if (args.CommandType == EventCommandType.CMD_Response)
             {
                 args.Result = MakeResultString(args.CommandAck);
             }

@@ -12,10 +12,10 @@ namespace SuperSign_WB.Helper.Features
     /// </summary>
     public static void FeatureRequest(ref CommonEventArgs args)
     {
-      if (args.CommandType == EventCommandType.Request)
+      if (args.CommandType == EventCommandType.CMD_SetValue)
         args.CommandCode = MakeRequestString(args);
 
-      if (args.CommandType == EventCommandType.Response)
+      if (args.CommandType == EventCommandType.CMD_Response)
         args.Result = MakeResultString(args.CommandAck);
     }
 

@@ -6,8 +6,6 @@ using System.Windows.Media;
 using System.Windows.Markup;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
-using SuperSign_WB.Commands.Content;
-using SuperSign_WB.Commands.ContentPlacement;
 using SuperSign_WB.Resource;
 
 

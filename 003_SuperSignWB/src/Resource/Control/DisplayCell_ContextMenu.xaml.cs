@@ -1,6 +1,5 @@
 namespace SuperSign_WB.Resource.Control
 {
-    using SuperSign_WB.CW;
     using System;
     using System.Runtime.CompilerServices;
     using System.Windows;

@@ -6,22 +6,29 @@ using System.Windows.Controls;
 namespace SuperSign_WB.PopupUI
 {
     /// <summary>
-    /// DetailDeletePopup.xaml에 대한 상호 작용 논리
+    /// DetailPopup.xaml에 대한 상호 작용 논리
     /// </summary>
-    public partial class DetailDeletePopup : Window
+    public partial class DetailPopup : Window
     {
-        public DetailDeletePopup()
+        public DetailPopup()
         {
             InitializeComponent();
         }
 
         /// <summary>
-        /// This is the only button. It makes ShowDialog return true, which callers read as
-        /// confirmation.
+        /// Makes ShowDialog return true, which callers read as confirmation.
         /// </summary>
         private void BtnOK_Click(object sender, RoutedEventArgs e)
         {
             this.DialogResult = true; this.Close();
+        }
+
+        /// <summary>
+        /// Makes ShowDialog return false.
+        /// </summary>
+        private void BtnCancel_Click(object sender, RoutedEventArgs e)
+        {
+            this.DialogResult = false; this.Close();
         }
 
         /// <summary>

@@ -1,0 +1,32 @@
+using System.Windows.Controls;
+
+namespace SuperSign_WB.ControlPanel
+{
+    /// <summary>
+    /// Calibrates the selected display with a colour sensor.
+    /// </summary>
+    public partial class PanelCalibration : UserControl
+    {
+        public PanelCalibration()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Advances the progress bar by one step; called by the calibration steps, also from
+        /// other threads.
+        /// </summary>
+        public void UpdateProgress()
+        {
+            ProgressSteps.Advance(Progress_Calibration);
+        }
+
+        /// <summary>
+        /// Resets the progress bar to its start.
+        /// </summary>
+        public void UpdateProgressMin()
+        {
+            ProgressSteps.Reset(Progress_Calibration);
+        }
+    }
+}

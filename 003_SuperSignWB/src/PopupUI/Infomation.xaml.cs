@@ -1,0 +1,21 @@
+using System.Windows;
+
+namespace SuperSign_WB.PopupUI
+{
+    /// <summary>
+    /// Help dialog: the product and its version.
+    /// </summary>
+    public partial class Infomation : Window
+    {
+        public Infomation()
+        {
+            InitializeComponent();
+            Txt_Version.Text = typeof(Infomation).Assembly.GetName().Version.ToString();
+        }
+
+        private void Btn_OK_Click(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
+        }
+    }
+}
