@@ -312,7 +312,7 @@ namespace SuperSign_WB.ToolBar
 
                     XmlElement rootElement = document.DocumentElement;
                     XmlNodeList childNodes = rootElement.ChildNodes;
-                    XmlNodeList deviceNodes = document.SelectNodes("XmlMainTemplate_NonMdi");
+                    XmlNodeList deviceNodes = document.SelectNodes("XmlMainTemplate/XmlSubMainTemplate");
 
                     int nodeTotal = 0;
                     int remainder = 0;
@@ -367,14 +367,14 @@ namespace SuperSign_WB.ToolBar
                             // The number is parsed only so that a missing or non-numeric value
                             // throws and rejects the file. The value itself is not used, because
                             // numbering comes from the current list size.
-                            int.Parse(node["XmlMainNumber_NonMdi"].InnerText);
-                            connectionType = node["ConnectionType_Title_NonMdi"].InnerText;
-                            macAddress = node["XmlMainMacaddress_NonMdi"].InnerText;
-                            modelName = node["XmlMainModelName_NonMdi"].InnerText;
-                            setId = node["XmlMainSetID_NonMdi"].InnerText;
-                            tag = node["XmlMainTag_NonMdi"].InnerText;
-                            timeOut = int.Parse(node["XmlMainTimeout_NonMdi"].InnerText);
-                            connectionInfo = node["ConnectionInfo_Title_NonMdi"].InnerText;
+                            int.Parse(node["Number_Title"].InnerText);
+                            connectionType = node["ConnectionType_Title"].InnerText;
+                            macAddress = node["XmlMainMacaddress_Text"].InnerText;
+                            modelName = node["XmlMainModelName_Text"].InnerText;
+                            setId = node["XmlMainSetID_Text"].InnerText;
+                            tag = node["XmlMainTag_Text"].InnerText;
+                            timeOut = int.Parse(node["XmlMainTimeout_Text"].InnerText);
+                            connectionInfo = node["ConnectionInfo_Title"].InnerText;
                         }
                         catch (Exception)
                         {
