@@ -70,9 +70,13 @@ namespace SuperSign_WB.CommonObject
         public static void UpdateLog(CommonEventArgs args)
         {
             // Assumes the application's main window is a MainWindow. Any other window gives null
-            // here and an exception on the next line.
-            MainWindow mw = System.Windows.Application.Current.MainWindow as MainWindow;
-            mw.Ctrl_Log.UpdateLogData(args);
+            // here and an exception on the next line. The window is reached on the UI thread, so
+            // the calibration steps may log from their own thread.
+            System.Windows.Application.Current.Dispatcher.Invoke(() =>
+            {
+                MainWindow mw = System.Windows.Application.Current.MainWindow as MainWindow;
+                mw.Ctrl_Log.UpdateLogData(args);
+            });
         }
 
         /// <summary>

@@ -163,6 +163,9 @@ namespace SuperSign_WB.Helper
                     property.MacAddress = row[DB_FIELDS.MAC_ADDRESS].ToString();
                     property.NetworkProperty.IpAddress = row[DB_FIELDS.IP_ADDRESS].ToString();
                     property.SerialProperty.PortName = row[DB_FIELDS.PORT].ToString();
+                    // A network device keeps its TCP port in the same column.
+                    int port;
+                    if (int.TryParse(property.SerialProperty.PortName, out port)) property.NetworkProperty.Port = port;
                     // int.Parse throws on an empty or non-numeric timeout column. That aborts the
                     // rest of the load partway, after this row's view entries were already added.
                     property.TimeOut = int.Parse(row[DB_FIELDS.TIME_OUT].ToString());

@@ -26,9 +26,10 @@ namespace SuperSign_WB.Helper
         public const string BLUEGAIN = "BlueGain";
         public const string NONEGAIN = "NoneGain";
         /// <summary>
-        /// Test pattern commands.
+        /// Test pattern commands; a name the display does not know sends an empty pattern, which
+        /// turns the pattern off.
         /// </summary>
-        public const string KEY_GAMMA_MAIN = "GammaMain";
+        public const string KEY_GAMMA_MAIN = SELSALIO.Driver.SuperSign.Command.TestPatternResponse.GreyBar10Gama;
         public const string KEY_PATTERN_OFF = "PatternOff";
         /// <summary>
         /// Backlight levels.

@@ -99,6 +99,7 @@ namespace SuperSign_WB.PopupUI
 
 			driverInformation.ConnectionType        = UICommonString.CONNECTION_TYPE_NETWORK;
 			driverInformation.NetworkProperty.IpAddress = Txt_IpAddress.Text;
+			driverInformation.NetworkProperty.Port  = Int32.Parse(Spin_Port.Text);
 			// Int32.Parse throws FormatException on an empty or non-numeric spinner text, so the
 			// handler aborts before any driver call.
 			driverInformation.TimeOut               = Int32.Parse(Spin_TimeOut.Text);
@@ -205,6 +206,14 @@ namespace SuperSign_WB.PopupUI
 				}
 			}
 
+			RegisterDevice(driverInformation);
+		}
+
+		/// <summary>
+		/// Puts a display that answered into the Add Device list; the scan adds its displays here too.
+		/// </summary>
+		public static void RegisterDevice(DeviceProperty driverInformation)
+		{
 			// 장치 등록이 가능
 			driverInformation.DeviceNumber = m_ParentWndHandle.List_AddDevice.Items.Count + 1;
 			// A fresh GUID's 16 bytes encode to a 24-character Base64 ID, unique per added device.
@@ -236,7 +245,7 @@ namespace SuperSign_WB.PopupUI
         /// registered or among rows pending in the Add Device list; other connection types with the
         /// same MAC are ignored.
         /// </summary>
-        private bool CheckMacAddress(string macAddress)
+        public static bool CheckMacAddress(string macAddress)
         {
             // Driver의 DriverInformation의 DeviceProperty 참고하여 MAC Address 중복 여부 확인
             bool isConnected     = false;

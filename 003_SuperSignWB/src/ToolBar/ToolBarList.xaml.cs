@@ -112,7 +112,7 @@ namespace SuperSign_WB.ToolBar
                 EventTarget.Target_Display,
                 EventCommandType.CMD_SetValue,
                 FeatureList.FEATURE_TEST_PATTERN,
-                "SelectedDevices_Json",
+                StringTable.KEY_GAMMA_MAIN,
                 null
                 );
         }
@@ -135,7 +135,7 @@ namespace SuperSign_WB.ToolBar
                 EventTarget.Target_Display,
                 EventCommandType.CMD_SetValue,
                 FeatureList.FEATURE_TEST_PATTERN,
-                "StopVideoPattern_Device_Message",
+                StringTable.KEY_PATTERN_OFF,
                 null
                 );
         }
@@ -227,6 +227,10 @@ namespace SuperSign_WB.ToolBar
 
                         writer.WriteStartElement("XmlMainTimeout_Text");
                         writer.WriteValue(device.TimeOut);
+                        writer.WriteEndElement();
+
+                        writer.WriteStartElement("Port_Title");
+                        writer.WriteValue(device.NetworkProperty.Port);
                         writer.WriteEndElement();
 
                         writer.WriteStartElement("ConnectionInfo_Title");
@@ -375,6 +379,8 @@ namespace SuperSign_WB.ToolBar
                             tag = node["XmlMainTag_Text"].InnerText;
                             timeOut = int.Parse(node["XmlMainTimeout_Text"].InnerText);
                             connectionInfo = node["ConnectionInfo_Title"].InnerText;
+                            // Lists saved before the port was kept have no port element.
+                            deviceProperty.NetworkProperty.Port = node["Port_Title"] == null ? 0 : int.Parse(node["Port_Title"].InnerText);
                         }
                         catch (Exception)
                         {

@@ -1,0 +1,19 @@
+using SELSALIO.Driver.IPlugIn;
+using System.Runtime.CompilerServices;
+
+namespace SuperSign_WB.Helper.Features
+{
+    /// <summary>
+    /// Reads and sets the green offset.
+    /// </summary>
+    public class GreenOffset : ColorValue
+    {
+        private const string CODE = "GOF";
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void FeatureRequest(ref CommonEventArgs args)
+        {
+            Request(args, CODE);
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using SELSALIO.Driver.IPlugIn;
+using SuperSign_WB.Helper;
+using Xunit;
+
+namespace SuperSignWB.Tests
+{
+    /// <summary>
+    /// The colour-value features as DriverInterface calls them through ModelHelper: a request
+    /// frame first, then the same args switched to CMD_Response to parse the reply.
+    /// </summary>
+    public class ColorValueFeatureTests
+    {
+        private static CommonEventArgs Run(string feature, EventCommandType type, string command, string reply)
+        {
+            var args = new CommonEventArgs { Feature = feature, CommandType = type, Command = command, DeviceInfo = new DeviceProperty { SetID = "10" } };
+            var helper = new ModelHelper();
+            helper.FeatureRequest(ref args);
+            args.CommandAck = reply;
+            args.CommandType = EventCommandType.CMD_Response;
+            helper.FeatureRequest(ref args);
+            return args;
+        }
+
+        [Theory]
+        [InlineData(FuncName.Fre1Gan)]
+        [InlineData(FuncName.Fre2Gan)]
+        [InlineData(FuncName.Fre3Gan)]
+        [InlineData(FuncName.Fre1Bri)]
+        [InlineData(FuncName.Fre2Bri)]
+        [InlineData(FuncName.Fre3Bri)]
+        [InlineData(FuncName.BacklightChk)]
+        [InlineData(FuncName.ContrastChk)]
+        public void ReadAndWriteFramesAndReplies(string feature)
+        {
+            CommonEventArgs read = Run(feature, EventCommandType.CMD_GetValue, null, "a 0a OK7fx");
+            Assert.EndsWith("00a239ff17", read.CommandCode);
+            Assert.Equal("127", read.Result);
+
+            CommonEventArgs write = Run(feature, EventCommandType.CMD_SetValue, "200", "a 0a OKc8x");
+            Assert.EndsWith("00a239c817", write.CommandCode);
+            Assert.Equal(read.CommandCode.Substring(0, 3), write.CommandCode.Substring(0, 3));
+            Assert.Equal(CommonControlCommand.RESULT_OK, write.Result);
+        }
+
+        [Fact]
+        public void RefusedOrEmptyRepliesAreFailures()
+        {
+            Assert.Null(Run(FuncName.Fre1Gan, EventCommandType.CMD_GetValue, null, "a 0a NG00x").Result);
+            Assert.Null(Run(FuncName.Fre1Gan, EventCommandType.CMD_GetValue, null, "a 0a OKx").Result);
+            Assert.Equal(CommonControlCommand.RESULT_NG, Run(FuncName.Fre1Gan, EventCommandType.CMD_SetValue, "5", "a 0a NG00x").Result);
+        }
+    }
+}
