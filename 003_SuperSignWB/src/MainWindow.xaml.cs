@@ -32,6 +32,7 @@ namespace SuperSign_WB
             Instance.TabCalibrationView = new TabCalibrationView();
             Host_TabCalibrationView.Content = Instance.TabCalibrationView;
             ControlPannel.Children.Add(Instance.PanelColorValue);
+            Instance.TabCameraMenu.SetCurrentCameraSettingPanel(Instance.PanelCameraSetting);
 
             Instance.DriverInterface = new DriverInterface();
         }

@@ -22,12 +22,12 @@ namespace SuperSign_WB.ControlPanel
 
         public void UpdateCameraLiveView()
         {
-            CameraLiveView.Show(Image_LiveView);
+            CameraPanels.Show(Image_LiveView);
         }
 
         public void LiveViewEnable(bool enable)
         {
-            IsLiveViewShow = CameraLiveView.Enable(enable);
+            IsLiveViewShow = CameraPanels.Enable(enable);
         }
 
         /// <summary>

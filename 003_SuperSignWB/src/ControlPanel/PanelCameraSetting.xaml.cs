@@ -1,4 +1,7 @@
+using System.Windows;
 using System.Windows.Controls;
+using SELSALIO.Driver.IPlugIn;
+using SuperSign_WB.CommonObject;
 
 namespace SuperSign_WB.ControlPanel
 {
@@ -19,12 +22,24 @@ namespace SuperSign_WB.ControlPanel
 
         public void UpdateCameraLiveView()
         {
-            CameraLiveView.Show(Image_LiveView);
+            CameraPanels.Show(Image_LiveView);
         }
 
         public void LiveViewEnable(bool enable)
         {
-            IsLiveViewShow = CameraLiveView.Enable(enable);
+            IsLiveViewShow = CameraPanels.Enable(enable);
+        }
+
+        /// <summary>
+        /// Sets the camera up; then the displays of the wall are detected.
+        /// </summary>
+        private async void Btn_CameraSetup_Click(object sender, RoutedEventArgs e)
+        {
+            int result = await CameraPanels.Run(CameraControlFeatures.WBS_CAMERA_SETUP, CameraPanels.WallInfo(0), Progress_Label);
+            if (!Instance.PanelCameraCalibration.CheckAPI(result)) return;
+            IsLiveViewShow = false;
+            Instance.PanelDetectingDisplay.IsLiveViewShow = true;
+            CameraPanels.HandOn(Instance.PanelDetectingDisplay);
         }
     }
 }

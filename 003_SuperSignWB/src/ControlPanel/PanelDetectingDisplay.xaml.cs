@@ -1,4 +1,7 @@
+using System.Windows;
 using System.Windows.Controls;
+using SELSALIO.Driver.IPlugIn;
+using SuperSign_WB.CommonObject;
 
 namespace SuperSign_WB.ControlPanel
 {
@@ -12,6 +15,11 @@ namespace SuperSign_WB.ControlPanel
         /// </summary>
         public bool IsLiveViewShow;
 
+        /// <summary>
+        /// Index of the next image when the wall is detected over several images.
+        /// </summary>
+        private int _imageIndex;
+
         public PanelDetectingDisplay()
         {
             InitializeComponent();
@@ -19,12 +27,33 @@ namespace SuperSign_WB.ControlPanel
 
         public void UpdateCameraLiveView()
         {
-            CameraLiveView.Show(Image_LiveView);
+            CameraPanels.Show(Image_LiveView);
         }
 
         public void LiveViewEnable(bool enable)
         {
-            IsLiveViewShow = CameraLiveView.Enable(enable);
+            IsLiveViewShow = CameraPanels.Enable(enable);
+        }
+
+        /// <summary>
+        /// Detects the displays of the wall in one image, or image by image (each click the next
+        /// one) when the wall does not fit one; then the reflected light is detected.
+        /// </summary>
+        private async void Btn_Detect_Click(object sender, RoutedEventArgs e)
+        {
+            bool multi = Chk_MultiImage.IsChecked == true;
+            string feature = multi ? CameraControlFeatures.WBS_DETECT_MONITOR_MULTI : CameraControlFeatures.WBS_DETECT_MONITOR;
+            int result = await CameraPanels.Run(feature, CameraPanels.WallInfo(multi ? _imageIndex : 0), Progress_Label);
+            if (!Instance.PanelCameraCalibration.CheckAPI(result)) return;
+            if (multi)
+            {
+                _imageIndex++;
+                return;
+            }
+            _imageIndex = 0;
+            IsLiveViewShow = false;
+            Instance.PanelDetectingReflectedLight.IsLiveViewShow = true;
+            CameraPanels.HandOn(Instance.PanelDetectingReflectedLight);
         }
     }
 }

@@ -1,4 +1,7 @@
+using System.Windows;
 using System.Windows.Controls;
+using SELSALIO.Driver.IPlugIn;
+using SuperSign_WB.CommonObject;
 
 namespace SuperSign_WB.ControlPanel
 {
@@ -24,12 +27,25 @@ namespace SuperSign_WB.ControlPanel
 
         public void UpdateCameraLiveView()
         {
-            CameraLiveView.Show(Image_LiveView);
+            CameraPanels.Show(Image_LiveView);
         }
 
         public void LiveViewEnable(bool enable)
         {
-            IsLiveViewShow = CameraLiveView.Enable(enable);
+            IsLiveViewShow = CameraPanels.Enable(enable);
+        }
+
+        /// <summary>
+        /// Detects the light the wall reflects, which finishes the camera setting; the setting tab
+        /// then starts again from the camera setup.
+        /// </summary>
+        private async void Btn_Detect_Click(object sender, RoutedEventArgs e)
+        {
+            string feature = Chk_Adaptive.IsChecked == true ? CameraControlFeatures.WBS_DETECT_REFLECT_ADAPTIVE : CameraControlFeatures.WBS_DETECT_REFLECT;
+            int result = await CameraPanels.Run(feature, CameraPanels.WallInfo(0), Progress_Label);
+            if (!Instance.PanelCameraCalibration.CheckAPI(result)) return;
+            IsCameraSetting = true;
+            Instance.TabCameraMenu.SetCurrentCameraSettingPanel(Instance.PanelCameraSetting);
         }
     }
 }

@@ -1,0 +1,76 @@
+using System;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using SELSALIO.Driver.IPlugIn;
+using SuperSign_WB.CommonObject;
+
+namespace SuperSign_WB.ControlPanel
+{
+    /// <summary>
+    /// What the camera panels share: the live view, the camera steps and the hand-on from one
+    /// camera setting panel to the next.
+    /// </summary>
+    public static class CameraPanels
+    {
+        /// <summary>
+        /// Shows the last camera image in target; called from the camera plug-in's thread.
+        /// </summary>
+        public static void Show(Image target)
+        {
+            byte[] image = Instance.VideoWallInfo.ImageData;
+            if (image == null) return;
+            target.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                target.Source = BitmapSource.Create(VideoWallInfo.IMAGE_WIDTH, VideoWallInfo.IMAGE_HEIGHT, 96, 96,
+                    PixelFormats.Bgr24, null, image, VideoWallInfo.IMAGE_WIDTH * 3);
+            }));
+        }
+
+        /// <summary>
+        /// Asks the camera to start or stop its live view; returns the state asked for.
+        /// </summary>
+        public static bool Enable(bool enable)
+        {
+            Instance.DriverInterface.SendEvent(EventTarget.Target_Camera, EventCommandType.CMD_SetValue, CameraControlFeatures.WBS_LIVE_VIEW,
+                enable ? CommonControlCommand.CONTROL_ON : CommonControlCommand.CONTROL_OFF, null);
+            return enable;
+        }
+    
+        /// <summary>
+        /// Sends one camera step with the wall info off the UI thread, while label shows; gives
+        /// the camera's code, and WBS_RETURN_UNKNOWN_ERROR when the camera gave none.
+        /// </summary>
+        public static async Task<int> Run(string feature, DisplayWallInfo wallInfo, UIElement label)
+        {
+            label.Visibility = Visibility.Visible;
+            object result = await Task.Run(() => Instance.DriverInterface.SendEvent(EventTarget.Target_Camera,
+                EventCommandType.CMD_SetValue, feature, null, wallInfo, null, null));
+            label.Visibility = Visibility.Hidden;
+            return result is int ? (int)result : CameraManagerObject.WBS_RETURN_UNKNOWN_ERROR;
+        }
+
+        /// <summary>
+        /// The wall the camera works on, as the wall view set it up.
+        /// </summary>
+        public static DisplayWallInfo WallInfo(int imageIndex)
+        {
+            DisplayWallInfo wall = Instance.VideoWallInfo._wallInfo;
+            return new DisplayWallInfo { row = wall.row, col = wall.col, width = wall.width, height = wall.height, ImageIdx = imageIndex };
+        }
+
+        /// <summary>
+        /// Shows the next camera setting panel in place of the current one and makes it the one
+        /// the camera setting tab opens.
+        /// </summary>
+        public static void HandOn(UIElement next)
+        {
+            Instance.TabCameraMenu.SetCurrentCameraSettingPanel(next);
+            MainWindow mainWindow = Application.Current.MainWindow as MainWindow;
+            mainWindow.ControlPannel.Children.Clear();
+            mainWindow.ControlPannel.Children.Add(next);
+        }
+    }
+}
