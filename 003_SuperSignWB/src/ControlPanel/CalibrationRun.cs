@@ -6,6 +6,54 @@ using SuperSign_WB.Calibration;
 namespace SuperSign_WB.ControlPanel
 {
     /// <summary>
+    /// A sensor calibration panel: its Progress_Calibration bar follows the steps and its
+    /// Txt_Status tells how the run ended.
+    /// </summary>
+    public class SensorPanel : System.Windows.Controls.UserControl
+    {
+        /// <summary>
+        /// Advances the progress bar by one step; called by the calibration steps, also from
+        /// other threads.
+        /// </summary>
+        public void UpdateProgress()
+        {
+            ProgressSteps.Advance((System.Windows.Controls.ProgressBar)FindName("Progress_Calibration"));
+        }
+
+        /// <summary>
+        /// Resets the progress bar to its start.
+        /// </summary>
+        public void UpdateProgressMin()
+        {
+            ProgressSteps.Reset((System.Windows.Controls.ProgressBar)FindName("Progress_Calibration"));
+        }
+
+        /// <summary>
+        /// Starts the chosen sensor and runs the steps off the UI thread with Btn_Start disabled,
+        /// then shows in Txt_Status that the run finished, or the step it stopped at.
+        /// </summary>
+        protected async System.Threading.Tasks.Task Run(string sensorType, System.Func<ISensor, string> steps)
+        {
+            var start = (System.Windows.UIElement)FindName("Btn_Start");
+            var status = (System.Windows.Controls.TextBlock)FindName("Txt_Status");
+            start.IsEnabled = false;
+            UpdateProgressMin();
+            status.Text = string.Empty;
+            string failed = await System.Threading.Tasks.Task.Run(() =>
+            {
+                ISensor sensor = CalibrationRun.StartSensor(sensorType);
+                if (sensor == null) return "InitializeSensor";
+                string step = steps(sensor);
+                sensor.Release();
+                return step;
+            });
+            status.Text = failed == null ? (string)FindResource("CalibrationDone_Message")
+                : string.Format((string)FindResource("CalibrationFailed_Message"), failed);
+            start.IsEnabled = true;
+        }
+    }
+
+    /// <summary>
     /// The SensorCalibration steps PanelCalibration and PanelDuplication run on the displays in
     /// Instance.SelectedDeviceList. Each run gives null when every step succeeded, or the name of
     /// the step that failed.

@@ -10,6 +10,25 @@ using SuperSign_WB.CommonObject;
 namespace SuperSign_WB.ControlPanel
 {
     /// <summary>
+    /// A camera panel: it shows the camera's live view in its Image_LiveView while
+    /// IsLiveViewShow is set.
+    /// </summary>
+    public class CameraPanel : UserControl
+    {
+        public bool IsLiveViewShow;
+
+        public void UpdateCameraLiveView()
+        {
+            CameraPanels.Show((Image)FindName("Image_LiveView"));
+        }
+
+        public void LiveViewEnable(bool enable)
+        {
+            IsLiveViewShow = CameraPanels.Enable(enable);
+        }
+    }
+
+    /// <summary>
     /// What the camera panels share: the live view, the camera steps and the hand-on from one
     /// camera setting panel to the next.
     /// </summary>

@@ -8,26 +8,11 @@ namespace SuperSign_WB.ControlPanel
     /// <summary>
     /// Calibrates the wall with the camera.
     /// </summary>
-    public partial class PanelCameraCalibration : UserControl
+    public partial class PanelCameraCalibration : CameraPanel
     {
-        /// <summary>
-        /// True while this panel shows the camera's live view.
-        /// </summary>
-        public bool IsLiveViewShow;
-
         public PanelCameraCalibration()
         {
             InitializeComponent();
-        }
-
-        public void UpdateCameraLiveView()
-        {
-            CameraPanels.Show(Image_LiveView);
-        }
-
-        public void LiveViewEnable(bool enable)
-        {
-            IsLiveViewShow = CameraPanels.Enable(enable);
         }
 
         /// <summary>

@@ -8,26 +8,11 @@ namespace SuperSign_WB.ControlPanel
     /// <summary>
     /// Sets the camera up in front of the wall.
     /// </summary>
-    public partial class PanelCameraSetting : UserControl
+    public partial class PanelCameraSetting : CameraPanel
     {
-        /// <summary>
-        /// True while this panel shows the camera's live view.
-        /// </summary>
-        public bool IsLiveViewShow;
-
         public PanelCameraSetting()
         {
             InitializeComponent();
-        }
-
-        public void UpdateCameraLiveView()
-        {
-            CameraPanels.Show(Image_LiveView);
-        }
-
-        public void LiveViewEnable(bool enable)
-        {
-            IsLiveViewShow = CameraPanels.Enable(enable);
         }
 
         /// <summary>

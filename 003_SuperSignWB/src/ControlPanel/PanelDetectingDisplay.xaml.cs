@@ -8,13 +8,8 @@ namespace SuperSign_WB.ControlPanel
     /// <summary>
     /// Detects the displays of the wall in the camera image.
     /// </summary>
-    public partial class PanelDetectingDisplay : UserControl
+    public partial class PanelDetectingDisplay : CameraPanel
     {
-        /// <summary>
-        /// True while this panel shows the camera's live view.
-        /// </summary>
-        public bool IsLiveViewShow;
-
         /// <summary>
         /// Index of the next image when the wall is detected over several images.
         /// </summary>
@@ -23,16 +18,6 @@ namespace SuperSign_WB.ControlPanel
         public PanelDetectingDisplay()
         {
             InitializeComponent();
-        }
-
-        public void UpdateCameraLiveView()
-        {
-            CameraPanels.Show(Image_LiveView);
-        }
-
-        public void LiveViewEnable(bool enable)
-        {
-            IsLiveViewShow = CameraPanels.Enable(enable);
         }
 
         /// <summary>

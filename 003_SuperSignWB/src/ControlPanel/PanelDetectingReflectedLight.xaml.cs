@@ -8,13 +8,8 @@ namespace SuperSign_WB.ControlPanel
     /// <summary>
     /// Detects the light the wall reflects.
     /// </summary>
-    public partial class PanelDetectingReflectedLight : UserControl
+    public partial class PanelDetectingReflectedLight : CameraPanel
     {
-        /// <summary>
-        /// True while this panel shows the camera's live view.
-        /// </summary>
-        public bool IsLiveViewShow;
-
         /// <summary>
         /// True once the reflected light was detected, which finishes the camera setting.
         /// </summary>
@@ -23,16 +18,6 @@ namespace SuperSign_WB.ControlPanel
         public PanelDetectingReflectedLight()
         {
             InitializeComponent();
-        }
-
-        public void UpdateCameraLiveView()
-        {
-            CameraPanels.Show(Image_LiveView);
-        }
-
-        public void LiveViewEnable(bool enable)
-        {
-            IsLiveViewShow = CameraPanels.Enable(enable);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading;
-using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using SELSALIO.Driver.IPlugIn;
@@ -11,28 +10,11 @@ namespace SuperSign_WB.ControlPanel
     /// <summary>
     /// Brings the selected displays to the white point of the first one selected, the reference.
     /// </summary>
-    public partial class PanelDuplication : UserControl
+    public partial class PanelDuplication : SensorPanel
     {
         public PanelDuplication()
         {
             InitializeComponent();
-        }
-
-        /// <summary>
-        /// Advances the progress bar by one step; called by the calibration steps, also from
-        /// other threads.
-        /// </summary>
-        public void UpdateProgress()
-        {
-            ProgressSteps.Advance(Progress_Calibration);
-        }
-
-        /// <summary>
-        /// Resets the progress bar to its start.
-        /// </summary>
-        public void UpdateProgressMin()
-        {
-            ProgressSteps.Reset(Progress_Calibration);
         }
 
         private async void Btn_Start_Click(object sender, RoutedEventArgs e)
@@ -46,20 +28,7 @@ namespace SuperSign_WB.ControlPanel
             string sensorType = (string)cbxSensorType.SelectedItem;
             List<DeviceProperty> displays = new List<DeviceProperty>(selected);
 
-            Btn_Start.IsEnabled = false;
-            UpdateProgressMin();
-            Txt_Status.Text = string.Empty;
-            string failed = await Task.Run(() =>
-            {
-                ISensor sensor = CalibrationRun.StartSensor(sensorType);
-                if (sensor == null) return "InitializeSensor";
-                string step = Duplicate(sensor, displays, selected);
-                sensor.Release();
-                return step;
-            });
-            Txt_Status.Text = failed == null ? (string)FindResource("CalibrationDone_Message")
-                : string.Format((string)FindResource("CalibrationFailed_Message"), failed);
-            Btn_Start.IsEnabled = true;
+            await Run(sensorType, sensor => Duplicate(sensor, displays, selected));
         }
 
         /// <summary>
