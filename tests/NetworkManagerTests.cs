@@ -66,4 +66,19 @@ namespace SuperSignWB.Tests
             Assert.Null(request.CommandAck);
         }
     }
+
+    public class SerialManagerTests
+    {
+        [Fact]
+        public void MissingPortLeavesTheCallerToItsTimeOut()
+        {
+            var request = new CommonEventArgs { CommandType = EventCommandType.CMD_GetValue, CommandCode = "RGN001239ff17", Destination = EventModule.MD_Serial_Manager, WaitingHandle = new EventWaitHandle(false, EventResetMode.AutoReset) };
+            request.DeviceInfo = new DeviceProperty { TimeOut = 1, SetID = "1" };
+            request.DeviceInfo.SerialProperty = new SerialProperty { PortName = "/dev/no-such-port", BaudRate = "9600", DataBits = "8", StopBits = "1", Parity = "0" };
+            PlugInHost.Request(PlugInHost.Load(EventModule.MD_Serial_Manager), request);
+
+            Assert.False(request.WaitingHandle.WaitOne(2000));
+            Assert.Null(request.CommandAck);
+        }
+    }
 }

@@ -17,7 +17,7 @@ namespace SuperSign_WB.ControlPanel
         /// </summary>
         public void UpdateProgress()
         {
-            ProgressSteps.Advance((System.Windows.Controls.ProgressBar)FindName("Progress_Calibration"));
+            ProgressSteps.Advance(this, "Progress_Calibration");
         }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace SuperSign_WB.ControlPanel
         /// </summary>
         public void UpdateProgressMin()
         {
-            ProgressSteps.Reset((System.Windows.Controls.ProgressBar)FindName("Progress_Calibration"));
+            ProgressSteps.Reset(this, "Progress_Calibration");
         }
 
         /// <summary>

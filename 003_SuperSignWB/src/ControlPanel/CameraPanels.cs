@@ -17,9 +17,14 @@ namespace SuperSign_WB.ControlPanel
     {
         public bool IsLiveViewShow;
 
+        /// <summary>
+        /// Called from the camera plug-in's thread; the image is shown on the panel's own.
+        /// </summary>
         public void UpdateCameraLiveView()
         {
-            CameraPanels.Show((Image)FindName("Image_LiveView"));
+            byte[] image = Instance.VideoWallInfo.ImageData;
+            if (image == null) return;
+            Dispatcher.BeginInvoke(new Action(() => CameraPanels.Show((Image)FindName("Image_LiveView"), image)));
         }
 
         public void LiveViewEnable(bool enable)
@@ -35,17 +40,12 @@ namespace SuperSign_WB.ControlPanel
     public static class CameraPanels
     {
         /// <summary>
-        /// Shows the last camera image in target; called from the camera plug-in's thread.
+        /// Shows a camera image (600 x 400, 3 bytes a pixel) in target.
         /// </summary>
-        public static void Show(Image target)
+        public static void Show(Image target, byte[] image)
         {
-            byte[] image = Instance.VideoWallInfo.ImageData;
-            if (image == null) return;
-            target.Dispatcher.BeginInvoke(new Action(() =>
-            {
-                target.Source = BitmapSource.Create(VideoWallInfo.IMAGE_WIDTH, VideoWallInfo.IMAGE_HEIGHT, 96, 96,
-                    PixelFormats.Bgr24, null, image, VideoWallInfo.IMAGE_WIDTH * 3);
-            }));
+            target.Source = BitmapSource.Create(VideoWallInfo.IMAGE_WIDTH, VideoWallInfo.IMAGE_HEIGHT, 96, 96,
+                PixelFormats.Bgr24, null, image, VideoWallInfo.IMAGE_WIDTH * 3);
         }
 
         /// <summary>

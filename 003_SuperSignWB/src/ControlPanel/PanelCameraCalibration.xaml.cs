@@ -50,7 +50,7 @@ namespace SuperSign_WB.ControlPanel
 
         public void UpdateProgressMin()
         {
-            ProgressSteps.Reset(Progress_Calibration);
+            ProgressSteps.Reset(this, "Progress_Calibration");
         }
     }
 }
