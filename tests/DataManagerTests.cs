@@ -52,7 +52,7 @@ namespace SuperSignWB.Tests
         public void AddedDevicesListBackAfterRestart()
         {
             IPlugInWrapper store = PlugInHost.Load(EventModule.MD_Data_Manager);
-            Send(store, EventCommandType.CMD_SetValue, DataControlCommand.ADD_NEW_DEVICE, Device("a", "127.0.0.1", 9761, "1"));
+            Send(store, EventCommandType.CMD_SetValue, DataControlCommand.ADD_NEW_DEVICE, Device("a", "127.0.0.1", 5000, "1"));
             var serial = new DeviceProperty { DeviceID = "b", ModelName = "Mb", TimeOut = 5, SetID = "2" };
             serial.SerialProperty.PortName = "COM3";
             Send(store, EventCommandType.CMD_SetValue, DataControlCommand.ADD_NEW_DEVICE, serial);
@@ -64,7 +64,7 @@ namespace SuperSignWB.Tests
             Assert.Equal("a", first[DB_FIELDS.DEVICE_ID]);
             Assert.Equal("Ma", first[DB_FIELDS.MODEL_NAME]);
             Assert.Equal("127.0.0.1", first[DB_FIELDS.IP_ADDRESS]);
-            Assert.Equal("9761", first[DB_FIELDS.PORT]);
+            Assert.Equal("5000", first[DB_FIELDS.PORT]);
             Assert.Equal("maca", first[DB_FIELDS.MAC_ADDRESS]);
             Assert.Equal("3", first[DB_FIELDS.TIME_OUT]);
             Assert.Equal("ta", first[DB_FIELDS.TAG]);
