@@ -25,9 +25,15 @@ namespace SELSALIO.Driver.DataManager
         private readonly object _lockObject = new object();
         private string _settingsPath;
 
+        /// <summary>
+        /// The stored table, read once when the plug-in starts; every change is saved at once.
+        /// </summary>
+        private DataTable _table;
+
         public void Initialize(Assembly assembly)
         {
             _settingsPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SETTINGS_FILE);
+            _table = Load();
         }
 
         /// <summary>
@@ -38,10 +44,10 @@ namespace SELSALIO.Driver.DataManager
         {
             lock (_lockObject)
             {
-                DataTable table = Load();
+                DataTable table = _table;
                 if (request.Command == DataControlCommand.INIT_DEVICE_LIST)
                 {
-                    request.Result = table;
+                    request.Result = table.Copy();
                     return;
                 }
 

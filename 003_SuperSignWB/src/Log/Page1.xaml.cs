@@ -12,7 +12,7 @@ namespace SuperSign_WB.Log
     }
 
     /// <summary>
-    /// Adds one line for a device reply or time-out; callable from any thread.
+    /// Adds one line for a device reply or time-out; Instance.UpdateLog calls it on the UI thread.
     /// </summary>
     public void UpdateLogData(SELSALIO.Driver.IPlugIn.CommonEventArgs args)
     {
@@ -20,11 +20,8 @@ namespace SuperSign_WB.Log
             : (args.DeviceInfo.NetworkProperty.IpAddress ?? args.DeviceInfo.SerialProperty.PortName);
         string line = string.Format("{0:HH:mm:ss} {1} {2} {3} {4} -> {5}", System.DateTime.Now, device,
             args.Feature, args.Command, args.CommandCode, args.CommandAck);
-        Dispatcher.BeginInvoke(new System.Action(() =>
-        {
-            List_Log.Items.Add(line);
-            List_Log.ScrollIntoView(line);
-        }));
+        List_Log.Items.Add(line);
+        List_Log.ScrollIntoView(line);
     }
   }
 }
