@@ -65,9 +65,22 @@ namespace SuperSign_WB.ControlPanel
             CommonObject.Instance.PanelColorValue = this;
         }
 
+        /// <summary>
+        /// Fills each value box once (Loaded is raised each time the panel is shown) with the
+        /// values 0 to its maximum as text, so an item's index is its value, and gives its slider
+        /// the same maximum: 254 for gains and offsets, KEY_LEVEL100 for backlight and contrast.
+        /// </summary>
         private void Grc_ColorValue_Loaded(object sender, RoutedEventArgs e)
         {
-
+            if (cbxRedGain.Items.Count > 0) return;
+            ComboBox[] boxes = { cbxRedGain, cbxGreenGain, cbxBlueGain, cbxRedOffset, cbxGreenOffset, cbxBlueOffset, cbxBacklight, cbxContrast };
+            Slider[] sliders = { trbRedGain, trbGreenGain, trbBlueGain, trbRedOffset, trbGreenOffset, trbBlueOffset, trbBacklight, trbContrast };
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                int maximum = boxes[i] == cbxBacklight || boxes[i] == cbxContrast ? int.Parse(StringTable.KEY_LEVEL100) : 254;
+                for (int value = 0; value <= maximum; value++) boxes[i].Items.Add(value.ToString());
+                sliders[i].Maximum = maximum;
+            }
         }
 
         /// <summary>
