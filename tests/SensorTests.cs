@@ -29,7 +29,8 @@ namespace SuperSignWB.Tests
         [Fact]
         public void SensorPlugInListsTheSensorsOfThePlugInFolder()
         {
-            var request = new CommonEventArgs { EventTarget = EventTarget.Target_Sensor, CommandType = EventCommandType.CMD_GetValue, Command = SensorControlCommand.GET_SENSOR_LIST, Destination = EventModule.MD_Sensor_Manager };
+            // Built as TabSensorMenu sends it: the list's name travels as the feature.
+            var request = new CommonEventArgs { EventTarget = EventTarget.Target_Sensor, CommandType = EventCommandType.CMD_GetValue, Feature = SensorControlCommand.GET_SENSOR_LIST, Destination = EventModule.MD_Sensor_Manager };
             PlugInHost.Request(PlugInHost.Load(EventModule.MD_Sensor_Manager), request);
 
             ISensor sensor = Assert.Single((List<ISensor>)request.Result);

@@ -7,8 +7,9 @@ using SELSALIO.Driver.IPlugIn;
 namespace SELSALIO.Driver.SensorManager
 {
     /// <summary>
-    /// Sensor plug-in: GET_SENSOR_LIST puts in Result, before Request returns, one instance of
-    /// each colour sensor class (ISensor) found in the assemblies of the plug-in folder.
+    /// Sensor plug-in: GET_SENSOR_LIST, sent as the request's Feature as TabSensorMenu sends it,
+    /// puts in Result, before Request returns, one instance of each colour sensor class (ISensor)
+    /// found in the assemblies of the plug-in folder.
     /// </summary>
     public class SensorManagerInterface : CommonInterface
     {
@@ -26,7 +27,7 @@ namespace SELSALIO.Driver.SensorManager
 
         public void Request(CommonEventArgs request)
         {
-            if (request.Command == SensorControlCommand.GET_SENSOR_LIST)
+            if (request.Feature == SensorControlCommand.GET_SENSOR_LIST)
             {
                 request.Result = FindSensors();
             }

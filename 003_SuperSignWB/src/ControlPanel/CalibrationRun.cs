@@ -96,6 +96,9 @@ namespace SuperSign_WB.ControlPanel
 
             if (!SensorCalibration.EnterMode()) return "EnterMode";
             if (!SensorCalibration.MakeFixedGain(sensor, targetIndex, out fixedGain, out tx, out ty, out cx, out cy)) return "MakeFixedGain";
+            // WBMatrix has no REDGAIN branch: a reading above the target in x and y (a bluer
+            // target) keeps blue and solves red and green, as NONEGAIN does.
+            if (fixedGain == Helper.StringTable.REDGAIN) fixedGain = Helper.StringTable.NONEGAIN;
             tx = targetX ?? tx;
             ty = targetY ?? ty;
             if (!SensorCalibration.WBMatrix(tx, ty, cx, cy, fixedGain, sensor, out r, out g, out b, out gapX, out gapY)) return "WBMatrix";
