@@ -56,9 +56,10 @@ namespace SuperSign_WB.CalibrationView
 
             MakeGrid();
             InitGrid();
-            // Setting IsChecked from code does not raise Click, so this line does not set the
-            // panel width and height.
+            // Setting IsChecked from code does not raise Click, so the landscape panel size is set
+            // through its handler.
             Btn_Landscape.IsChecked = true;
+            Btn_Landscape_Click(Btn_Landscape, null);
             Btn_Clear.IsEnabled = false;
         }
 
@@ -383,8 +384,8 @@ namespace SuperSign_WB.CalibrationView
 
 
             }
-            // The wall size comes from the up-down texts, and the panel size comes from the last
-            // Landscape or Portrait click.
+            // The wall size comes from the up-down texts, and the panel size from the orientation
+            // chosen (landscape at start).
             Result = (int)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Camera, EventCommandType.CMD_SetValue, CameraControlFeatures.WBS_MEASURE, null, _displaywallInfo, null, null);
 
             if (!CommonObject.Instance.PanelCameraCalibration.CheckAPI(Result))

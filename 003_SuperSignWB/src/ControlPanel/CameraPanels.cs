@@ -27,9 +27,14 @@ namespace SuperSign_WB.ControlPanel
             Dispatcher.BeginInvoke(new Action(() => CameraPanels.Show((Image)FindName("Image_LiveView"), image)));
         }
 
+        /// <summary>
+        /// Starts or stops this panel's drawing of the live view. Enabling a panel asks the camera
+        /// for its live view; disabling one leaves the camera streaming for the panel shown.
+        /// </summary>
         public void LiveViewEnable(bool enable)
         {
-            IsLiveViewShow = CameraPanels.Enable(enable);
+            if (enable) CameraPanels.StartLiveView();
+            IsLiveViewShow = enable;
         }
     }
 
@@ -49,13 +54,12 @@ namespace SuperSign_WB.ControlPanel
         }
 
         /// <summary>
-        /// Asks the camera to start or stop its live view; returns the state asked for.
+        /// Asks the camera to start its live view.
         /// </summary>
-        public static bool Enable(bool enable)
+        public static void StartLiveView()
         {
             Instance.DriverInterface.SendEvent(EventTarget.Target_Camera, EventCommandType.CMD_SetValue, CameraControlFeatures.WBS_LIVE_VIEW,
-                enable ? CommonControlCommand.CONTROL_ON : CommonControlCommand.CONTROL_OFF, null);
-            return enable;
+                CommonControlCommand.CONTROL_ON, null);
         }
     
         /// <summary>

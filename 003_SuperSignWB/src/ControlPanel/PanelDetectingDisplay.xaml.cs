@@ -22,7 +22,8 @@ namespace SuperSign_WB.ControlPanel
 
         /// <summary>
         /// Detects the displays of the wall in one image, or image by image (each click the next
-        /// one) when the wall does not fit one; then the reflected light is detected.
+        /// one) when the wall does not fit one; then the reflected light is detected, after a
+        /// single image at once, after several when Btn_DetectDone is clicked.
         /// </summary>
         private async void Btn_Detect_Click(object sender, RoutedEventArgs e)
         {
@@ -33,9 +34,24 @@ namespace SuperSign_WB.ControlPanel
             if (multi)
             {
                 _imageIndex++;
+                Btn_DetectDone.IsEnabled = true;
                 return;
             }
+            HandOn();
+        }
+
+        /// <summary>
+        /// Ends a multi-image detection; enabled once at least one image was detected.
+        /// </summary>
+        private void Btn_DetectDone_Click(object sender, RoutedEventArgs e)
+        {
+            HandOn();
+        }
+
+        private void HandOn()
+        {
             _imageIndex = 0;
+            Btn_DetectDone.IsEnabled = false;
             IsLiveViewShow = false;
             Instance.PanelDetectingReflectedLight.IsLiveViewShow = true;
             CameraPanels.HandOn(Instance.PanelDetectingReflectedLight);
