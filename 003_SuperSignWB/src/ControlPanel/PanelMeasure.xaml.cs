@@ -159,8 +159,8 @@ namespace SuperSign_WB.ControlPanel
         /// </summary>
         private void KUT_controlPanel(string strParamTitle, string strParamContent)
         {
-            // The back panel dims the main window while the popup is open. It is hidden again only
-            // when the dialog returns true; any other result leaves it visible.
+            // The back panel dims the main window while the popup is open; the popup hides it
+            // however it closes.
             mainwindow.BackPanel.Visibility = Visibility.Visible;
 
             DetailPopup detailPopup = new DetailPopup();

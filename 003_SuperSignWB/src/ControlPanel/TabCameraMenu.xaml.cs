@@ -173,7 +173,7 @@ namespace SuperSign_WB.ControlPanel
             switch (DetailAlarm.ShowDialog())
             {
                 case true:
-                    // BackPanel is hidden again only when the dialog returns true.
+                    // The popup also hides BackPanel itself however it closes.
                     mainWindow.BackPanel.Visibility = Visibility.Hidden;
                     break;
                 default:

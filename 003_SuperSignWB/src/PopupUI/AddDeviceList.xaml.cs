@@ -107,7 +107,7 @@ namespace SuperSign_WB.PopupUI
                 warningPopup.BtnOK.Margin = new Thickness(138, 106, 0, 0);
                 warningPopup.Owner = this;
                 this.Scan_BackPanel.Visibility = Visibility.Visible;
-                // The dim panel stays visible unless the popup returns true.
+                // The popup hides the dim panel however it closes.
                 bool? result = warningPopup.ShowDialog();
 
                 if((result == true) && (result != null))

@@ -286,8 +286,7 @@ namespace SuperSign_WB.PopupUI
 			ScanNetworkDevice popup = new ScanNetworkDevice();
 			popup.Owner = m_MainWindow;
 			m_ParentWndHandle.Scan_BackPanel.Visibility = Visibility.Visible;
-			// The back panel is hidden only when the scan dialog is confirmed; otherwise it stays
-			// visible.
+			// The scan dialog hides the back panel however it closes.
 			if ((bool)popup.ShowDialog())
 			{
 				m_ParentWndHandle.Scan_BackPanel.Visibility = Visibility.Hidden;

@@ -94,5 +94,13 @@ namespace SuperSign_WB.PopupUI
         {
             DialogResult = true;
         }
+
+        /// <summary>
+        /// Hides the overlay its caller shows however the dialog closes.
+        /// </summary>
+        private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            DetailPopup.HideOverlay(m_ParentWndHandle);
+        }
     }
 }

@@ -47,8 +47,7 @@ namespace SuperSign_WB.ToolBar
             _mainWindow.BackPanel.Visibility = Visibility.Visible;
             bool? result = addDeviceList.ShowDialog();
 
-            // The dimming back panel is hidden only when the dialog returns true. On false or null
-            // it stays visible.
+            // The dialog's Window_Closing hides the dimming back panel however it closes.
             if (result == true)
             {
                 _mainWindow.BackPanel.Visibility = Visibility.Collapsed;
