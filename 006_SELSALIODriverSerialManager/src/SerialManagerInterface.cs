@@ -49,16 +49,17 @@ namespace SELSALIO.Driver.SerialManager
                         port.Open();
                         port.Write(request.CommandCode ?? string.Empty);
 
-                        string reply = port.ReadExisting();
+                        // Only bytes that BytesToRead says are waiting are read: with none,
+                        // Mono's ReadExisting waits the whole ReadTimeout and throws.
                         DateTime end = DateTime.Now.AddMilliseconds(timeOut);
-                        while (reply.Length == 0 && DateTime.Now < end)
+                        while (port.BytesToRead == 0 && DateTime.Now < end)
                         {
                             Thread.Sleep(50);
-                            reply = port.ReadExisting();
                         }
-                        if (reply.Length == 0) return;
+                        if (port.BytesToRead == 0) return;
+                        string reply = port.ReadExisting();
                         Thread.Sleep(100);
-                        reply += port.ReadExisting();
+                        if (port.BytesToRead > 0) reply += port.ReadExisting();
                         request.CommandAck = reply;
                         request.WaitingHandle.Set();
                     }
