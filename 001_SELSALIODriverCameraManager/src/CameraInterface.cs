@@ -39,8 +39,9 @@ namespace SELSALIO.Driver.CameraManager
 
         /// <summary>
         /// Runs the request on its own thread and blocks the caller until the handler sets
-        /// WaitingHandle or 30 seconds pass. On timeout this method returns while the worker thread
-        /// keeps running and may still write Result later.
+        /// WaitingHandle or 30 seconds pass. On timeout Result becomes WBS_RETURN_UNKNOWN_ERROR and
+        /// this method returns while the worker thread keeps running and may still write Result
+        /// later. A request it cannot wait on gets WBS_RETURN_CAMERA_ERROR.
         /// </summary>
         public void Request(CommonEventArgs request)
         { 
@@ -55,10 +56,12 @@ namespace SELSALIO.Driver.CameraManager
                 }
                 else
                 {
+                    request.Result = CameraManagerObject.WBS_RETURN_UNKNOWN_ERROR;
                 }
             }
             catch (Exception)
             {
+                request.Result = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
         }
 
@@ -66,10 +69,17 @@ namespace SELSALIO.Driver.CameraManager
         /// Dispatches on the feature string. Every branch but close first opens a session, which
         /// calls the native open only when none is open yet. A branch stops at the first nonzero
         /// code, so Result holds the code of the step that failed. A feature that matches no branch
-        /// never sets the handle, so Request waits the full 30 seconds.
+        /// never sets the handle, so Request waits the full 30 seconds. With no camera service (no
+        /// Initialize, or no camera type found) every request gets WBS_RETURN_CAMERA_ERROR.
         /// </summary>
         private void Request_on_MD_Camera_Manager(CommonEventArgs o)
         {
+            if (m_cameraWbService == null)
+            {
+                o.Result = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
+                o.WaitingHandle.Set();
+                return;
+            }
             if (o.Feature == StringResources.YnfpDqU5w(120))
             {
                 o.Result = m_cameraWbService.WBS_OpenControl();

@@ -114,9 +114,11 @@ namespace SELSALIO.Driver.CameraManager
 
         private byte[] m_cameraSharedInfo = null;
         private byte[] m_imageSharedData = null;
+        private readonly object m_sharedDataLock = new object();
         /// <summary>
         /// Allocated once and reused for every read. The same arrays are handed out as results, so
-        /// receivers see them overwritten by the next read.
+        /// receivers see them overwritten by the next read; each read and its response hold
+        /// m_sharedDataLock, so the poller and a request never fill them at once.
         /// </summary>
         private void InitSharedBuffer()
         {
@@ -147,9 +149,11 @@ namespace SELSALIO.Driver.CameraManager
             }
             catch (AccessViolationException ex)
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
             catch (Exception ex) //Exception handling
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
 
             return ret;
@@ -228,32 +232,38 @@ namespace SELSALIO.Driver.CameraManager
         {
 
             BackgroundWorker worker = sender as BackgroundWorker;
-            m_memoryMappedFile = MemoryMappedFile.OpenExisting(StringResources.YnfpDqU5w(514));
-            CommonEventArgs args = new CommonEventArgs();
-            args.Feature = StringResources.YnfpDqU5w(544);
-            while (true)
+            // The map is disposed when the loop ends, so a restarted poller opens its own.
+            using (MemoryMappedFile memoryMappedFile = MemoryMappedFile.OpenExisting(StringResources.YnfpDqU5w(514)))
             {
-                // Cancellation is checked only at the top of each pass.
-                if (worker.CancellationPending)
+                CommonEventArgs args = new CommonEventArgs();
+                args.Feature = StringResources.YnfpDqU5w(544);
+                while (true)
                 {
-                    e.Cancel = true;
-                    break;
+                    // Cancellation is checked only at the top of each pass.
+                    if (worker.CancellationPending)
+                    {
+                        e.Cancel = true;
+                        break;
+                    }
+
+                    lock (m_sharedDataLock)
+                    {
+                        MemoryMappedViewStream streamCtrl = memoryMappedFile.CreateViewStream(0, CTRL_MAX_SIZE);
+                        streamCtrl.Read(m_cameraSharedInfo, 0, CTRL_MAX_SIZE);
+                        // Each view is disposed right after its read so views do not pile up over the
+                        // loop.
+                        streamCtrl.Dispose();
+
+                        MemoryMappedViewStream streamImg = memoryMappedFile.CreateViewStream(CTRL_MAX_SIZE, IMAGE_MAX_SIZE * THUMB_MAX_SIZE * 3);
+                        streamImg.Read(m_imageSharedData, 0, IMAGE_MAX_SIZE * THUMB_MAX_SIZE * 3);
+                        streamImg.Dispose();
+
+                        args.Result = m_cameraSharedInfo;
+                        args.Result2 = m_imageSharedData;
+                        m_driver.Response(args);
+                    }
+                    Thread.Sleep(10);
                 }
-
-                MemoryMappedViewStream streamCtrl = m_memoryMappedFile.CreateViewStream(0, CTRL_MAX_SIZE);
-                streamCtrl.Read(m_cameraSharedInfo, 0, CTRL_MAX_SIZE);
-                // Each view is disposed right after its read so views do not pile up over the
-                // loop.
-                streamCtrl.Dispose();
-
-                MemoryMappedViewStream streamImg = m_memoryMappedFile.CreateViewStream(CTRL_MAX_SIZE, IMAGE_MAX_SIZE * THUMB_MAX_SIZE * 3);
-                streamImg.Read(m_imageSharedData, 0, IMAGE_MAX_SIZE * THUMB_MAX_SIZE * 3);
-                streamImg.Dispose();
-
-                args.Result = m_cameraSharedInfo;
-                args.Result2 = m_imageSharedData;
-                m_driver.Response(args);
-                Thread.Sleep(10);
             }
         }
 
@@ -263,19 +273,24 @@ namespace SELSALIO.Driver.CameraManager
         /// </summary>
         void Update_Camera_Image()
         {
-            m_memoryMappedFile = MemoryMappedFile.OpenExisting(StringResources.YnfpDqU5w(566));
-            CommonEventArgs args = new CommonEventArgs();
-            args.Feature = StringResources.YnfpDqU5w(596);
+            lock (m_sharedDataLock)
+            {
+                using (MemoryMappedFile memoryMappedFile = MemoryMappedFile.OpenExisting(StringResources.YnfpDqU5w(566)))
+                {
+                    CommonEventArgs args = new CommonEventArgs();
+                    args.Feature = StringResources.YnfpDqU5w(596);
 
-            MemoryMappedViewStream streamCtrl = m_memoryMappedFile.CreateViewStream(0, CTRL_MAX_SIZE);
-            streamCtrl.Read(m_cameraSharedInfo, 0, CTRL_MAX_SIZE);
+                    using (MemoryMappedViewStream streamCtrl = memoryMappedFile.CreateViewStream(0, CTRL_MAX_SIZE))
+                        streamCtrl.Read(m_cameraSharedInfo, 0, CTRL_MAX_SIZE);
 
-            MemoryMappedViewStream streamImg = m_memoryMappedFile.CreateViewStream(CTRL_MAX_SIZE, IMAGE_MAX_SIZE * THUMB_MAX_SIZE * 3);
-            streamImg.Read(m_imageSharedData, 0, IMAGE_MAX_SIZE * THUMB_MAX_SIZE * 3);
+                    using (MemoryMappedViewStream streamImg = memoryMappedFile.CreateViewStream(CTRL_MAX_SIZE, IMAGE_MAX_SIZE * THUMB_MAX_SIZE * 3))
+                        streamImg.Read(m_imageSharedData, 0, IMAGE_MAX_SIZE * THUMB_MAX_SIZE * 3);
 
-            args.Result = m_cameraSharedInfo;
-            args.Result2 = m_imageSharedData;
-            m_driver.Response(args);
+                    args.Result = m_cameraSharedInfo;
+                    args.Result2 = m_imageSharedData;
+                    m_driver.Response(args);
+                }
+            }
         }
 
         public int WBS_CameraSetupControl()
@@ -289,9 +304,11 @@ namespace SELSALIO.Driver.CameraManager
             }
             catch (AccessViolationException ex)
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
             catch (Exception ex) //Exception handling
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
 
             return ret;
@@ -319,9 +336,11 @@ namespace SELSALIO.Driver.CameraManager
             }
             catch (AccessViolationException ex)
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
             catch (Exception ex) //Exception handling
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
 
             return ret;
@@ -338,9 +357,11 @@ namespace SELSALIO.Driver.CameraManager
             }
             catch (AccessViolationException ex)
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
             catch (Exception ex) //Exception handling
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
 
             return ret;
@@ -363,9 +384,11 @@ namespace SELSALIO.Driver.CameraManager
             }
             catch (AccessViolationException ex)
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
             catch (Exception ex) //Exception handling
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
 
             return ret;
@@ -390,9 +413,11 @@ namespace SELSALIO.Driver.CameraManager
             }
             catch (AccessViolationException ex)
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
             catch (Exception ex) //Exception handling
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
 
             return ret;
@@ -409,9 +434,11 @@ namespace SELSALIO.Driver.CameraManager
             }
             catch (AccessViolationException ex)
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
             catch (Exception ex) //Exception handling
             {
+                ret = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
             }
 
             return ret;
