@@ -5,8 +5,9 @@ using Xunit;
 namespace SuperSignWB.Tests
 {
     /// <summary>
-    /// The colour-value features as DriverInterface calls them through ModelHelper: a request
-    /// frame first, then the same args switched to CMD_Response to parse the reply.
+    /// The display features (colour values, model name, MAC address, remote keys) as
+    /// DriverInterface calls them through ModelHelper: a request frame first, then the same args
+    /// switched to CMD_Response to parse the reply.
     /// </summary>
     public class ColorValueFeatureTests
     {
@@ -48,6 +49,15 @@ namespace SuperSignWB.Tests
             Assert.Null(Run(FuncName.Fre1Gan, EventCommandType.CMD_GetValue, null, "a 0a NG00x").Result);
             Assert.Null(Run(FuncName.Fre1Gan, EventCommandType.CMD_GetValue, null, "a 0a OKx").Result);
             Assert.Equal(CommonControlCommand.RESULT_NG, Run(FuncName.Fre1Gan, EventCommandType.CMD_SetValue, "5", "a 0a NG00x").Result);
+        }
+
+        [Fact]
+        public void DeviceInfoAndKeyReplies()
+        {
+            Assert.Equal("SS", Run(FuncName.NameCheck, EventCommandType.CMD_GetValue, null, "a 0a OK: 5353\r").Result);
+            Assert.Equal("00:e0", Run(FuncName.Mac_InStop, EventCommandType.CMD_GetValue, null, "a 0a OK: 30303a6530\r").Result);
+            Assert.Equal("OK", Run(FuncName.REMOTE_KEY, EventCommandType.CMD_SetValue, DisplayControlCommand.REMOTE_EXIT, "a 0a :OK00x").Result);
+            Assert.Equal("FAIL", Run(FuncName.REMOTE_KEY, EventCommandType.CMD_SetValue, DisplayControlCommand.REMOTE_EXIT, "a 0a NG00x").Result);
         }
     }
 }

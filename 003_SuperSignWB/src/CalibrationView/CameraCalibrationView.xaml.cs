@@ -376,7 +376,8 @@ namespace SuperSign_WB.CalibrationView
             foreach (DisplayCell cell in CommonObject.Instance.CameraCalibrationView.Grid_VideoWall.Children)
             {
                 // Every assigned cell is put into measurement mode before the single measure
-                // command is sent. The matching ExitMode calls come after the result is read.
+                // command is sent. The matching ExitMode calls come after the result is read, or
+                // at once when the measure fails.
                 if (cell.IsAssigned)
                 {
                     CameraCalibration.EnterMode(cell.IndexRow, cell.IndexCol);
@@ -390,6 +391,13 @@ namespace SuperSign_WB.CalibrationView
 
             if (!CommonObject.Instance.PanelCameraCalibration.CheckAPI(Result))
             {
+                foreach (DisplayCell cell in CommonObject.Instance.CameraCalibrationView.Grid_VideoWall.Children)
+                {
+                    if (cell.IsAssigned)
+                    {
+                        CameraCalibration.ExitMode(cell.IndexRow, cell.IndexCol);
+                    }
+                }
                 return;
             }
 

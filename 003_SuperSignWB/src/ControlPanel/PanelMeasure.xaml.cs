@@ -132,10 +132,13 @@ namespace SuperSign_WB.ControlPanel
             Tbx_ColorCoordinatey.Text = fcoordiY.ToString();
             numCoordiY = fcoordiY;
             // The measured values are already published at this point, so a gain read failure
-            // leaves them in place. This early return also skips sensor.Release and ExitMode.
+            // leaves them in place; the sensor is still released and the pattern mode left.
             if (!Calibration.SensorCalibration.ReadRGBGain(out sRGain, out sGGain, out sBGain) )
             {
                 KUT_controlPanel("ID_ReadProb", "ID_CheckLGain");
+                sensor.Release();
+                if (Chk_InnerPattern.IsChecked == true)
+                    Calibration.SensorCalibration.ExitMode();
                 return;
             }
 
@@ -143,7 +146,6 @@ namespace SuperSign_WB.ControlPanel
             Tbx_GGain.Text = sGGain;
             Tbx_BGain.Text = sBGain;
 
-            // Release runs only on the full success path.
             sensor.Release();
 
             if (Chk_InnerPattern.IsChecked == true)

@@ -97,7 +97,7 @@ namespace SuperSign_WB.ControlPanel
             }
             else
             {
-                mainWindow.ControlPannel.Children.Add(CommonObject.Instance.PanelCameraSetting);
+                mainWindow.ControlPannel.Children.Add(CurrentCameraSettingPanel);
             }
 
 

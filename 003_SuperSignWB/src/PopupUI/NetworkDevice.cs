@@ -167,9 +167,7 @@ namespace SuperSign_WB.PopupUI
 				{
 					m_ParentWndHandle.Scan_BackPanel.Visibility = Visibility.Hidden;
 
-					// With missing information alone, a confirmed popup ends the add; without
-					// confirmation the code continues and the device is still registered even
-					// though SetID, ModelName or MacAddress may be null.
+					// With missing information alone, a confirmed popup ends the add.
 					if (0 == macduplicate)
 					{
 						return;
@@ -177,9 +175,10 @@ namespace SuperSign_WB.PopupUI
 				}
 				else
 				{
-					// On a non-confirmed dialog the back panel stays visible; ShowDialog returning
-					// null would throw at the (bool) cast instead of reaching this branch.
-					m_ParentWndHandle.Scan_BackPanel.Visibility = Visibility.Visible;
+					// A popup closed without confirming ends the add too, so a device with a null
+					// SetID, ModelName or MacAddress is never registered.
+					m_ParentWndHandle.Scan_BackPanel.Visibility = Visibility.Hidden;
+					return;
 				}
 			}
 
@@ -202,7 +201,8 @@ namespace SuperSign_WB.PopupUI
 				}
 				else
 				{
-					m_ParentWndHandle.Scan_BackPanel.Visibility = Visibility.Visible;
+					m_ParentWndHandle.Scan_BackPanel.Visibility = Visibility.Hidden;
+					return;
 				}
 			}
 

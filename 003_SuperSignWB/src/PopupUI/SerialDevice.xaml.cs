@@ -66,11 +66,12 @@ namespace SuperSign_WB.PopupUI
             string[] portNames = null;
             portNames = System.IO.Ports.SerialPort.GetPortNames();
             Array.Sort(portNames);
-            // Only the first port name in sorted order is offered. With no ports the Add button
-            // stays disabled, so the click handler can assume a selected port.
+            // Every port name is offered in sorted order, the first selected. With no ports the Add
+            // button stays disabled, so the click handler can assume a selected port.
             if (portNames.Count() > 0)
             {
-                this.Cmb_ComPort.Items.Add(portNames[0]);
+                foreach (string portName in portNames)
+                    this.Cmb_ComPort.Items.Add(portName);
                 this.Cmb_ComPort.SelectedIndex = 0;
                 this.Btn_SerialAdd.IsEnabled = true;
             }

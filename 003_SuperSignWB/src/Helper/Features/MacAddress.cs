@@ -56,9 +56,9 @@ namespace SuperSign_WB.Helper.Features
         public static string MakeResultString(string asciiString)
         {
             StringBuilder sb = new StringBuilder();
-            // The payload starts two characters after the last colon; the length subtracts the
-            // position of the last carriage return plus three from the total length.
-            string DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.Length - (asciiString.LastIndexOf("\r") + 3));
+            // The payload starts two characters after the last colon and ends before the last
+            // carriage return.
+            string DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.LastIndexOf("\r") - (asciiString.LastIndexOf(":") + 2));
             // Each pair of hex digits becomes one character, so "4142" yields "AB"; an odd
             // trailing digit is dropped.
             for (int i = 0; i < DATA_1.Length / 2; i++)

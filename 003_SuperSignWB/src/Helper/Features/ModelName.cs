@@ -58,7 +58,7 @@ namespace SuperSign_WB.Helper.Features
 
                 // Same slicing as the other readers: the payload starts two characters after the
                 // last colon.
-                DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.Length - (asciiString.LastIndexOf("\r") + 3));
+                DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.LastIndexOf("\r") - (asciiString.LastIndexOf(":") + 2));
                 for (int i = 0; i < DATA_1.Length / 2; i++)
                 {
                     string tmpHex = DATA_1.Substring(2 * i, 2);

@@ -75,9 +75,9 @@ namespace SuperSign_WB.Helper.Features
 
             string DATA_1 = null;
 
-            // Any reply containing ":OK" or "NG" is reported as "OK"; only a reply with neither
-            // gives "FAIL".
-            if (asciiString.Contains(":OK") || asciiString.Contains("NG"))
+            // A reply containing ":OK" is reported as "OK"; any other reply, a refusal ("NG")
+            // among them, gives "FAIL".
+            if (asciiString.Contains(":OK"))
             {
                 DATA_1 = "OK";
                 return DATA_1;

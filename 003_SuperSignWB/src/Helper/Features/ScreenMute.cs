@@ -97,7 +97,7 @@ namespace SuperSign_WB.Helper.Features
             if (asciiString.Contains(":"))
             {
                 // The payload is upper-cased before matching, so "0a" and "0A" are treated alike.
-                DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.Length - (asciiString.LastIndexOf("\r") + 3));
+                DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.LastIndexOf("\r") - (asciiString.LastIndexOf(":") + 2));
                 return ParseMuteState(DATA_1.ToUpper());
             }
             // A reply with no colon returns null.

@@ -55,7 +55,7 @@ namespace SuperSign_WB.Helper.Features
             StringBuilder sb = new StringBuilder();
             // A reply without a colon is not guarded here: LastIndexOf returns -1, and the slice
             // then starts at index 1.
-            string DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.Length - (asciiString.LastIndexOf("\r") + 3));
+            string DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.LastIndexOf("\r") - (asciiString.LastIndexOf(":") + 2));
             // Each pair of hex digits becomes one character.
             for (int i = 0; i < DATA_1.Length / 2; i++)
             {

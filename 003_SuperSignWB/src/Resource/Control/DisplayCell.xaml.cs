@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -273,9 +274,9 @@ namespace SuperSign_WB.Resource.Control
                 Number = droppedDevice.Number.ToString();
                 DeviceID = droppedDevice.DeviceID;
                
-                // The count goes up on every drop, even when the cell was already assigned or the
-                // same device moved here from another cell.
-                CommonObject.Instance.VideoWallInfo.AsignedCount += 1;
+                // Counted again from the cells, so a drop on an assigned cell or a move from another
+                // cell does not add one.
+                CommonObject.Instance.VideoWallInfo.AsignedCount = CommonObject.Instance.CameraCalibrationView.Grid_VideoWall.Children.OfType<DisplayCell>().Count(cell => cell.IsAssigned);
 
                 this.Label_No.Content = string.Format((string)this.FindResource("String_No") + droppedDevice.Number.ToString());
                 this.Tooltip_No.Text = string.Format((string)this.FindResource("String_No") + droppedDevice.Number.ToString());
@@ -377,10 +378,11 @@ namespace SuperSign_WB.Resource.Control
 
                 DisplayCellContextMenu ctxMenu = new DisplayCellContextMenu(this.IsRefferenced, this.Number);
 
-                // Windows Forms gives the cursor in screen pixels, and these are used directly as
-                // the window position.
-                ctxMenu.Left = System.Windows.Forms.Cursor.Position.X;
-                ctxMenu.Top = System.Windows.Forms.Cursor.Position.Y;
+                // Windows Forms gives the cursor in screen pixels; they are turned into the
+                // device-independent units of the window position.
+                Point cursor = PresentationSource.FromVisual(this).CompositionTarget.TransformFromDevice.Transform(new Point(System.Windows.Forms.Cursor.Position.X, System.Windows.Forms.Cursor.Position.Y));
+                ctxMenu.Left = cursor.X;
+                ctxMenu.Top = cursor.Y;
                 ctxMenu.Topmost = true;
                 ctxMenu.Show();               
             }

@@ -41,15 +41,16 @@ namespace SuperSign_WB.Resource.Control
             for (int i = 0; i < box.Text.Count<char>(); i++)
             {
                 c = box.Text[i];
-                // char.IsNumber also accepts non-ASCII digits, which Convert.ToInt32 can reject.
-                if (char.IsNumber(c))
+                // Only ASCII digits are kept, so the text always parses as a number.
+                if (c >= '0' && c <= '9')
                 {
                     builder.Append(c);
                 }
             }
             box.Text = builder.ToString();
-            // A long digit run overflows Convert.ToInt32 and throws before the cap is applied.
-            if (!string.IsNullOrWhiteSpace(box.Text) && (Convert.ToInt32(box.Text) > 0xff))
+            // A digit run too long for an int is over 255 as well.
+            int value;
+            if (!string.IsNullOrWhiteSpace(box.Text) && (!int.TryParse(box.Text, out value) || value > 0xff))
             {
                 box.Text = "255";
             }
