@@ -34,11 +34,11 @@ namespace SuperSignWB.Tests
         public void ReadAndWriteFramesAndReplies(string feature)
         {
             CommonEventArgs read = Run(feature, EventCommandType.CMD_GetValue, null, "a 0a OK7fx");
-            Assert.EndsWith("00a239ff17", read.CommandCode);
+            Assert.EndsWith("\u00000a\u00efff\u0011", read.CommandCode);
             Assert.Equal("127", read.Result);
 
             CommonEventArgs write = Run(feature, EventCommandType.CMD_SetValue, "200", "a 0a OKc8x");
-            Assert.EndsWith("00a239c817", write.CommandCode);
+            Assert.EndsWith("\u00000a\u00efc8\u0011", write.CommandCode);
             Assert.Equal(read.CommandCode.Substring(0, 3), write.CommandCode.Substring(0, 3));
             Assert.Equal(CommonControlCommand.RESULT_OK, write.Result);
         }
@@ -55,7 +55,9 @@ namespace SuperSignWB.Tests
         public void DeviceInfoAndKeyReplies()
         {
             Assert.Equal("SS", Run(FuncName.NameCheck, EventCommandType.CMD_GetValue, null, "a 0a OK: 5353\r").Result);
-            Assert.Equal("00:e0", Run(FuncName.Mac_InStop, EventCommandType.CMD_GetValue, null, "a 0a OK: 30303a6530\r").Result);
+            CommonEventArgs mac = Run(FuncName.Mac_InStop, EventCommandType.CMD_GetValue, null, "a 0a OK: 30303a6530\r");
+            Assert.Equal("\u00000a\u00ef\u0011", mac.CommandCode);
+            Assert.Equal("00:e0", mac.Result);
             Assert.Equal("OK", Run(FuncName.REMOTE_KEY, EventCommandType.CMD_SetValue, DisplayControlCommand.REMOTE_EXIT, "a 0a :OK00x").Result);
             Assert.Equal("FAIL", Run(FuncName.REMOTE_KEY, EventCommandType.CMD_SetValue, DisplayControlCommand.REMOTE_EXIT, "a 0a NG00x").Result);
         }

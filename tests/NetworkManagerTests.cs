@@ -15,7 +15,7 @@ namespace SuperSignWB.Tests
     {
         private static CommonEventArgs Frame(int port)
         {
-            var request = new CommonEventArgs { EventTarget = EventTarget.Target_Display, CommandType = EventCommandType.CMD_GetValue, CommandCode = "RGN0a239ff17", Destination = EventModule.MD_Network_Manager, WaitingHandle = new EventWaitHandle(false, EventResetMode.AutoReset) };
+            var request = new CommonEventArgs { EventTarget = EventTarget.Target_Display, CommandType = EventCommandType.CMD_GetValue, CommandCode = "RGN\u00000a\u00efff\u0011", Destination = EventModule.MD_Network_Manager, WaitingHandle = new EventWaitHandle(false, EventResetMode.AutoReset) };
             request.DeviceInfo = new DeviceProperty { TimeOut = 2, SetID = "10" };
             request.DeviceInfo.NetworkProperty.IpAddress = "127.0.0.1";
             request.DeviceInfo.NetworkProperty.Port = port;
@@ -38,7 +38,7 @@ namespace SuperSignWB.Tests
                     byte[] reply = Encoding.ASCII.GetBytes("g 0a OK80x");
                     stream.Write(reply, 0, reply.Length);
                     Thread.Sleep(300);
-                    return Encoding.ASCII.GetString(buffer, 0, read);
+                    return Encoding.GetEncoding(28591).GetString(buffer, 0, read);
                 }
             });
 
@@ -46,7 +46,7 @@ namespace SuperSignWB.Tests
             PlugInHost.Request(PlugInHost.Load(EventModule.MD_Network_Manager), request);
 
             Assert.True(request.WaitingHandle.WaitOne(5000));
-            Assert.Equal("RGN0a239ff17", display.Result);
+            Assert.Equal("RGN\u00000a\u00efff\u0011", display.Result);
             Assert.Equal("g 0a OK80x", request.CommandAck);
             listener.Stop();
         }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using SELSALIO.Driver.IPlugIn;
 using SuperSign_WB.Calibration;
+using SuperSign_WB.Helper;
 using Xunit;
 
 namespace SuperSignWB.Tests
@@ -70,6 +71,20 @@ namespace SuperSignWB.Tests
             Assert.False(SensorCalibration.GetCurrentXYCoord(sensor, out x, out y, out kelvin));
             Assert.Equal(0, x);
             Assert.Equal(0, kelvin);
+        }
+
+        [Fact]
+        public void FixedGainIsChosenOnlyFromAReading()
+        {
+            var sensor = new TestSensor();
+            string fixedGain;
+            float tx, ty, cx, cy;
+            // D65 white lies below the 2800 K target in both x and y, most in x.
+            Assert.True(SensorCalibration.MakeFixedGain(sensor, 0, out fixedGain, out tx, out ty, out cx, out cy));
+            Assert.Equal(StringTable.GREENGAIN, fixedGain);
+
+            sensor.Works = false;
+            Assert.False(SensorCalibration.MakeFixedGain(sensor, 0, out fixedGain, out tx, out ty, out cx, out cy));
         }
 
         [Fact]

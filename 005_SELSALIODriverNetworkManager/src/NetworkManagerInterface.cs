@@ -37,7 +37,9 @@ namespace SELSALIO.Driver.NetworkManager
                     network.IsConnection = true;
                     NetworkStream stream = client.GetStream();
                     stream.ReadTimeout = timeOut;
-                    byte[] frame = Encoding.ASCII.GetBytes(request.CommandCode ?? string.Empty);
+                    // Latin-1 sends each character of the frame as one byte of its value, the
+                    // 0xEF marker among them.
+                    byte[] frame = Encoding.GetEncoding(28591).GetBytes(request.CommandCode ?? string.Empty);
                     stream.Write(frame, 0, frame.Length);
 
                     string reply = Receive(stream);

@@ -1,6 +1,7 @@
 using System;
 using System.IO.Ports;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using SELSALIO.Driver.IPlugIn;
 
@@ -46,6 +47,8 @@ namespace SELSALIO.Driver.SerialManager
                     {
                         port.ReadTimeout = timeOut;
                         port.WriteTimeout = timeOut;
+                        // Each character of the frame goes out as one byte of its value.
+                        port.Encoding = Encoding.GetEncoding(28591);
                         port.Open();
                         port.Write(request.CommandCode ?? string.Empty);
 

@@ -883,9 +883,12 @@ namespace SuperSign_WB.Calibration
         public static bool MakeFixedGain(ISensor sensor, int targetindex, out string FixedGain, out float targetXCoord, out float targetYCoord, out float currentXCoord, out float currentYCoord)
         {
             MakeTargetXYCoord(targetindex, out targetXCoord, out targetYCoord);
-            // The measurement result is not checked. On failure the current coordinates are 0,
-            // which is below any target, so the last branch is taken.
-            GetCurrentXYCoord(sensor, out currentXCoord, out currentYCoord);
+            // With no reading there is nothing to choose from.
+            if (!GetCurrentXYCoord(sensor, out currentXCoord, out currentYCoord))
+            {
+                FixedGain = null;
+                return false;
+            }
 
             bool biggerxtargetx;
 

@@ -178,6 +178,7 @@ namespace SuperSign_WB.CalibrationView
                 {
                     Grid_VideoWall.Children.Clear();
                     Btn_Clear.IsEnabled = false;
+                    UpdateSelectedDeviceList();
                 }
                 else
                 {
@@ -212,6 +213,7 @@ namespace SuperSign_WB.CalibrationView
                 {
                     Grid_VideoWall.Children.Clear();
                     Btn_Clear.IsEnabled = false;
+                    UpdateSelectedDeviceList();
                 }
                 else
                 {

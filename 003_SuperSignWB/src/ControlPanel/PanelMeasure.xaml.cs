@@ -110,7 +110,9 @@ namespace SuperSign_WB.ControlPanel
             if (sensor.Measure(out fLumX, out fLumY, out fLumZ) == false)
             {
                 KUT_controlPanel("ID_OperationError", "ID_MearsureValueError");
-                Calibration.SensorCalibration.ExitMode();
+                sensor.Release();
+                if (Chk_InnerPattern.IsChecked == true)
+                    Calibration.SensorCalibration.ExitMode();
                 return;
             }
 

@@ -166,8 +166,8 @@ namespace SuperSign_WB.PopupUI
                 childHandle.Scan_BackPanel.Visibility = Visibility.Visible;
                 bool? childResult = popup.ShowDialog();
 
-                // Pressing OK hides the back panel and abandons the add. Any other result keeps
-                // the panel visible and still adds the device with its missing values.
+                // However the warning closes, the back panel is hidden and the add abandoned, so
+                // a device with missing values is never added.
                 if (childResult.GetValueOrDefault() == true && childResult != null)
                 {
                     childHandle.Scan_BackPanel.Visibility = Visibility.Hidden;
@@ -175,7 +175,8 @@ namespace SuperSign_WB.PopupUI
                 }
                 else
                 {
-                    childHandle.Scan_BackPanel.Visibility = Visibility.Visible;
+                    childHandle.Scan_BackPanel.Visibility = Visibility.Hidden;
+                    return;
                 }
             }
 

@@ -509,7 +509,7 @@ namespace SuperSign_WB.ToolBar
                     }
 
                     // The staging lists are fields and would otherwise carry items into the next
-                    // load. The failure popup also clears them, but only when it closes with OK.
+                    // load. The failure popup also clears them.
                     _loadedSensorDeviceList.Clear();
                     _loadedCameraDeviceList.Clear();
                     _loadedDeleteDeviceList.Clear();
@@ -579,12 +579,13 @@ namespace SuperSign_WB.ToolBar
 
             bool? result = popup.ShowDialog();
 
+            // What was staged before the failure is dropped however the popup closes.
+            _loadedSensorDeviceList.Clear();
+            _loadedCameraDeviceList.Clear();
+            _loadedDeleteDeviceList.Clear();
+            _loadedDeviceList.Clear();
             if (result == true)
             {
-                _loadedSensorDeviceList.Clear();
-                _loadedCameraDeviceList.Clear();
-                _loadedDeleteDeviceList.Clear();
-                _loadedDeviceList.Clear();
                 _mainWindow.BackPanel.Visibility = Visibility.Collapsed;
             }
         }

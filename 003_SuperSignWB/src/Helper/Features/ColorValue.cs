@@ -48,11 +48,11 @@ namespace SuperSign_WB.Helper.Features
             StringBuilder sb = new StringBuilder();
 
             sb.Append(code);
-            sb.Append(0x00);
+            sb.Append((char)0x00);
             sb.Append(string.Format("{0:x2}", int.Parse(setId)));
-            sb.Append(0xEF);
+            sb.Append((char)0xEF);
             sb.Append(value);
-            sb.Append(0x11);
+            sb.Append((char)0x11);
 
             return sb.ToString();
         }

@@ -38,15 +38,15 @@ namespace SuperSign_WB.Helper.Features
             StringBuilder sb = new StringBuilder();
 
             sb.Append(get);
-            // Appending an int writes its decimal digits, so 0x00 adds "0", 0xEF adds "239" and
-            // 0x11 adds "17".
-            sb.Append(0x00);
+            // The markers 0x00, 0xEF and 0x11 are appended as single characters of those byte
+            // values.
+            sb.Append((char)0x00);
             // Set ID is parsed as decimal and written as two lowercase hex digits, so "10" becomes
             // "0a"; a non-numeric ID throws.
             sb.Append(string.Format("{0:x2}", (int.Parse(args.DeviceInfo.SetID))));
-            sb.Append(0xEF);
+            sb.Append((char)0xEF);
             sb.Append(readValue);
-            sb.Append(0x11);
+            sb.Append((char)0x11);
 
             return sb.ToString();
         }

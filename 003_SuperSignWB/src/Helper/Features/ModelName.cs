@@ -36,12 +36,12 @@ namespace SuperSign_WB.Helper.Features
             StringBuilder sb = new StringBuilder();
 
             sb.Append(get);
-            sb.Append(0x00);
+            sb.Append((char)0x00);
             // Set ID "10" is written as "0a"; a non-numeric ID throws.
             sb.Append(string.Format("{0:x2}", (int.Parse(args.DeviceInfo.SetID))));
-            sb.Append(0xEF);
+            sb.Append((char)0xEF);
             sb.Append(readValue);
-            sb.Append(0x11);
+            sb.Append((char)0x11);
 
             return sb.ToString();
         }
@@ -69,9 +69,9 @@ namespace SuperSign_WB.Helper.Features
             }
             else
             {
-                // This text is never returned; an empty string comes back for a reply with no
-                // colon.
+                // A reply with no colon gives this text as the model name.
                 DATA_1 = "Not supported";
+                sb.Append(DATA_1);
             }
 
             return sb.ToString();

@@ -33,13 +33,13 @@ namespace SuperSign_WB.Helper.Features
             StringBuilder sb = new StringBuilder();
 
             sb.Append(set);
-            sb.Append(0x00);
+            sb.Append((char)0x00);
             sb.Append(string.Format("{0:x2}", (int.Parse(body.DeviceInfo.SetID))));
-            sb.Append(0xEF);
+            sb.Append((char)0xEF);
             // An unrecognised command gives an empty key value, and the frame is still built and
             // returned.
             sb.Append(GetKeyValue(body.Command));
-            sb.Append(0x11);
+            sb.Append((char)0x11);
 
             return sb.ToString();
         }

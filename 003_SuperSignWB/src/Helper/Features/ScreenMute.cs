@@ -40,12 +40,12 @@ namespace SuperSign_WB.Helper.Features
             StringBuilder sb = new StringBuilder();
 
             sb.Append(set);
-            sb.Append(0x00);
+            sb.Append((char)0x00);
             sb.Append(string.Format("{0:x2}", (int.Parse(body.DeviceInfo.SetID))));
-            sb.Append(0xEF);
+            sb.Append((char)0xEF);
             // An unmatched command contributes an empty value, but the frame is still built.
             sb.Append(GetMuteValue(body.Command));
-            sb.Append(0x11);
+            sb.Append((char)0x11);
 
             return sb.ToString();
         }
@@ -58,14 +58,14 @@ namespace SuperSign_WB.Helper.Features
             // The read request starts with the set prefix; the get value goes in the data position
             // further on.
             sb.Append(set);
-            sb.Append(0x00);
-            // IDs below 16 get an extra "48" before the hex ID, so ID 5 is sent as "4805".
+            sb.Append((char)0x00);
+            // IDs below 16 get an extra "0" (0x30) before the hex ID, so ID 5 is sent as "005".
             if (int.Parse(args.DeviceInfo.SetID) < 16)
-                sb.Append(0x30);
+                sb.Append((char)0x30);
             sb.Append(string.Format("{0:x2}", (int.Parse(args.DeviceInfo.SetID))));
-            sb.Append(0xEF);
+            sb.Append((char)0xEF);
             sb.Append(get);
-            sb.Append(0x11);
+            sb.Append((char)0x11);
 
             return sb.ToString();
         }

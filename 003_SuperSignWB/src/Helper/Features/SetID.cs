@@ -37,13 +37,13 @@ namespace SuperSign_WB.Helper.Features
             StringBuilder sb = new StringBuilder();
 
             sb.Append(get);
-            sb.Append(0x00);
+            sb.Append((char)0x00);
             // The broadcast character replaces the hex set ID used by the other requests.
             sb.Append(SELSALIO.Driver.SuperSign.Command.SetID.BroadCastChar);
-            sb.Append(0xEF);
+            sb.Append((char)0xEF);
             // The set prefix is sent in the data position of this read request.
             sb.Append(set);
-            sb.Append(0x11);
+            sb.Append((char)0x11);
 
             return sb.ToString();
         }
