@@ -194,16 +194,10 @@ namespace SuperSign_WB.PopupUI
 				popup.Owner = m_MainWindow;
 
 				m_ParentWndHandle.Scan_BackPanel.Visibility = Visibility.Visible;
-				if ((bool)popup.ShowDialog())
-				{
-					m_ParentWndHandle.Scan_BackPanel.Visibility = Visibility.Hidden;
-					return;
-				}
-				else
-				{
-					m_ParentWndHandle.Scan_BackPanel.Visibility = Visibility.Hidden;
-					return;
-				}
+				// However the popup closes, a duplicate is not added.
+				popup.ShowDialog();
+				m_ParentWndHandle.Scan_BackPanel.Visibility = Visibility.Hidden;
+				return;
 			}
 
 			RegisterDevice(driverInformation);

@@ -164,20 +164,12 @@ namespace SuperSign_WB.PopupUI
 
                 // The back panel stays visible while the modal warning is open.
                 childHandle.Scan_BackPanel.Visibility = Visibility.Visible;
-                bool? childResult = popup.ShowDialog();
+                popup.ShowDialog();
 
                 // However the warning closes, the back panel is hidden and the add abandoned, so
                 // a device with missing values is never added.
-                if (childResult.GetValueOrDefault() == true && childResult != null)
-                {
-                    childHandle.Scan_BackPanel.Visibility = Visibility.Hidden;
-                    return;
-                }
-                else
-                {
-                    childHandle.Scan_BackPanel.Visibility = Visibility.Hidden;
-                    return;
-                }
+                childHandle.Scan_BackPanel.Visibility = Visibility.Hidden;
+                return;
             }
 
             // Both this number and the row number below are taken before the row is added at the
