@@ -66,19 +66,19 @@ namespace SELSALIO.Driver.CameraManager
         [DllImport("lgwbservice.dll", CallingConvention = CallingConvention.Cdecl)]
         public static extern int WBS_Open(IntPtr hWnd);
         [DllImport("lgwbservice.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern int WBS_LiveView(int p0);
+        private static extern int WBS_LiveView(int control);
         [DllImport("lgwbservice.dll", CallingConvention = CallingConvention.Cdecl)]
         private static extern int WBS_CameraSetup();
         [DllImport("lgwbservice.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern int WBS_DetectMonitor(WallInfo p0, int p1, int p2);
+        private static extern int WBS_DetectMonitor(WallInfo wallInfo, int rowIdx, int colIdx);
         [DllImport("lgwbservice.dll", CallingConvention = CallingConvention.Cdecl)]
         private static extern int WBS_DetectReflect();
         [DllImport("lgwbservice.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern int WBS_Measure(WallInfo p0);
+        private static extern int WBS_Measure(WallInfo wallInfo);
         [DllImport("lgwbservice.dll", CallingConvention = CallingConvention.Cdecl)]
         private static extern int WBS_Close();
         [DllImport("lgwbservice.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern int WBS_DetectMonitorMulti(WallInfo p0, int p1);
+        private static extern int WBS_DetectMonitorMulti(WallInfo wallInfo, int imageIdx);
         [DllImport("lgwbservice.dll", CallingConvention = CallingConvention.Cdecl)]
         private static extern int WBS_DetectReflectAdaptive();
         [DllImport("user32.dll")]
@@ -94,7 +94,7 @@ namespace SELSALIO.Driver.CameraManager
         /// Static, so all instances share one open state.
         /// </summary>
         private static bool isOpened = false;
-        public CameraWBService(CameraInterface handle)
+        public CameraWBService(CameraInterface driver)
         {
             m_memoryMappedFile = null;
             m_memoryMappedViewAccessor = null;
@@ -102,7 +102,7 @@ namespace SELSALIO.Driver.CameraManager
 
             InitSharedBuffer();
 
-            m_driver = handle;
+            m_driver = driver;
             // CancelAsync throws InvalidOperationException unless cancellation is enabled, so
             // UpdateSharedData(false) depends on this setting.
             m_bwCameraService.WorkerSupportsCancellation = true;
@@ -140,7 +140,7 @@ namespace SELSALIO.Driver.CameraManager
                     ret = WBS_Open(hWnd);
                     // The flag is set only on success, so a failed open is tried again on the next
                     // request.
-                    if (ret == 0)
+                    if (ret == CameraManagerObject.WBS_RETURN_OK)
                     {
                         isOpened = true;
                         Thread.Sleep(10);
@@ -321,17 +321,17 @@ namespace SELSALIO.Driver.CameraManager
             try
             {
                 // The UI wall data is copied into the packed struct the native call expects.
-                CameraWBService.WallInfo tmpWallInfo = new WallInfo();
-                tmpWallInfo.row = args.WallInfo.row;
-                tmpWallInfo.col = args.WallInfo.col;
-                tmpWallInfo.width = args.WallInfo.width;
-                tmpWallInfo.height = args.WallInfo.height;
+                WallInfo wallInfo = new WallInfo();
+                wallInfo.row = args.WallInfo.row;
+                wallInfo.col = args.WallInfo.col;
+                wallInfo.width = args.WallInfo.width;
+                wallInfo.height = args.WallInfo.height;
 
                 // The current tile indexes are passed apart from the wall struct.
                 int row = args.WallInfo.curRowIdx;
                 int col = args.WallInfo.curColIdx;
 
-                ret = WBS_DetectMonitor(tmpWallInfo, row, col);
+                ret = WBS_DetectMonitor(wallInfo, row, col);
                 Update_Camera_Image();
             }
             catch (AccessViolationException ex)
@@ -400,15 +400,15 @@ namespace SELSALIO.Driver.CameraManager
 
             try
             {
-                CameraWBService.WallInfo tmpWallInfo = new WallInfo();
-                tmpWallInfo.row = args.WallInfo.row;
-                tmpWallInfo.col = args.WallInfo.col;
-                tmpWallInfo.width = args.WallInfo.width;
-                tmpWallInfo.height = args.WallInfo.height;
+                WallInfo wallInfo = new WallInfo();
+                wallInfo.row = args.WallInfo.row;
+                wallInfo.col = args.WallInfo.col;
+                wallInfo.width = args.WallInfo.width;
+                wallInfo.height = args.WallInfo.height;
 
                 int nImageIdx = args.WallInfo.ImageIdx;
 
-                ret = WBS_DetectMonitorMulti(tmpWallInfo, nImageIdx);
+                ret = WBS_DetectMonitorMulti(wallInfo, nImageIdx);
                 Update_Camera_Image();
             }
             catch (AccessViolationException ex)
