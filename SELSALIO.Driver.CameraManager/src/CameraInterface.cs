@@ -1,7 +1,6 @@
 using SELSALIO.Driver.IPlugIn;
 using nQbUGZQqwu2NNxWPO9;
 using System;
-using System.Linq;
 using System.Threading;
 
 namespace SELSALIO.Driver.CameraManager
@@ -51,10 +50,7 @@ namespace SELSALIO.Driver.CameraManager
                 thread = new Thread(() => Request_on_MD_Camera_Manager(request));
                 thread.Start();
 
-                if (request.WaitingHandle.WaitOne(30000))// timeout 30 Sec.
-                {
-                }
-                else
+                if (!request.WaitingHandle.WaitOne(30000))// timeout 30 Sec.
                 {
                     request.Result = CameraManagerObject.WBS_RETURN_UNKNOWN_ERROR;
                 }
@@ -95,13 +91,13 @@ namespace SELSALIO.Driver.CameraManager
                 o.Result = m_cameraWbService.WBS_OpenControl();
                 // Result is unboxed as int, so each step must store a boxed int; zero means
                 // success.
-                if ((int)o.Result != 0)
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
                 }
-                o.Result = example_LiveView_Control(o);
-                if ((int)o.Result != 0)
+                o.Result = LiveViewControl(o);
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
@@ -111,13 +107,13 @@ namespace SELSALIO.Driver.CameraManager
             if (o.Feature == StringResources.YnfpDqU5w(166))
             {
                 o.Result = m_cameraWbService.WBS_OpenControl();
-                if ((int)o.Result != 0)
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
                 }
                 o.Result = m_cameraWbService.WBS_CameraSetupControl();
-                if ((int)o.Result != 0)
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
@@ -127,13 +123,13 @@ namespace SELSALIO.Driver.CameraManager
             if (o.Feature == StringResources.YnfpDqU5w(192))
             {
                 o.Result = m_cameraWbService.WBS_OpenControl();
-                if ((int)o.Result != 0)
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
                 }
                 o.Result = m_cameraWbService.WBS_DetectMonitorControl(o);
-                if ((int)o.Result != 0)
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
@@ -143,13 +139,13 @@ namespace SELSALIO.Driver.CameraManager
             if (o.Feature == StringResources.YnfpDqU5w(222))
             {
                 o.Result = m_cameraWbService.WBS_OpenControl();
-                if ((int)o.Result != 0)
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
                 }
                 o.Result = m_cameraWbService.WBS_DetectReflectControl();
-                if ((int)o.Result != 0)
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
@@ -159,13 +155,13 @@ namespace SELSALIO.Driver.CameraManager
             if (o.Feature == StringResources.YnfpDqU5w(252))
             {
                 o.Result = m_cameraWbService.WBS_OpenControl();
-                if ((int)o.Result != 0)
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
                 }
                 o.Result = m_cameraWbService.WBS_MeasureControl(o);
-                if ((int)o.Result != 0)
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
@@ -175,13 +171,13 @@ namespace SELSALIO.Driver.CameraManager
             if (o.Feature == StringResources.YnfpDqU5w(270))
             {
                 o.Result = m_cameraWbService.WBS_OpenControl();
-                if ((int)o.Result != 0)
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
                 }
                 o.Result = m_cameraWbService.WBS_DetectMonitorMultiControl(o);
-                if ((int)o.Result != 0)
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
@@ -191,13 +187,13 @@ namespace SELSALIO.Driver.CameraManager
             if(o.Feature == StringResources.YnfpDqU5w(310))
             {
                 o.Result = m_cameraWbService.WBS_OpenControl();
-                if ((int)o.Result != 0)
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
                 }
                 o.Result = m_cameraWbService.WBS_DetectReflectAdaptiveControl(o);
-                if ((int)o.Result != 0)
+                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
                     o.WaitingHandle.Set();
                     return;
@@ -210,7 +206,7 @@ namespace SELSALIO.Driver.CameraManager
         /// The start command sends 1 to the native live view and starts the shared-memory poller.
         /// Any other command sends 0 and asks the poller to stop.
         /// </summary>
-        private int example_LiveView_Control(CommonEventArgs o)
+        private int LiveViewControl(CommonEventArgs o)
         {
             int ret = 0;
             if(o.Command == StringResources.YnfpDqU5w(356))
@@ -234,12 +230,11 @@ namespace SELSALIO.Driver.CameraManager
         /// </summary>
         public void Response(CommonEventArgs eventInfo)
         {
-            CommonEventArgs args = eventInfo;
-            args.Source = EventModule.MD_Camera_Manager;
-            args.Destination = EventModule.MD_UI_Manager;
-            args.EventTarget = EventTarget.Target_Resonse;
+            eventInfo.Source = EventModule.MD_Camera_Manager;
+            eventInfo.Destination = EventModule.MD_UI_Manager;
+            eventInfo.EventTarget = EventTarget.Target_Resonse;
 
-            OnTranslateResponseEvent(args);
+            OnTranslateResponseEvent(eventInfo);
         }
 
         /// <summary>
