@@ -23,14 +23,14 @@ namespace SuperSignWB.Tests
         }
 
         [Theory]
-        [InlineData(FuncName.Fre1Gan)]
-        [InlineData(FuncName.Fre2Gan)]
-        [InlineData(FuncName.Fre3Gan)]
-        [InlineData(FuncName.Fre1Bri)]
-        [InlineData(FuncName.Fre2Bri)]
-        [InlineData(FuncName.Fre3Bri)]
-        [InlineData(FuncName.BacklightChk)]
-        [InlineData(FuncName.ContrastChk)]
+        [InlineData(FuncName.RedGain)]
+        [InlineData(FuncName.GreenGain)]
+        [InlineData(FuncName.BlueGain)]
+        [InlineData(FuncName.RedOffset)]
+        [InlineData(FuncName.GreenOffset)]
+        [InlineData(FuncName.BlueOffset)]
+        [InlineData(FuncName.Backlight)]
+        [InlineData(FuncName.Contrast)]
         public void ReadAndWriteFramesAndReplies(string feature)
         {
             CommonEventArgs read = Run(feature, EventCommandType.CMD_GetValue, null, "a 0a OK7fx");
@@ -46,20 +46,20 @@ namespace SuperSignWB.Tests
         [Fact]
         public void RefusedOrEmptyRepliesAreFailures()
         {
-            Assert.Null(Run(FuncName.Fre1Gan, EventCommandType.CMD_GetValue, null, "a 0a NG00x").Result);
-            Assert.Null(Run(FuncName.Fre1Gan, EventCommandType.CMD_GetValue, null, "a 0a OKx").Result);
-            Assert.Equal(CommonControlCommand.RESULT_NG, Run(FuncName.Fre1Gan, EventCommandType.CMD_SetValue, "5", "a 0a NG00x").Result);
+            Assert.Null(Run(FuncName.RedGain, EventCommandType.CMD_GetValue, null, "a 0a NG00x").Result);
+            Assert.Null(Run(FuncName.RedGain, EventCommandType.CMD_GetValue, null, "a 0a OKx").Result);
+            Assert.Equal(CommonControlCommand.RESULT_NG, Run(FuncName.RedGain, EventCommandType.CMD_SetValue, "5", "a 0a NG00x").Result);
         }
 
         [Fact]
         public void DeviceInfoAndKeyReplies()
         {
-            Assert.Equal("SS", Run(FuncName.NameCheck, EventCommandType.CMD_GetValue, null, "a 0a OK: 5353\r").Result);
-            CommonEventArgs mac = Run(FuncName.Mac_InStop, EventCommandType.CMD_GetValue, null, "a 0a OK: 30303a6530\r");
+            Assert.Equal("SS", Run(FuncName.ModelName, EventCommandType.CMD_GetValue, null, "a 0a OK: 5353\r").Result);
+            CommonEventArgs mac = Run(FuncName.MacAddress, EventCommandType.CMD_GetValue, null, "a 0a OK: 30303a6530\r");
             Assert.Equal("\u00000a\u00ef\u0011", mac.CommandCode);
             Assert.Equal("00:e0", mac.Result);
-            Assert.Equal("OK", Run(FuncName.REMOTE_KEY, EventCommandType.CMD_SetValue, DisplayControlCommand.REMOTE_EXIT, "a 0a :OK00x").Result);
-            Assert.Equal("FAIL", Run(FuncName.REMOTE_KEY, EventCommandType.CMD_SetValue, DisplayControlCommand.REMOTE_EXIT, "a 0a NG00x").Result);
+            Assert.Equal("OK", Run(FuncName.RemoconKey, EventCommandType.CMD_SetValue, DisplayControlCommand.REMOTE_EXIT, "a 0a :OK00x").Result);
+            Assert.Equal("FAIL", Run(FuncName.RemoconKey, EventCommandType.CMD_SetValue, DisplayControlCommand.REMOTE_EXIT, "a 0a NG00x").Result);
         }
     }
 }

@@ -1,4 +1,3 @@
-using SELSALIO.Driver.IPlugIn;
 
 namespace SuperSign_WB.Helper
 {
@@ -8,25 +7,25 @@ namespace SuperSign_WB.Helper
     /// These names are passed as args.Feature for routing. PictureMode and StudioMode use literal
     /// strings rather than FuncName members.
     /// </summary>
-    public static string FEATURE_MODEL_NAME = string.Format("{0}", FuncName.NameCheck);
-    public static string FEATURE_TEST_PATTERN = string.Format("{0}", FuncName.Rgb_Mode);
-    public static string FEATURE_MAC_ADDRESS = string.Format("{0}", FuncName.Mac_InStop);
-    public static string FEATURE_RED_GAIN = string.Format("{0}", FuncName.Fre1Gan);
-    public static string FEATURE_GREEN_GAIN = string.Format("{0}", FuncName.Fre2Gan);
-    public static string FEATURE_BLUE_GAIN = string.Format("{0}", FuncName.Fre3Gan);
-    public static string FEATURE_RED_OFFSET = string.Format("{0}", FuncName.Fre1Bri);
-    public static string FEATURE_GREEN_OFFSET = string.Format("{0}", FuncName.Fre2Bri);
-    public static string FEATURE_BLUE_OFFSET = string.Format("{0}", FuncName.Fre3Bri);
-    public static string FEATURE_REMOTE_KEY = string.Format("{0}", FuncName.REMOTE_KEY);
+    public static string FEATURE_MODEL_NAME = FuncName.ModelName;
+    public static string FEATURE_TEST_PATTERN = FuncName.TestPattern;
+    public static string FEATURE_MAC_ADDRESS = FuncName.MacAddress;
+    public static string FEATURE_RED_GAIN = FuncName.RedGain;
+    public static string FEATURE_GREEN_GAIN = FuncName.GreenGain;
+    public static string FEATURE_BLUE_GAIN = FuncName.BlueGain;
+    public static string FEATURE_RED_OFFSET = FuncName.RedOffset;
+    public static string FEATURE_GREEN_OFFSET = FuncName.GreenOffset;
+    public static string FEATURE_BLUE_OFFSET = FuncName.BlueOffset;
+    public static string FEATURE_REMOTE_KEY = FuncName.RemoconKey;
     /// <summary>
     /// This value is "POWR", not "PictureMode", so it only reaches the handler if a class of that
     /// exact name exists.
     /// </summary>
-    public static string FEATURE_PICTURE_MODE = string.Format("{0}", "POWR");
-    public static string FEATURE_BACKLIGHT = string.Format("{0}", FuncName.BacklightChk);
-    public static string FEATURE_CONTRAST = string.Format("{0}", FuncName.ContrastChk);
-    public static string FEATURE_STUDIO_MODE = string.Format("{0}", "STDM");
-    public static string FEATURE_SCREEN_MUTE = string.Format("{0}", FuncName.Dgamma);
-    public static string FEATURE_SET_ID = string.Format("{0}", FuncName.SetID);
+    public static string FEATURE_PICTURE_MODE = "POWR";
+    public static string FEATURE_BACKLIGHT = FuncName.Backlight;
+    public static string FEATURE_CONTRAST = FuncName.Contrast;
+    public static string FEATURE_STUDIO_MODE = "STDM";
+    public static string FEATURE_SCREEN_MUTE = FuncName.ScreenMute;
+    public static string FEATURE_SET_ID = FuncName.SetID;
   }
 }

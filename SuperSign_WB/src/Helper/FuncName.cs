@@ -6,19 +6,19 @@ namespace SuperSign_WB.Helper
     /// </summary>
     public static class FuncName
     {
-        public const string NameCheck = "ModelName";
-        public const string Rgb_Mode = "TestPattern";
-        public const string Mac_InStop = "MacAddress";
-        public const string REMOTE_KEY = "RemoconKey";
+        public const string ModelName = "ModelName";
+        public const string TestPattern = "TestPattern";
+        public const string MacAddress = "MacAddress";
+        public const string RemoconKey = "RemoconKey";
         public const string SetID = "SetID";
-        public const string Dgamma = "ScreenMute";
-        public const string Fre1Gan = "RedGain";
-        public const string Fre2Gan = "GreenGain";
-        public const string Fre3Gan = "BlueGain";
-        public const string Fre1Bri = "RedOffset";
-        public const string Fre2Bri = "GreenOffset";
-        public const string Fre3Bri = "BlueOffset";
-        public const string BacklightChk = "Backlight";
-        public const string ContrastChk = "Contrast";
+        public const string ScreenMute = "ScreenMute";
+        public const string RedGain = "RedGain";
+        public const string GreenGain = "GreenGain";
+        public const string BlueGain = "BlueGain";
+        public const string RedOffset = "RedOffset";
+        public const string GreenOffset = "GreenOffset";
+        public const string BlueOffset = "BlueOffset";
+        public const string Backlight = "Backlight";
+        public const string Contrast = "Contrast";
     }
 }
