@@ -1,7 +1,5 @@
 using SELSALIO.Driver.IPlugIn;
-using System.Linq;
 using System.Text;
-using static SELSALIO.Driver.IPlugIn.CommonEventArgs;
 using System;
 using System.Globalization;
 using System.Runtime.CompilerServices;
@@ -58,12 +56,12 @@ namespace SuperSign_WB.Helper.Features
             StringBuilder sb = new StringBuilder();
             // The payload starts two characters after the last colon and ends before the last
             // carriage return.
-            string DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.LastIndexOf("\r") - (asciiString.LastIndexOf(":") + 2));
+            string payload = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.LastIndexOf("\r") - (asciiString.LastIndexOf(":") + 2));
             // Each pair of hex digits becomes one character, so "4142" yields "AB"; an odd
             // trailing digit is dropped.
-            for (int i = 0; i < DATA_1.Length / 2; i++)
+            for (int i = 0; i < payload.Length / 2; i++)
             {
-                string tmpHex = DATA_1.Substring(2 * i, 2);
+                string tmpHex = payload.Substring(2 * i, 2);
                 int Hexdec = int.Parse(tmpHex, System.Globalization.NumberStyles.AllowHexSpecifier);
 
                 sb.Append((char)Hexdec);

@@ -1,7 +1,5 @@
 using SELSALIO.Driver.IPlugIn;
-using System.Linq;
 using System.Text;
-using static SELSALIO.Driver.IPlugIn.CommonEventArgs;
 using System;
 using System.Runtime.CompilerServices;
 
@@ -51,17 +49,17 @@ namespace SuperSign_WB.Helper.Features
         public static string MakeResultString(string asciiString)
         {
             StringBuilder sb = new StringBuilder();
-            string DATA_1 = string.Empty;
+            string payload = string.Empty;
             // A reply with no colon has no payload to slice, so it is not sliced.
             if (asciiString.Contains(":"))
             {
 
                 // Same slicing as the other readers: the payload starts two characters after the
                 // last colon.
-                DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.LastIndexOf("\r") - (asciiString.LastIndexOf(":") + 2));
-                for (int i = 0; i < DATA_1.Length / 2; i++)
+                payload = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.LastIndexOf("\r") - (asciiString.LastIndexOf(":") + 2));
+                for (int i = 0; i < payload.Length / 2; i++)
                 {
-                    string tmpHex = DATA_1.Substring(2 * i, 2);
+                    string tmpHex = payload.Substring(2 * i, 2);
                     int Hexdec = int.Parse(tmpHex, System.Globalization.NumberStyles.AllowHexSpecifier);
 
                     sb.Append((char)Hexdec);
@@ -70,8 +68,8 @@ namespace SuperSign_WB.Helper.Features
             else
             {
                 // A reply with no colon gives this text as the model name.
-                DATA_1 = "Not supported";
-                sb.Append(DATA_1);
+                payload = "Not supported";
+                sb.Append(payload);
             }
 
             return sb.ToString();

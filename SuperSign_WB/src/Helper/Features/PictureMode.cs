@@ -30,46 +30,41 @@ namespace SuperSign_WB.Helper.Features
       arString.Append(string.Format("{0:00}", int.Parse(args.DeviceInfo.SetID)));
       arString.Append(" Command=");
       // An unrecognised mode name yields an empty Command value, not an error.
-      arString.Append(_picturemode(args.Command));
+      arString.Append(PictureModeValue(args.Command));
       // The trailing space and newline terminate the command line.
       arString.Append(" \n");
       return arString.ToString();
     }
 
-    private static string _picturemode(string asValue)
+    private static string PictureModeValue(string asValue)
     {
-      string powermode = string.Empty;
+      string pictureMode = string.Empty;
       switch (asValue)
       {
         case "CVM":
-          powermode = string.Format("{0}", 16);
+          pictureMode = "16";
           break;
         case "standard":
-          powermode = string.Format("{0}", 8);
+          pictureMode = "8";
           break;
         case "Vivid":
-          powermode = string.Format("{0}", 10);
+          pictureMode = "10";
           break;
       }
 
-      return powermode;
+      return pictureMode;
     }
 
     public static string MakeResultString(string asciiString)
     {
-      StringBuilder arResult = new StringBuilder();
-      string resultString = null;
-
       // Any reply containing "OK" anywhere counts as success; everything else, including an empty
       // reply, is NG. A null reply throws.
       if (asciiString.Contains("OK"))
       {
-        resultString = "OK";
-        return resultString;
+        return "OK";
       }
 
-      resultString = "NG";
-      return resultString;
+      return "NG";
     }
   }
 }

@@ -1,7 +1,5 @@
 using SELSALIO.Driver.IPlugIn;
-using System.Linq;
 using System.Text;
-using static SELSALIO.Driver.IPlugIn.CommonEventArgs;
 using System;
 using System.Runtime.CompilerServices;
 
@@ -71,21 +69,15 @@ namespace SuperSign_WB.Helper.Features
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MakeResultString(string asciiString)
         {
-            StringBuilder sb = new StringBuilder();
-
-            string DATA_1 = null;
-
             // A reply containing ":OK" is reported as "OK"; any other reply, a refusal ("NG")
             // among them, gives "FAIL".
             if (asciiString.Contains(":OK"))
             {
-                DATA_1 = "OK";
-                return DATA_1;
+                return "OK";
             }
             else
             {
-                DATA_1 = "FAIL";
-                return DATA_1;
+                return "FAIL";
             }
         }
     }

@@ -1,7 +1,5 @@
 using SELSALIO.Driver.IPlugIn;
-using System.Linq;
 using System.Text;
-using static SELSALIO.Driver.IPlugIn.CommonEventArgs;
 using System;
 using System.Runtime.CompilerServices;
 
@@ -91,17 +89,16 @@ namespace SuperSign_WB.Helper.Features
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MakeResultString(string asciiString)
         {
-            StringBuilder sb = new StringBuilder();
-            string DATA_1 = null;
+            string payload = null;
 
             if (asciiString.Contains(":"))
             {
                 // The payload is upper-cased before matching, so "0a" and "0A" are treated alike.
-                DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.LastIndexOf("\r") - (asciiString.LastIndexOf(":") + 2));
-                return ParseMuteState(DATA_1.ToUpper());
+                payload = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.LastIndexOf("\r") - (asciiString.LastIndexOf(":") + 2));
+                return ParseMuteState(payload.ToUpper());
             }
             // A reply with no colon returns null.
-            return DATA_1;
+            return payload;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

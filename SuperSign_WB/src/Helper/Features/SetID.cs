@@ -1,7 +1,5 @@
 using SELSALIO.Driver.IPlugIn;
-using System.Linq;
 using System.Text;
-using static SELSALIO.Driver.IPlugIn.CommonEventArgs;
 using System;
 using System.Globalization;
 using System.Runtime.CompilerServices;
@@ -55,11 +53,11 @@ namespace SuperSign_WB.Helper.Features
             StringBuilder sb = new StringBuilder();
             // A reply without a colon is not guarded here: LastIndexOf returns -1, and the slice
             // then starts at index 1.
-            string DATA_1 = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.LastIndexOf("\r") - (asciiString.LastIndexOf(":") + 2));
+            string payload = asciiString.Substring(asciiString.LastIndexOf(":") + 2, asciiString.LastIndexOf("\r") - (asciiString.LastIndexOf(":") + 2));
             // Each pair of hex digits becomes one character.
-            for (int i = 0; i < DATA_1.Length / 2; i++)
+            for (int i = 0; i < payload.Length / 2; i++)
             {
-                string tmpHex = DATA_1.Substring(2 * i, 2);
+                string tmpHex = payload.Substring(2 * i, 2);
                 int Hexdec = int.Parse(tmpHex, System.Globalization.NumberStyles.AllowHexSpecifier);
 
                 sb.Append((char)Hexdec);

@@ -27,26 +27,25 @@ namespace SuperSign_WB.Helper.Features
       // Throws if SetID is not an integer; single digits are zero-padded, e.g. 7 becomes "07".
       arString.Append(string.Format("{0:00}", int.Parse(args.DeviceInfo.SetID)));
       arString.Append(" Command=");
-      arString.Append(_studioMode(args.Command));
+      arString.Append(StudioModeValue(args.Command));
       arString.Append(" \n");
       return arString.ToString();
     }
 
-    private static string _studioMode(string asValue)
+    private static string StudioModeValue(string asValue)
     {
-      string powermode = string.Empty;
+      string studioMode = string.Empty;
       switch (asValue)
       {
         case "Off":
-          // Formats as "0", not "00", since the literal is an int.
-          powermode = string.Format("{0}", 00);
+          studioMode = "0";
           break;
         case "On":
-          powermode = string.Format("{0}", 1);
+          studioMode = "1";
           break;
       }
 
-      return powermode;
+      return studioMode;
     }
 
     public static string MakeResultString(string asciiString)

@@ -1,7 +1,5 @@
 using SELSALIO.Driver.IPlugIn;
-using System.Linq;
 using System.Text;
-using static SELSALIO.Driver.IPlugIn.CommonEventArgs;
 using System;
 using System.Runtime.CompilerServices;
 
@@ -78,7 +76,7 @@ namespace SuperSign_WB.Helper.Features
                     setValue = string.Format("0x{0:x2},0x{1:x2},0x{2:x2},0x{3:x2}", 032, 00, 00, 08);
                     break;
                 case SELSALIO.Driver.SuperSign.Command.TestPatternResponse.RedBar100:
-                    setValue = (string.Format("0x{0:x2},0x{1:x2},0x{2:x2},0x{3:x2}", 032, 00, 00, 09));
+                    setValue = string.Format("0x{0:x2},0x{1:x2},0x{2:x2},0x{3:x2}", 032, 00, 00, 09);
                     break;
                 case SELSALIO.Driver.SuperSign.Command.TestPatternResponse.GreenBar100:
                     // Decimal 10 is formatted as "0x0a"; the pattern numbers run 1 to 12 and are
