@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 using System.Runtime.InteropServices;
 using SELSALIO.Driver.IPlugIn;
@@ -816,11 +815,11 @@ namespace SuperSign_WB.Calibration
             for (int i = 0; i < calibratedGammaTable.Length; ++i)
             {
                 if (i >= 0 && i <= 255)
-                    calibratedGammaTable[i] = (float)(calibratedGammaTable[i] * pnear);
+                    calibratedGammaTable[i] = calibratedGammaTable[i] * pnear;
                 if (i > 255 && i <= 511)
-                    calibratedGammaTable[i] = (float)(calibratedGammaTable[i] * pmid);
+                    calibratedGammaTable[i] = calibratedGammaTable[i] * pmid;
                 if (i > 511 && i <= 767)
-                    calibratedGammaTable[i] = (float)(calibratedGammaTable[i] * pfar);
+                    calibratedGammaTable[i] = calibratedGammaTable[i] * pfar;
             }            
             CommonObject.Instance.PanelCalibration.UpdateProgress();
             CommonObject.Instance.PanelDuplication.UpdateProgress();

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Input;
@@ -7,10 +6,8 @@ using System.Windows.Media;
 using System.Windows.Controls;
 using SELSALIO.Driver.IPlugIn;
 using System.Threading;
-using System.Windows.Threading;
 using SuperSign_WB.Resource.Control;
 using SuperSign_WB.Calibration;
-using Xceed.Wpf.Toolkit;
 using SuperSign_WB.PopupUI;
 
 namespace SuperSign_WB.CalibrationView
@@ -581,8 +578,8 @@ namespace SuperSign_WB.CalibrationView
             CommonObject.Instance.VideoWallInfo._wallInfo.col = 0;
             CommonObject.Instance.VideoWallInfo.AsignedCount = 0;
             Grid_VideoWall.Children.Clear();
-            Toolkit_Row.Text = string.Format("1");
-            Toolkit_Column.Text = string.Format("1");
+            Toolkit_Row.Text = "1";
+            Toolkit_Column.Text = "1";
         }
 
         /// <summary>

@@ -1,10 +1,7 @@
 using SELSALIO.Driver.IPlugIn;
-using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 using System.Windows.Input;
 using SuperSign_WB.CommonObject;
 

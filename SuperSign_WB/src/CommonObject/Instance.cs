@@ -1,11 +1,9 @@
 using System;
 using SELSALIO.Driver.IPlugIn;
 using System.Collections.Generic;
-using System.Windows.Threading;
 using System.Windows;
 using SuperSign_WB.Helper;
 using SuperSign_WB.CalibrationView;
-using System.Windows.Interop;
 using System.Windows.Media.Animation;
 using SuperSign_WB.ControlPanel;
 

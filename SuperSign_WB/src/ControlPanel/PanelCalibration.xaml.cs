@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Windows;
-using System.Windows.Controls;
 using SELSALIO.Driver.IPlugIn;
 
 namespace SuperSign_WB.ControlPanel

@@ -1,5 +1,4 @@
 using System.Windows;
-using System.Windows.Controls;
 using SELSALIO.Driver.IPlugIn;
 using SuperSign_WB.CommonObject;
 

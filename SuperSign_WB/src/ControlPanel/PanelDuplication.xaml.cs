@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows;
-using System.Windows.Controls;
 using SELSALIO.Driver.IPlugIn;
 using SuperSign_WB.Calibration;
 

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Sensor = SELSALIO.Driver.IPlugIn.ISensor;
-using LGDisplay = SELSALIO.Driver.IPlugIn.EventTarget;
 using SuperSign_WB.PopupUI;
 namespace SuperSign_WB.ControlPanel
 {
@@ -37,7 +36,7 @@ namespace SuperSign_WB.ControlPanel
         {
             mainwindow = Application.Current.MainWindow as MainWindow;
 
-            strCaptionAlert = string.Format(@"info"); //Alert
+            strCaptionAlert = "info"; //Alert
 
             InitializeComponent();
 
@@ -122,7 +121,7 @@ namespace SuperSign_WB.ControlPanel
             fcoordiX = fLumX / (fLumX + fLumY + fLumZ);
             fcoordiY = fLumY / (fLumX + fLumY + fLumZ);
 
-            irColorTemp = (int)Calibration.XYZtoCCTConvert.XYZtoCorColorTemp(fLumX, fLumY, fLumZ);
+            irColorTemp = Calibration.XYZtoCCTConvert.XYZtoCorColorTemp(fLumX, fLumY, fLumZ);
 
             Tbx_ColorTemperature.Text = irColorTemp.ToString();
             numcolorTemperatue = irColorTemp;

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using SuperSign_WB.PopupUI;
-using System.Windows.Threading;
 
 namespace SuperSign_WB.ControlPanel
 {

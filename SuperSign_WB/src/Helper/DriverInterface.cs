@@ -21,12 +21,12 @@ namespace SuperSign_WB.Helper
         /// <summary>
         /// IPlugIn 인터페이스 네임스페이스
         /// </summary>
-        private readonly string _driverInterfaceNameSpace = string.Format(Functions.IPlugin);
+        private readonly string _driverInterfaceNameSpace = Functions.IPlugin;
 
         /// <summary>
         /// 공유 폴더 경로
         /// </summary>
-        private readonly string _sharedMemoryPath = string.Format(Functions.getSharedMemoryPath());
+        private readonly string _sharedMemoryPath = Functions.getSharedMemoryPath();
 
         /// <summary>
         /// Event 저장 용 리스트

@@ -9,7 +9,7 @@ namespace SuperSign_WB.Helper
     private string ROOT_NAME;
     public ModelHelper()
     {
-      this.ROOT_NAME = string.Format("SuperSign_WB.Helper.Features.");
+      this.ROOT_NAME = "SuperSign_WB.Helper.Features.";
     }
 
     //feature request

@@ -5,11 +5,9 @@ namespace SuperSign_WB.PopupUI
     using System.ComponentModel;
     using System.Threading;
     using System.Windows;
-    using System.Windows.Controls;
     using System.Windows.Media;
     using SELSALIO.Driver.IPlugIn;
     using SuperSign_WB.CommonObject;
-    using SuperSign_WB.Resource.Control;
 
     /// <summary>
     /// AddDeviceList.xaml에 대한 상호 작용 논리
@@ -28,7 +26,7 @@ namespace SuperSign_WB.PopupUI
             this.m_NetworkView = new NetworkDevice();
             this.m_SerialView = new SerialDevice();
             this.m_ScanNetworkDeviceView = new ScanNetworkDevice();
-            this.m_strTitle = string.Format("SSP List");
+            this.m_strTitle = "SSP List";
             this.m_deviceProperties = new List<DeviceProperty>();
             // The main window is captured before InitializeComponent so Window_Closing can reach
             // its BackPanel.
@@ -101,7 +99,7 @@ namespace SuperSign_WB.PopupUI
             {
                 DetailPopup warningPopup = new DetailPopup();
                 warningPopup.Title.Content = (string)this.FindResource(PopupString.MESSAGE_BOX_TITLE_NOTIFY);   //  알림 
-                warningPopup.TextBlock.Text = (string)(string)this.FindResource(PopupString.POPUP_ADD_LIMIT_ONETHOUSAND);
+                warningPopup.TextBlock.Text = (string)this.FindResource(PopupString.POPUP_ADD_LIMIT_ONETHOUSAND);
                 warningPopup.BtnCancel.Visibility = Visibility.Hidden;
                 warningPopup.BtnOK.Content = (string)this.FindResource(PopupString.POPUP_OK);
                 warningPopup.BtnOK.Margin = new Thickness(138, 106, 0, 0);

@@ -2,7 +2,6 @@ using SELSALIO.Driver.IPlugIn;
 using SuperSign_WB.Resource.Control;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Linq;
 using System.Windows;
 
 namespace SuperSign_WB.PopupUI

@@ -1,8 +1,6 @@
-using SuperSign_WB.Resource.Control;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
 
 namespace SuperSign_WB.PopupUI
 {

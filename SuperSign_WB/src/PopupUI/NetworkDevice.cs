@@ -1,7 +1,6 @@
 #region Using Directives
 
 using System;
-using System.Collections.Generic;
 
 using System.Windows;
 using System.Windows.Controls;
@@ -11,7 +10,6 @@ using SELSALIO.Driver.IPlugIn;
 
 using SuperSign_WB.Helper;
 using SuperSign_WB.CommonObject;
-using SuperSign_WB.Resource.Control;
 
 #endregion
 

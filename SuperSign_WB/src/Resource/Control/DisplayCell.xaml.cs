@@ -4,9 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using System.Windows.Markup;
 using System.Runtime.InteropServices;
-using Microsoft.Win32;
 using SuperSign_WB.Resource;
 
 
@@ -278,11 +276,11 @@ namespace SuperSign_WB.Resource.Control
                 // cell does not add one.
                 CommonObject.Instance.VideoWallInfo.AsignedCount = CommonObject.Instance.CameraCalibrationView.Grid_VideoWall.Children.OfType<DisplayCell>().Count(cell => cell.IsAssigned);
 
-                this.Label_No.Content = string.Format((string)this.FindResource("String_No") + droppedDevice.Number.ToString());
-                this.Tooltip_No.Text = string.Format((string)this.FindResource("String_No") + droppedDevice.Number.ToString());
-                this.Tooltip_ModelName.Text = string.Format((string)this.FindResource("String_Model_Name") + " : " + droppedDevice.ModelName);
-                this.Tooltip_ConnectionInfo.Text = string.Format((string)this.FindResource("String_Connection") + " : " + droppedDevice.ConnectionInfo);
-                this.Tooltip_SetID.Text = string.Format((string)this.FindResource("String_ID") + " : " + droppedDevice.SetID);
+                this.Label_No.Content = (string)this.FindResource("String_No") + droppedDevice.Number.ToString();
+                this.Tooltip_No.Text = (string)this.FindResource("String_No") + droppedDevice.Number.ToString();
+                this.Tooltip_ModelName.Text = (string)this.FindResource("String_Model_Name") + " : " + droppedDevice.ModelName;
+                this.Tooltip_ConnectionInfo.Text = (string)this.FindResource("String_Connection") + " : " + droppedDevice.ConnectionInfo;
+                this.Tooltip_SetID.Text = (string)this.FindResource("String_ID") + " : " + droppedDevice.SetID;
 
                 BrushConverter bc = new BrushConverter();
                 Thickness borderWidth = new Thickness();

@@ -1,9 +1,7 @@
 namespace SuperSign_WB.Resource.Control
 {
-    using System;
     using System.Runtime.CompilerServices;
     using System.Windows;
-    using System.Windows.Controls;
     using System.Windows.Media;
 
     public partial class DisplayCellContextMenu : Window

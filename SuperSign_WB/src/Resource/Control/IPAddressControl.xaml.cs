@@ -1,11 +1,9 @@
 namespace SuperSign_WB.Resource.Control
 {
-    using System;
     using System.Linq;
     using System.Net;
     using System.Runtime.CompilerServices;
     using System.Text;
-    using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
 
@@ -24,7 +22,7 @@ namespace SuperSign_WB.Resource.Control
         public IPAddressControl()
         {
             // Formatting a literal with no arguments returns it unchanged.
-            this.defaultAddress = string.Format("192.168.1.53", new object[0]);
+            this.defaultAddress = "192.168.1.53";
             this.InitializeComponent();
         }
 
