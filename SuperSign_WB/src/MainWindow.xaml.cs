@@ -15,12 +15,12 @@ namespace SuperSign_WB
         /// <summary>
         /// The log page shown at the bottom.
         /// </summary>
-        public Log.Page1 Ctrl_Log { get; private set; }
+        public Log.LogPage Ctrl_Log { get; private set; }
 
         public MainWindow()
         {
             InitializeComponent();
-            Ctrl_Log = new Log.Page1();
+            Ctrl_Log = new Log.LogPage();
             Frame_Log.Content = Ctrl_Log;
 
             // The views register themselves in Instance. They come before DriverInterface, which

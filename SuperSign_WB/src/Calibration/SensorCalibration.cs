@@ -458,7 +458,7 @@ namespace SuperSign_WB.Calibration
         /// Measures luminance at full and at zero backlight, then estimates the backlight level for
         /// _luminance by linear interpolation between the two.
         /// </summary>
-        public static bool GetBackLightForLuminance(ISensor sensor, int _luminance, out int MaxLuminace, out int MinLuminance, out int TargerBacklight)
+        public static bool GetBackLightForLuminance(ISensor sensor, int _luminance, out int MaxLuminance, out int MinLuminance, out int TargetBacklight)
         {
             float X = 0;
             float Y = 0;
@@ -473,31 +473,31 @@ namespace SuperSign_WB.Calibration
             Thread.Sleep(3000);
             if (sensor.Measure(out X, out Y, out Z) == false)
             {
-                MaxLuminace = 0;
+                MaxLuminance = 0;
                 MinLuminance = 0;
                 // If the first measurement fails, the suggested backlight is 100. If the second
                 // fails, it is 0. In both cases the luminance outputs are 0.
-                TargerBacklight = 100;
+                TargetBacklight = 100;
                 return false;
             }
-            MaxLuminace = (int)Y;
+            MaxLuminance = (int)Y;
             returnString = (string)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Display, EventCommandType.CMD_SetValue, FeatureList.FEATURE_BACKLIGHT, StringTable.KEY_LEVEL00, null);
             Thread.Sleep(3000);
             if (sensor.Measure(out X1, out Y1, out Z1) == false)
             {
-                MaxLuminace = 0;
+                MaxLuminance = 0;
                 MinLuminance = 0;
-                TargerBacklight = 0;
+                TargetBacklight = 0;
                 return false;
             }
             MinLuminance = (int)Y1;
             // Linear interpolation between the two measurements. For example, Y=400, Y1=20 and
             // _luminance=250 give (250-20)*100/380 = 60.5, which truncates to 60.
-            TargerBacklight = (int)(((_luminance * 1.0) - Y1) * 100.0 / (Y - Y1));
+            TargetBacklight = (int)(((_luminance * 1.0) - Y1) * 100.0 / (Y - Y1));
             // The result is clamped to 0..100, so targets above the full-backlight luminance give
             // 100 and targets below the zero-backlight luminance give 0.
-            TargerBacklight = Math.Min(100, TargerBacklight);
-            TargerBacklight = Math.Max(0, TargerBacklight);
+            TargetBacklight = Math.Min(100, TargetBacklight);
+            TargetBacklight = Math.Max(0, TargetBacklight);
             CommonObject.Instance.PanelCalibration.UpdateProgress();
             CommonObject.Instance.PanelDuplication.UpdateProgress();
             return true;
@@ -889,47 +889,47 @@ namespace SuperSign_WB.Calibration
                 return false;
             }
 
-            bool biggerxtargetx;
+            bool xAboveTarget;
 
             // A difference of exactly zero counts as "bigger", so a reading on the target line
             // falls into the upper cases.
             if (currentXCoord - targetXCoord >= 0)
-                biggerxtargetx = true;
+                xAboveTarget = true;
             else
-                biggerxtargetx = false;
+                xAboveTarget = false;
 
-            bool biggerytargety;
+            bool yAboveTarget;
 
             if (currentYCoord - targetYCoord >= 0)
-                biggerytargety = true;
+                yAboveTarget = true;
             else
-                biggerytargety = false;
+                yAboveTarget = false;
 
-            if (biggerxtargetx == true)
+            if (xAboveTarget == true)
             {
-                if (biggerytargety == true)
+                if (yAboveTarget == true)
                 {
                     FixedGain = StringTable.REDGAIN;
                     return true;
                 }
             }
 
-            if (biggerxtargetx == true && biggerytargety == false)
+            if (xAboveTarget == true && yAboveTarget == false)
             {
                 FixedGain = StringTable.BLUEGAIN;
                 return true;
             }
 
-            if (biggerxtargetx == false)
+            if (xAboveTarget == false)
             {
-                if (biggerytargety == true)
+                if (yAboveTarget == true)
                 {
                     FixedGain = StringTable.NONEGAIN;
                     return true;
                 }
             }
 
-            if (biggerxtargetx == false && biggerytargety == false)
+            if (xAboveTarget == false && yAboveTarget == false)
             {
                 // Both coordinates are below the target. The x shortfall, weighted by 1.7, is
                 // compared with the y shortfall. For example, dx=0.01 and dy=0.015 give 0.017 >

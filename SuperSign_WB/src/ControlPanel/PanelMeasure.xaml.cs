@@ -63,7 +63,7 @@ namespace SuperSign_WB.ControlPanel
             // before any sensor or mode change.
             if (System.Threading.Volatile.Read(ref CommonObject.Instance.SelectedDeviceList).Count != 1)
             {
-                KUT_controlPanel("ID_Read", "ID_NeedOneSet");
+                ShowMessagePopup("ID_Read", "ID_NeedOneSet");
                 return;
             }
 
@@ -73,7 +73,7 @@ namespace SuperSign_WB.ControlPanel
             // before EnterMode, so there is no mode to leave.
             if (!Calibration.SensorCalibration.InitializeSensor(strSensorType, System.Threading.Volatile.Read(ref CommonObject.Instance.SensorList)))
             {
-                KUT_controlPanel("ID_StateError", "ID_CommQError");
+                ShowMessagePopup("ID_StateError", "ID_CommQError");
                 return;
             }
 
@@ -81,7 +81,7 @@ namespace SuperSign_WB.ControlPanel
 
             if (sensor == null)
             {
-                KUT_controlPanel("ID_OperationError", "ID_CheckOperation");
+                ShowMessagePopup("ID_OperationError", "ID_CheckOperation");
                 return;
             }
 
@@ -99,7 +99,7 @@ namespace SuperSign_WB.ControlPanel
             if (Chk_InnerPattern.IsChecked == true)
                 if (Calibration.SensorCalibration.EnterMode() == false)
                 {
-                    KUT_controlPanel("ID_ConnectError", "ID_MeasureQError");
+                    ShowMessagePopup("ID_ConnectError", "ID_MeasureQError");
                     return;
                 }
             // The UI thread blocks for 3 s before measuring, whether or not the pattern mode was
@@ -108,7 +108,7 @@ namespace SuperSign_WB.ControlPanel
 
             if (sensor.Measure(out fLumX, out fLumY, out fLumZ) == false)
             {
-                KUT_controlPanel("ID_OperationError", "ID_MearsureValueError");
+                ShowMessagePopup("ID_OperationError", "ID_MearsureValueError");
                 sensor.Release();
                 if (Chk_InnerPattern.IsChecked == true)
                     Calibration.SensorCalibration.ExitMode();
@@ -136,7 +136,7 @@ namespace SuperSign_WB.ControlPanel
             // leaves them in place; the sensor is still released and the pattern mode left.
             if (!Calibration.SensorCalibration.ReadRGBGain(out sRGain, out sGGain, out sBGain) )
             {
-                KUT_controlPanel("ID_ReadProb", "ID_CheckLGain");
+                ShowMessagePopup("ID_ReadProb", "ID_CheckLGain");
                 sensor.Release();
                 if (Chk_InnerPattern.IsChecked == true)
                     Calibration.SensorCalibration.ExitMode();
@@ -152,7 +152,7 @@ namespace SuperSign_WB.ControlPanel
             if (Chk_InnerPattern.IsChecked == true)
                 if (Calibration.SensorCalibration.ExitMode() == false)
                 {
-                    KUT_controlPanel("ID_ConnectError", "ID_MeasureQError");
+                    ShowMessagePopup("ID_ConnectError", "ID_MeasureQError");
                 }
         }
 
@@ -160,7 +160,7 @@ namespace SuperSign_WB.ControlPanel
         /// Shows a modal message box built from resource keys. FindResource throws if a key is
         /// missing.
         /// </summary>
-        private void KUT_controlPanel(string strParamTitle, string strParamContent)
+        private void ShowMessagePopup(string strParamTitle, string strParamContent)
         {
             // The back panel dims the main window while the popup is open; the popup hides it
             // however it closes.

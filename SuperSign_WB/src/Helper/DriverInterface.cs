@@ -19,9 +19,9 @@ namespace SuperSign_WB.Helper
         private List<IPlugInWrapper> _plugInList = new List<IPlugInWrapper>();
 
         /// <summary>
-        /// IPlugIn 인터페이스 네임스페이스
+        /// IPlugIn 인터페이스 이름
         /// </summary>
-        private readonly string _driverInterfaceNameSpace = Functions.IPlugin;
+        private readonly string _plugInInterfaceName = Functions.IPlugin;
 
         /// <summary>
         /// 공유 폴더 경로
@@ -75,35 +75,35 @@ namespace SuperSign_WB.Helper
             {
                 foreach (DataRow row in dtResult.Rows)
                 {
-                    SuperSign_WB.CommonObject.SensorDeviceListData plugInProperty = new SuperSign_WB.CommonObject.SensorDeviceListData();
+                    SuperSign_WB.CommonObject.SensorDeviceListData sensorDeviceProperty = new SuperSign_WB.CommonObject.SensorDeviceListData();
 
                     // Numbers are 1-based and come from the current list count. Rows loaded into a
                     // non-empty list continue the numbering rather than restarting at 1.
-                    plugInProperty.Number = SuperSign_WB.CommonObject.Instance.SensorCalibrationView.List_DeviceListView.Items.Count + 1;
+                    sensorDeviceProperty.Number = SuperSign_WB.CommonObject.Instance.SensorCalibrationView.List_DeviceListView.Items.Count + 1;
 
-                    plugInProperty.ModelName = row[DB_FIELDS.MODEL_NAME].ToString();
+                    sensorDeviceProperty.ModelName = row[DB_FIELDS.MODEL_NAME].ToString();
 
-                    plugInProperty.SetID = row[DB_FIELDS.SET_ID].ToString();
-                    plugInProperty.DeviceID = row[DB_FIELDS.DEVICE_ID].ToString();
-                    plugInProperty.ConnectionType = row[DB_FIELDS.CONNECTION_TYPE].ToString();
-                    plugInProperty.MacAddress = row[DB_FIELDS.MAC_ADDRESS].ToString();
+                    sensorDeviceProperty.SetID = row[DB_FIELDS.SET_ID].ToString();
+                    sensorDeviceProperty.DeviceID = row[DB_FIELDS.DEVICE_ID].ToString();
+                    sensorDeviceProperty.ConnectionType = row[DB_FIELDS.CONNECTION_TYPE].ToString();
+                    sensorDeviceProperty.MacAddress = row[DB_FIELDS.MAC_ADDRESS].ToString();
 
                     // Network devices show their IP address as connection info. Every other
                     // connection type shows the serial port.
-                    if (plugInProperty.ConnectionType == CommonObject.UICommonString.CONNECTION_TYPE_NETWORK)
+                    if (sensorDeviceProperty.ConnectionType == CommonObject.UICommonString.CONNECTION_TYPE_NETWORK)
                     {
-                        plugInProperty.ConnectionInfo = row[DB_FIELDS.IP_ADDRESS].ToString();
+                        sensorDeviceProperty.ConnectionInfo = row[DB_FIELDS.IP_ADDRESS].ToString();
                     }
                     else
                     {
-                        plugInProperty.ConnectionInfo = row[DB_FIELDS.PORT].ToString();
+                        sensorDeviceProperty.ConnectionInfo = row[DB_FIELDS.PORT].ToString();
                     }
 
-                    plugInProperty.Tag = row[DB_FIELDS.TAG].ToString();
+                    sensorDeviceProperty.Tag = row[DB_FIELDS.TAG].ToString();
 
                     #region [Sensor Calibration View Device List]
                     //교정뷰 리스트에 리스트 삽입.
-                    SuperSign_WB.CommonObject.Instance.SensorCalibrationView.List_DeviceListView.Items.Add(plugInProperty);
+                    SuperSign_WB.CommonObject.Instance.SensorCalibrationView.List_DeviceListView.Items.Add(sensorDeviceProperty);
 
                     // 교정뷰 리스트 체크박스 초기화
                     SuperSign_WB.CommonObject.Instance.SensorCalibrationView.checkHeader_sensor.IsChecked = false;
@@ -116,9 +116,9 @@ namespace SuperSign_WB.Helper
                     cameraDeviceProperty.ConnectionType = row[DB_FIELDS.CONNECTION_TYPE].ToString();
                     cameraDeviceProperty.MacAddress = row[DB_FIELDS.MAC_ADDRESS].ToString();
 
-                    // The camera and delete entries branch on plugInProperty.ConnectionType, which
+                    // The camera and delete entries branch on sensorDeviceProperty.ConnectionType, which
                     // holds the same column value as their own.
-                    if (plugInProperty.ConnectionType == CommonObject.UICommonString.CONNECTION_TYPE_NETWORK)
+                    if (sensorDeviceProperty.ConnectionType == CommonObject.UICommonString.CONNECTION_TYPE_NETWORK)
                     {
                         cameraDeviceProperty.ConnectionInfo = row[DB_FIELDS.IP_ADDRESS].ToString();
                     }
@@ -141,7 +141,7 @@ namespace SuperSign_WB.Helper
                     deleteDeviceProperty.SetID = row[DB_FIELDS.SET_ID].ToString();
                     deleteDeviceProperty.DeviceID = row[DB_FIELDS.DEVICE_ID].ToString();
                     deleteDeviceProperty.ConnectionType = row[DB_FIELDS.CONNECTION_TYPE].ToString();
-                    if (plugInProperty.ConnectionType == CommonObject.UICommonString.CONNECTION_TYPE_NETWORK)
+                    if (sensorDeviceProperty.ConnectionType == CommonObject.UICommonString.CONNECTION_TYPE_NETWORK)
                     {
                         deleteDeviceProperty.ConnectionInfo = row[DB_FIELDS.IP_ADDRESS].ToString();
                     }
@@ -158,7 +158,7 @@ namespace SuperSign_WB.Helper
                     property.ModelName = row[DB_FIELDS.MODEL_NAME].ToString();
                     // DeviceNumber reuses the sensor view number, which ties the DeviceList entry
                     // to its row in the sensor list.
-                    property.DeviceNumber = plugInProperty.Number;
+                    property.DeviceNumber = sensorDeviceProperty.Number;
                     property.ConnectionType = row[DB_FIELDS.CONNECTION_TYPE].ToString();
                     property.MacAddress = row[DB_FIELDS.MAC_ADDRESS].ToString();
                     property.NetworkProperty.IpAddress = row[DB_FIELDS.IP_ADDRESS].ToString();
@@ -195,7 +195,7 @@ namespace SuperSign_WB.Helper
                 {
                     // Only the first type that implements the plug-in interface is taken from each
                     // assembly. The break skips any others.
-                    if (type.GetInterface(_driverInterfaceNameSpace) != null)
+                    if (type.GetInterface(_plugInInterfaceName) != null)
                     {
                         var plugIn = new IPlugInWrapper((CommonInterface)Activator.CreateInstance(type));
                         // The handler is attached before Initialize, so events raised during
@@ -457,11 +457,11 @@ namespace SuperSign_WB.Helper
             // The same CommonEventArgs instance is sent to each device in turn. For that reason
             // the per-device fields are reset from the saved cmdType and evType, and leftovers
             // from the previous device's response are cleared.
-            foreach (DeviceProperty iterator in CommonObject.Instance.SelectedDeviceList)
+            foreach (DeviceProperty device in CommonObject.Instance.SelectedDeviceList)
             {
                 try
                 {
-                    e.DeviceInfo = iterator;
+                    e.DeviceInfo = device;
                     e.CommandType = cmdType;
                     e.EventTarget = evType;
                     e.CommandAck = string.Empty;
@@ -514,7 +514,7 @@ namespace SuperSign_WB.Helper
         private object setTargetCamera(ref CommonEventArgs e)
         {
             // Camera events are fire-and-forget. The handle is not waited on, so Result is only
-            // what the plug-in set synchronously during ReceiveEvent.
+            // what the plug-in set synchronously during Request.
             e.Destination = EventModule.MD_Camera_Manager;
             SetEventToTarget(e);
             
@@ -553,7 +553,7 @@ namespace SuperSign_WB.Helper
             e.Destination = EventModule.MD_Data_Manager;
             e.DeviceInfo = (DeviceProperty)data;
             // This call is synchronous, with no wait. The data plug-in must fill Result before
-            // ReceiveEvent returns.
+            // Request returns.
             SetEventToTarget(e);
             
             return e.Result;

@@ -170,7 +170,7 @@ namespace SuperSign_WB.Resource.Control
             CommonObject.Instance.CameraCalibrationView.UpdateSelectedDeviceList();
         }
 
-        public void SetRefernce()
+        public void SetReference()
         {
             BrushConverter bc = new BrushConverter();
             Thickness borderWidth = new Thickness();
@@ -353,7 +353,7 @@ namespace SuperSign_WB.Resource.Control
         public void ResetReferenceDevice()
         {
             // This only clears the flag and the background. Border and label colours stay as
-            // SetRefernce left them until InitSelection runs.
+            // SetReference left them until InitSelection runs.
             if (IsAssigned && IsSelected)
             {
                 IsRefferenced = false;

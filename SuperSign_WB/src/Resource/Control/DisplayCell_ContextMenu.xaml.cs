@@ -11,14 +11,14 @@ namespace SuperSign_WB.Resource.Control
         private string cellNumber;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DisplayCellContextMenu(bool refference, string number)
+        public DisplayCellContextMenu(bool reference, string number)
         {
             // Resolved before InitializeComponent; InitReferenceOptions assumes Current.MainWindow
             // is a MainWindow and will throw if the cast yields null.
             this.mainwindow = System.Windows.Application.Current.MainWindow as MainWindow;
             this.cellNumber = string.Empty;
             this.InitializeComponent();
-            this.isReference = refference;
+            this.isReference = reference;
             this.cellNumber = number;
             // Runs after isReference is set, so checking a radio here raises its Checked handler
             // with the real state, which returns without acting because the selection matches.
@@ -85,7 +85,7 @@ namespace SuperSign_WB.Resource.Control
                 {
                     if (cell.Number == this.cellNumber)
                     {
-                        cell.SetRefernce();
+                        cell.SetReference();
                         break;
                     }
                 }

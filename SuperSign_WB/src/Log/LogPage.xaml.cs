@@ -1,13 +1,13 @@
 namespace SuperSign_WB.Log
 {
   /// <summary>
-  /// Page1.xaml에 대한 상호 작용 논리
+  /// LogPage.xaml에 대한 상호 작용 논리
   /// </summary>
-  public partial class Page1 : System.Windows.Controls.Page
+  public partial class LogPage : System.Windows.Controls.Page
   {
-    public Page1()
+    public LogPage()
     {
-        // Loads the markup in Page1.xaml: the list of log lines.
+        // Loads the markup in LogPage.xaml: the list of log lines.
         InitializeComponent();
     }
 
