@@ -21,7 +21,6 @@ namespace SuperSign_WB.Calibration
 
 			public double T;
 
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			public UVT(double u, double v, double t)
 			{
 				U = u;
@@ -38,7 +37,6 @@ namespace SuperSign_WB.Calibration
 
 		private static UVT[] isotherms;
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static int XYZtoCorColorTemp(double x, double y, double z)
 		{
 			double p = 0.0;
@@ -93,7 +91,6 @@ namespace SuperSign_WB.Calibration
 			return (int)p;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static XYZtoCCTConvert()
 		{
 			// The first entry is double.Epsilon rather than zero so it is never used as a divisor

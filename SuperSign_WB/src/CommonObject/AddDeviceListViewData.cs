@@ -29,12 +29,10 @@ namespace SuperSign_WB.CommonObject
 
 		public int Number
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return number;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				number = value;
@@ -43,12 +41,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string ModelName
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return modelName;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				modelName = value;
@@ -57,12 +53,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string ConnectionType
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return connectionType;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				connectionType = value;
@@ -71,12 +65,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string ConnectionInfo
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return connectionInfo;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				connectionInfo = value;
@@ -85,12 +77,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string MacAddress
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return macAddress;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				macAddress = value;
@@ -99,12 +89,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string SetID
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return setID;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				setID = value;
@@ -113,12 +101,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string DeviceID
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return deviceID;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				deviceID = value;
@@ -128,7 +114,6 @@ namespace SuperSign_WB.CommonObject
 		/// <summary>
 		/// Leaves Number at zero and every string null until the caller fills them.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public AddDeviceListViewData()
 		{
 		}

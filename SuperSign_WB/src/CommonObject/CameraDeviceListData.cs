@@ -28,12 +28,10 @@ namespace SuperSign_WB.CommonObject
 
 		public int Number
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return number;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				number = value;
@@ -42,12 +40,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string ModelName
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return modelName;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				modelName = value;
@@ -56,12 +52,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string ConnectionType
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return connectionType;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				connectionType = value;
@@ -70,12 +64,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string ConnectionInfo
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return connectionInfo;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				connectionInfo = value;
@@ -84,12 +76,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string SetID
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return setID;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				setID = value;
@@ -98,12 +88,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string MacAddress
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return macAddress;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				macAddress = value;
@@ -112,12 +100,10 @@ namespace SuperSign_WB.CommonObject
 
 		public bool IsSelected
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return isSelected;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				isSelected = value;
@@ -129,12 +115,10 @@ namespace SuperSign_WB.CommonObject
 		/// </summary>
 		public string DeviceID
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return deviceID;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				deviceID = value;
@@ -144,7 +128,6 @@ namespace SuperSign_WB.CommonObject
 		/// <summary>
 		/// Leaves every string null and IsSelected false until the caller assigns them.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public CameraDeviceListData()
 		{
 		}

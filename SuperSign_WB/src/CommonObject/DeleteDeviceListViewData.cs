@@ -27,12 +27,10 @@ namespace SuperSign_WB.CommonObject
 
 		public int Number
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return number;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				number = value;
@@ -41,12 +39,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string ModelName
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return modelName;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				modelName = value;
@@ -55,12 +51,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string ConnectionType
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return connectionType;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				connectionType = value;
@@ -69,12 +63,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string ConnectionInfo
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return connectionInfo;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				connectionInfo = value;
@@ -83,12 +75,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string SetID
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return setID;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				setID = value;
@@ -101,12 +91,10 @@ namespace SuperSign_WB.CommonObject
 		/// </summary>
 		public bool isChecked
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return isCheckedValue;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				isCheckedValue = value;
@@ -115,12 +103,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string MacAddress
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return macAddress;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				macAddress = value;
@@ -133,12 +119,10 @@ namespace SuperSign_WB.CommonObject
 		/// </summary>
 		public string DeviceID
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return deviceID;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				deviceID = value;
@@ -148,7 +132,6 @@ namespace SuperSign_WB.CommonObject
 		/// <summary>
 		/// Strings stay null and isChecked false until assigned.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public DeleteDeviceListViewData()
 		{
 		}

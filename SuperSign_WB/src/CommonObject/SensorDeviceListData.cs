@@ -34,12 +34,10 @@ namespace SuperSign_WB.CommonObject
 
 		public int Number
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return number;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				number = value;
@@ -48,12 +46,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string ModelName
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return modelName;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				modelName = value;
@@ -62,12 +58,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string SetID
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return setID;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				setID = value;
@@ -76,12 +70,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string ConnectionType
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return connectionType;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				connectionType = value;
@@ -90,12 +82,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string ConnectionInfo
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return connectionInfo;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				connectionInfo = value;
@@ -104,12 +94,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string MacAddress
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return macAddress;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				macAddress = value;
@@ -118,12 +106,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string Tag
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return tag;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				tag = value;
@@ -136,12 +122,10 @@ namespace SuperSign_WB.CommonObject
 		/// </summary>
 		public bool isChecked
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return isCheckedValue;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				isCheckedValue = value;
@@ -150,12 +134,10 @@ namespace SuperSign_WB.CommonObject
 
 		public string DeviceID
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				return deviceID;
 			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
 				deviceID = value;
@@ -165,7 +147,6 @@ namespace SuperSign_WB.CommonObject
 		/// <summary>
 		/// All strings start null and isChecked false, so a new row begins unchecked.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public SensorDeviceListData()
 		{
 		}

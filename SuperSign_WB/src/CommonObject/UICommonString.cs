@@ -14,7 +14,6 @@ namespace SuperSign_WB.CommonObject
 		/// <summary>
 		/// Each value is built once when the class is first used and is a fresh string, never null.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static UICommonString()
 		{
 			CONNECTION_TYPE_NETWORK = string.Format("", new object[0]);

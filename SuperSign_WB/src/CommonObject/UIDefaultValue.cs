@@ -7,7 +7,6 @@ namespace SuperSign_WB.CommonObject
 		/// <summary>
 		/// Sets the tag once when the class is first used; it is never null afterwards.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static UIDefaultValue()
 		{
 			DEFAULT_TAG = string.Format("", new object[0]);

@@ -104,16 +104,8 @@ namespace SuperSign_WB.ControlPanel
                 f_parent.BackPanel.Visibility = Visibility.Visible;
                 // Modal: the dim BackPanel stays visible until the popup closes and is hidden on
                 // every result, because only an OK button is offered.
-                bool? result = popup.ShowDialog();
-
-                if (result == true)
-                {
-                    f_parent.BackPanel.Visibility = Visibility.Hidden;
-                }
-                else
-                {
-                    f_parent.BackPanel.Visibility = Visibility.Hidden;
-                }
+                popup.ShowDialog();
+                f_parent.BackPanel.Visibility = Visibility.Hidden;
 
                 return true;
             }
@@ -138,16 +130,8 @@ namespace SuperSign_WB.ControlPanel
                 popup.BtnOK.Visibility = Visibility.Hidden;
                 popup.Owner = f_parent;
                 f_parent.BackPanel.Visibility = Visibility.Visible;
-                bool? result = popup.ShowDialog();
-
-                if (result == true)
-                {
-                    f_parent.BackPanel.Visibility = Visibility.Hidden;
-                }
-                else
-                {
-                    f_parent.BackPanel.Visibility = Visibility.Hidden;
-                }
+                popup.ShowDialog();
+                f_parent.BackPanel.Visibility = Visibility.Hidden;
 
                 return true;
             }
@@ -327,7 +311,7 @@ namespace SuperSign_WB.ControlPanel
             this.cbxRedOffset.Text = outR_Offset;
             if (outR_Offset != String.Empty)
             {
-                trbRedOffset.Value = Convert.ToInt16(this.cbxRedOffset.SelectedIndex);
+                trbRedOffset.Value = this.cbxRedOffset.SelectedIndex;
 
                 Btn_ROffset_minus1.IsEnabled = true;
                 Btn_ROffset_plus1.IsEnabled = true;
@@ -341,7 +325,7 @@ namespace SuperSign_WB.ControlPanel
             this.cbxGreenOffset.Text = outG_Offset;
             if (outG_Offset != String.Empty)
             {
-                trbGreenOffset.Value = Convert.ToInt16(this.cbxGreenOffset.SelectedIndex);
+                trbGreenOffset.Value = this.cbxGreenOffset.SelectedIndex;
 
                 Btn_GOffset_minus1.IsEnabled = true;
                 Btn_GOffset_plus1.IsEnabled = true;
@@ -355,7 +339,7 @@ namespace SuperSign_WB.ControlPanel
             this.cbxBlueOffset.Text = outB_Offset;
             if (outB_Offset != String.Empty)
             {
-                trbBlueOffset.Value = Convert.ToInt16(this.cbxBlueOffset.SelectedIndex);
+                trbBlueOffset.Value = this.cbxBlueOffset.SelectedIndex;
 
                 Btn_BOffset_minus1.IsEnabled = true;
                 Btn_BOffset_plus1.IsEnabled = true;
@@ -387,10 +371,10 @@ namespace SuperSign_WB.ControlPanel
 
                 this.cbxBacklight.Text = outBackLight;
                 // The slider takes the SelectedIndex, so the Text assignment must come first.
-                trbBacklight.Value = Convert.ToInt16(this.cbxBacklight.SelectedIndex);
+                trbBacklight.Value = this.cbxBacklight.SelectedIndex;
 
                 this.cbxContrast.Text = outContrast;
-                trbContrast.Value = Convert.ToInt16(this.cbxContrast.SelectedIndex);
+                trbContrast.Value = this.cbxContrast.SelectedIndex;
 
                 Btn_Backlight_minus1.IsEnabled = true;
                 Btn_Backlight_plus1.IsEnabled = true;

@@ -41,7 +41,6 @@ namespace SuperSign_WB.Helper
         /// <summary>
         /// DriverInterface 생성자
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DriverInterface()
         {
             //Addin(Plugin) 정보 Load
@@ -64,7 +63,6 @@ namespace SuperSign_WB.Helper
         /// <summary>
         /// DB Load 함수
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void DBLoad()
         {
             // This runs during construction, after loadDriverDll, because the database request is
@@ -180,7 +178,6 @@ namespace SuperSign_WB.Helper
         /// <summary>
         /// Driver Dll을 Load 하는 함수
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void loadDriverDll()
         {
             string[] files = Directory.GetFiles(Functions.getPlugInPath(), Functions.getIPlugInText());
@@ -213,7 +210,6 @@ namespace SuperSign_WB.Helper
         /// 목적지로 이벤트를 전달하는 함수
         /// </summary>
         /// <param name="e"></param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SetEventToTarget(CommonEventArgs e)
         {
             // Any failure while dispatching is swallowed, including a missing receive method,
@@ -250,7 +246,6 @@ namespace SuperSign_WB.Helper
         /// <param name="row">Display 행</param>
         /// <param name="col">Display 열</param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public object SendEventToDisplay(EventCommandType cmdType, string feature, string command, int row, int col)
         {
             var eArgs = new CommonEventArgs();
@@ -314,7 +309,6 @@ namespace SuperSign_WB.Helper
         /// <param name="command">결과</param>
         /// <param name="data">전달할 Data</param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public object SendEvent(EventTarget eventType, EventCommandType cmdType, string feature, string command = null, object data = null)
         {
             var eArgs = new CommonEventArgs();
@@ -366,7 +360,6 @@ namespace SuperSign_WB.Helper
         /// <param name="data">전달할 Data 및 위치 정보?</param>
         /// <param name="data2">펑션 요청시 전달해야 하는 지? (필요 없을 시 Null)</param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public object SendEvent(EventTarget eventType, EventCommandType cmdType, string feature, string command, DisplayWallInfo info, object data, object data2)
         {
             var eArgs = new CommonEventArgs();
@@ -408,7 +401,6 @@ namespace SuperSign_WB.Helper
         /// <param name="e">이벤트 정보</param>
         /// <param name="data">선택된 모델의 Device Property</param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private object setTargetDisplay(ref CommonEventArgs e, object data)
         {
             try
@@ -448,7 +440,6 @@ namespace SuperSign_WB.Helper
         /// </summary>
         /// <param name="e">이벤트 정보</param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private object setTargetDisplayAll(ref CommonEventArgs e)
         {
             EventCommandType cmdType = e.CommandType;
@@ -510,7 +501,6 @@ namespace SuperSign_WB.Helper
         /// </summary>
         /// <param name="e">이벤트 정보</param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private object setTargetCamera(ref CommonEventArgs e)
         {
             // Camera events are fire-and-forget. The handle is not waited on, so Result is only
@@ -526,7 +516,6 @@ namespace SuperSign_WB.Helper
         /// </summary>
         /// <param name="e">이벤트 정보</param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private object setTargetSensor(ref CommonEventArgs e)
         {
             e.Destination = EventModule.MD_Sensor_Manager;
@@ -547,7 +536,6 @@ namespace SuperSign_WB.Helper
         /// <param name="e">이벤트 정보</param>
         /// <param name="data">이벤트를 전달할 Device Property</param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private object setTargetDataBase(ref CommonEventArgs e, object data)
         {
             e.Destination = EventModule.MD_Data_Manager;
@@ -566,7 +554,6 @@ namespace SuperSign_WB.Helper
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void PlugIn_OnPlugInEventOccurred(object sender, CommonEventArgs e)
         {
             // Shared-memory updates are pushed without a waiter. Every other event counts as a

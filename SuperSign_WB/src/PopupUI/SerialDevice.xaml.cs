@@ -3,7 +3,6 @@ namespace SuperSign_WB.PopupUI
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using System.Runtime.CompilerServices;
     using System.Windows;
     using System.Windows.Controls;
 
@@ -24,7 +23,6 @@ namespace SuperSign_WB.PopupUI
         private string stringMessage = string.Format("");
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SerialDevice()
         {
             this.parentHandle = Application.Current.MainWindow as MainWindow;
@@ -38,7 +36,6 @@ namespace SuperSign_WB.PopupUI
         /// 
         /// </summary>
         /// <param name="handle"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void InitParentWndHandle(AddDeviceList handle)
         {
             // The field is static, so every SerialDevice shares the last handle passed here, and
@@ -49,7 +46,6 @@ namespace SuperSign_WB.PopupUI
         /// <summary>
         /// Serial 관련 UI 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitSerialComponent()
         {
             // SetID
@@ -104,7 +100,6 @@ namespace SuperSign_WB.PopupUI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Btn_SerialAdd_Click(object sender, RoutedEventArgs e)
         {
             int serialError = 0;

@@ -1,5 +1,4 @@
 using SELSALIO.Driver.IPlugIn;
-using System.Runtime.CompilerServices;
 
 namespace SuperSign_WB.Helper.Features
 {
@@ -10,7 +9,6 @@ namespace SuperSign_WB.Helper.Features
     {
         private const string CODE = "BKL";
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FeatureRequest(ref CommonEventArgs args)
         {
             Request(args, CODE);

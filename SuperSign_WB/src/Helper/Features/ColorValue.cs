@@ -2,7 +2,6 @@ using SELSALIO.Driver.IPlugIn;
 using System;
 using System.Globalization;
 using System.Text;
-using System.Runtime.CompilerServices;
 
 namespace SuperSign_WB.Helper.Features
 {
@@ -23,7 +22,6 @@ namespace SuperSign_WB.Helper.Features
         /// </summary>
         private const string ACK = "OK";
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Request(CommonEventArgs args, string code)
         {
             if (args.CommandType == EventCommandType.CMD_GetValue)
@@ -42,7 +40,6 @@ namespace SuperSign_WB.Helper.Features
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string MakeProtocolString(string code, string setId, string value)
         {
             StringBuilder sb = new StringBuilder();
@@ -61,7 +58,6 @@ namespace SuperSign_WB.Helper.Features
         /// A read gives the hex digits after the acknowledgement as a decimal number, or null when
         /// the display did not accept it; a write gives OK or NG.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MakeResultString(string asciiString, bool isRead)
         {
             int ack = asciiString == null ? -1 : asciiString.LastIndexOf(ACK);

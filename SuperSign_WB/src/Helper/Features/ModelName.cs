@@ -1,7 +1,6 @@
 using SELSALIO.Driver.IPlugIn;
 using System.Text;
 using System;
-using System.Runtime.CompilerServices;
 
 namespace SuperSign_WB.Helper.Features
 {
@@ -13,7 +12,6 @@ namespace SuperSign_WB.Helper.Features
         static string get;
         static string readValue;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FeatureRequest(ref CommonEventArgs args)
         {
             if (args.CommandType == EventCommandType.CMD_GetValue)
@@ -28,7 +26,6 @@ namespace SuperSign_WB.Helper.Features
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MakeGetValueProtocolString(CommonEventArgs args)
         {
             StringBuilder sb = new StringBuilder();
@@ -45,7 +42,6 @@ namespace SuperSign_WB.Helper.Features
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MakeResultString(string asciiString)
         {
             StringBuilder sb = new StringBuilder();

@@ -1,7 +1,6 @@
 using SELSALIO.Driver.IPlugIn;
 using System.Text;
 using System;
-using System.Runtime.CompilerServices;
 
 namespace SuperSign_WB.Helper.Features
 {
@@ -12,7 +11,6 @@ namespace SuperSign_WB.Helper.Features
     {
         static string set;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FeatureRequest(ref CommonEventArgs args)
         {
             if (args.CommandType == EventCommandType.CMD_SetValue)
@@ -25,7 +23,6 @@ namespace SuperSign_WB.Helper.Features
                 args.Result = MakeResultString(args.CommandAck);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string MakeSetValueProtocolString(CommonEventArgs body)
         {
             StringBuilder sb = new StringBuilder();
@@ -42,7 +39,6 @@ namespace SuperSign_WB.Helper.Features
             return sb.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetKeyValue(string command)
         {
             string setValue = string.Empty;
@@ -66,7 +62,6 @@ namespace SuperSign_WB.Helper.Features
             return setValue;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MakeResultString(string asciiString)
         {
             // A reply containing ":OK" is reported as "OK"; any other reply, a refusal ("NG")

@@ -1,7 +1,6 @@
 using SELSALIO.Driver.IPlugIn;
 using System.Text;
 using System;
-using System.Runtime.CompilerServices;
 
 namespace SuperSign_WB.Helper.Features
 {
@@ -13,7 +12,6 @@ namespace SuperSign_WB.Helper.Features
         static string set;
         static string get;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FeatureRequest(ref CommonEventArgs args)
         {
             if (args.CommandType == EventCommandType.CMD_SetValue)
@@ -32,7 +30,6 @@ namespace SuperSign_WB.Helper.Features
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string MakeSetValueProtocolString(CommonEventArgs body)
         {
             StringBuilder sb = new StringBuilder();
@@ -48,7 +45,6 @@ namespace SuperSign_WB.Helper.Features
             return sb.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MakeGetValueProtocolString(CommonEventArgs args)
         {
             StringBuilder sb = new StringBuilder();
@@ -68,7 +64,6 @@ namespace SuperSign_WB.Helper.Features
             return sb.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetMuteValue(string command)
         {
             string setValue = string.Empty;
@@ -86,7 +81,6 @@ namespace SuperSign_WB.Helper.Features
             return setValue;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MakeResultString(string asciiString)
         {
             string payload = null;
@@ -101,7 +95,6 @@ namespace SuperSign_WB.Helper.Features
             return payload;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string ParseMuteState(string value)
         {
             string OnOff = string.Empty;

@@ -2,7 +2,6 @@ using SELSALIO.Driver.IPlugIn;
 using System.Text;
 using System;
 using System.Globalization;
-using System.Runtime.CompilerServices;
 
 namespace SuperSign_WB.Helper.Features
 {
@@ -15,7 +14,6 @@ namespace SuperSign_WB.Helper.Features
         static string get;
         static string set;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FeatureRequest(ref CommonEventArgs args)
         {
             if (args.CommandType == EventCommandType.CMD_GetValue)
@@ -29,7 +27,6 @@ namespace SuperSign_WB.Helper.Features
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MakeGetValueProtocolString(CommonEventArgs args)
         {
             StringBuilder sb = new StringBuilder();
@@ -47,7 +44,6 @@ namespace SuperSign_WB.Helper.Features
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MakeResultString(string asciiString)
         {
             StringBuilder sb = new StringBuilder();

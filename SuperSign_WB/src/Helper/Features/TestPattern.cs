@@ -1,7 +1,6 @@
 using SELSALIO.Driver.IPlugIn;
 using System.Text;
 using System;
-using System.Runtime.CompilerServices;
 
 namespace SuperSign_WB.Helper.Features
 {
@@ -12,7 +11,6 @@ namespace SuperSign_WB.Helper.Features
     {
         static string set;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FeatureRequest(ref CommonEventArgs args)
         {
             if (args.CommandType == EventCommandType.CMD_SetValue)
@@ -26,7 +24,6 @@ namespace SuperSign_WB.Helper.Features
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string MakeSetValueProtocolString(CommonEventArgs body)
         { 
             StringBuilder sb = new StringBuilder();
@@ -42,7 +39,6 @@ namespace SuperSign_WB.Helper.Features
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetPatternValue(CommonEventArgs body)
         { 
             string setValue = string.Empty;
@@ -100,7 +96,6 @@ namespace SuperSign_WB.Helper.Features
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MakeResultString(string asciiString)
         {
             StringBuilder sb = new StringBuilder();

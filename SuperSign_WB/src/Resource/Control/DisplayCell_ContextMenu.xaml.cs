@@ -1,6 +1,5 @@
 namespace SuperSign_WB.Resource.Control
 {
-    using System.Runtime.CompilerServices;
     using System.Windows;
     using System.Windows.Media;
 
@@ -10,7 +9,6 @@ namespace SuperSign_WB.Resource.Control
         private bool isReference;
         private string cellNumber;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public DisplayCellContextMenu(bool reference, string number)
         {
             // Resolved before InitializeComponent; InitReferenceOptions assumes Current.MainWindow
@@ -25,7 +23,6 @@ namespace SuperSign_WB.Resource.Control
             this.InitReferenceOptions();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitReferenceOptions()
         {
             // With no control panel content the radios stay enabled and neither is checked.
@@ -56,7 +53,6 @@ namespace SuperSign_WB.Resource.Control
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Btn_Release_Click(object sender, RoutedEventArgs e)
         {
             // The loop does not stop at the first match, so every cell sharing this number is
@@ -72,7 +68,6 @@ namespace SuperSign_WB.Resource.Control
             base.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Radio_ReferenceYes_Checked(object sender, RoutedEventArgs e)
         {
             // Skipping when already the reference stops the pre-check in InitReferenceOptions from
@@ -93,7 +88,6 @@ namespace SuperSign_WB.Resource.Control
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Radio_ReferenceNo_Checked(object sender, RoutedEventArgs e)
         {
             // Only a cell that was the reference needs clearing; for any other cell this is the
@@ -105,13 +99,11 @@ namespace SuperSign_WB.Resource.Control
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Btn_Close_Click(object sender, RoutedEventArgs e)
         {
             base.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ResetReferenceDevices()
         {
             // Every child of Grid_VideoWall must be a DisplayCell, or the foreach cast throws.

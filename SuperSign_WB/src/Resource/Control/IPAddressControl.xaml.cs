@@ -2,7 +2,6 @@ namespace SuperSign_WB.Resource.Control
 {
     using System.Linq;
     using System.Net;
-    using System.Runtime.CompilerServices;
     using System.Text;
     using System.Windows.Controls;
     using System.Windows.Input;
@@ -18,7 +17,6 @@ namespace SuperSign_WB.Resource.Control
         private bool periodHandled;
         private string addressText;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public IPAddressControl()
         {
             // Formatting a literal with no arguments returns it unchanged.
@@ -30,7 +28,6 @@ namespace SuperSign_WB.Resource.Control
         /// Keeps only digits, caps the value at 255 and strips leading zeros, for example "a07"
         /// becomes "7" and "300" becomes "255".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void NormalizeOctet(TextBox textBox)
         {
             char c;
@@ -76,14 +73,12 @@ namespace SuperSign_WB.Resource.Control
             box.CaretIndex = box.Text.Length;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private int GetTextLength(object sender)
         {
             System.Windows.Controls.TextBox box = sender as System.Windows.Controls.TextBox;
             return box.Text.Count<char>();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tbxFirst_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
             System.Windows.Controls.TextBox textBox = sender as System.Windows.Controls.TextBox;
@@ -95,7 +90,6 @@ namespace SuperSign_WB.Resource.Control
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tbxSecond_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
             System.Windows.Controls.TextBox textBox = sender as System.Windows.Controls.TextBox;
@@ -106,7 +100,6 @@ namespace SuperSign_WB.Resource.Control
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tbxThird_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
             System.Windows.Controls.TextBox textBox = sender as System.Windows.Controls.TextBox;
@@ -117,7 +110,6 @@ namespace SuperSign_WB.Resource.Control
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tbxFourth_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
             System.Windows.Controls.TextBox textBox = sender as System.Windows.Controls.TextBox;
@@ -129,7 +121,6 @@ namespace SuperSign_WB.Resource.Control
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tbxFirst_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
             // A period moves on only when the box has content, so an empty octet cannot be
@@ -145,7 +136,6 @@ namespace SuperSign_WB.Resource.Control
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tbxSecond_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
             // The period that just moved focus from the first box must not also move focus again
@@ -161,7 +151,6 @@ namespace SuperSign_WB.Resource.Control
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tbxThird_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
             if ((e.Key == Key.OemPeriod) && (this.GetTextLength(sender) > 0))
@@ -175,7 +164,6 @@ namespace SuperSign_WB.Resource.Control
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tbxFirst_PreviewKeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
             // Right arrow at the end of the text crosses into the next octet.
@@ -185,7 +173,6 @@ namespace SuperSign_WB.Resource.Control
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tbxSecond_PreviewKeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
             // Backspace in an empty box returns to the previous octet.
@@ -204,7 +191,6 @@ namespace SuperSign_WB.Resource.Control
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tbxThird_PreviewKeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
             if ((e.Key == Key.Back) && (this.tbxThird.Text.Length == 0))
@@ -221,7 +207,6 @@ namespace SuperSign_WB.Resource.Control
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tbxFourth_PreviewKeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
             if ((e.Key == Key.Back) && (this.tbxFourth.Text.Length == 0))
@@ -240,7 +225,6 @@ namespace SuperSign_WB.Resource.Control
         /// </summary>
         public string Text
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 // The joined text is cached in addressText even when it fails to parse.

@@ -2,7 +2,6 @@ namespace SuperSign_WB.Resource.Control.Transition
 {
     using System;
     using System.Globalization;
-    using System.Runtime.CompilerServices;
     using System.Windows.Data;
 
     /// <summary>
@@ -10,14 +9,12 @@ namespace SuperSign_WB.Resource.Control.Transition
     /// </summary>
     public class CenterConverter : IValueConverter
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // The value must be a boxed double; an int or null throws on unboxing.
             return (((double) value) / 2.0);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             throw new NotSupportedException();
