@@ -17,9 +17,9 @@ namespace SuperSign_WB.Calibration
     {
         /// <summary>
         /// Target x chromaticity values, indexed by targetindex in MakeTargetXYCoord. This table
-        /// and green are read at the same index, so they must keep the same length and order.
+        /// and targetYCoords are read at the same index, so they must keep the same length and order.
         /// </summary>
-        private static double[] red = new double[] { 0.4519, 0.4442, 0.4369, 0.43, 0.4234,
+        private static double[] targetXCoords = new double[] { 0.4519, 0.4442, 0.4369, 0.43, 0.4234,
                                             0.4171, 0.411, 0.4053, 0.3999, 0.3946,
                                             0.3897, 0.385, 0.3804, 0.3761, 0.372, 
                                             0.3681, 0.3644, 0.3608, 0.3574, 0.3541,
@@ -47,10 +47,10 @@ namespace SuperSign_WB.Calibration
                                             0.2631, 0.2629, 0.2627, 0.2625, 0.2624,
                                             0.2622, 0.262, 0.2618};
         /// <summary>
-        /// Target y chromaticity values, paired by index with red. Adding or removing an entry in
+        /// Target y chromaticity values, paired by index with targetXCoords. Adding or removing an entry in
         /// one table without the other shifts every later target pair.
         /// </summary>
-        private static double[] green = new double[] { 0.4086, 0.4064, 0.4041, 0.4016, 0.399,
+        private static double[] targetYCoords = new double[] { 0.4086, 0.4064, 0.4041, 0.4016, 0.399,
                                             0.3963, 0.3935, 0.3907, 0.3879, 0.3851,
                                             0.3823, 0.3795, 0.3768, 0.374, 0.3713,
                                             0.3687, 0.3661, 0.3635, 0.3611, 0.3586,
@@ -219,8 +219,8 @@ namespace SuperSign_WB.Calibration
         /// </summary>
         public static void MakeTargetXYCoord(int targetindex, out float x, out float y)
         {
-            x = (float)SensorCalibration.red[targetindex];
-            y = (float)SensorCalibration.green[targetindex];
+            x = (float)SensorCalibration.targetXCoords[targetindex];
+            y = (float)SensorCalibration.targetYCoords[targetindex];
         }
 
         /// <summary>
@@ -515,7 +515,7 @@ namespace SuperSign_WB.Calibration
             int GapForLum = 10;
             int CountForLum = 0;
             int GapBackLight = 0;
-            int gabBackLight_Old = 0;
+            int GapBackLight_Old = 0;
             int GapBackLight_temp = TargetBacklight;
             bool GapLum = true;
             bool GapLum_temp = true;
@@ -559,7 +559,7 @@ namespace SuperSign_WB.Calibration
                 // value is moved by 1 toward the target side so it does not keep bouncing between
                 // the same two levels.
                 GapBackLight = Math.Abs(TargetBacklight - GapBackLight_temp);
-                if (GapBackLight == gabBackLight_Old && GapLum != GapLum_temp)
+                if (GapBackLight == GapBackLight_Old && GapLum != GapLum_temp)
                 {
                     if (curY > _luminance)
                         TargetBacklight += 1;
@@ -577,7 +577,7 @@ namespace SuperSign_WB.Calibration
                 else
                 {
                     GapBackLight_temp = TargetBacklight;
-                    gabBackLight_Old = GapBackLight;
+                    GapBackLight_Old = GapBackLight;
                     GapLum_temp = GapLum;
                     // Same 3 s settle as in GetBackLightForLuminance before re-measuring. The
                     // Measure result is not checked, so a failed read leaves the previous values
@@ -696,9 +696,9 @@ namespace SuperSign_WB.Calibration
             measuredInputValue = null;
             string returnString;
             int loop = 0;
-            float red = 0.0f;
-            float green = 0.0f;
-            float blue = 0.0f;
+            float measuredX = 0.0f;
+            float measuredY = 0.0f;
+            float measuredZ = 0.0f;
 
             // The 4 and the 3 here must match the 12 used to size measuredInputValue, because 12 =
             // 4 × 3.
@@ -728,14 +728,13 @@ namespace SuperSign_WB.Calibration
                     // the test pattern on.
                     Thread.Sleep(100);
                     
-                    // The three Measure outputs are stored as channels 0, 1 and 2, regardless of
-                    // the local names.
-                    if (sensor.Measure(out red, out green, out blue) == false)
+                    // The three Measure outputs are stored as channels 0, 1 and 2.
+                    if (sensor.Measure(out measuredX, out measuredY, out measuredZ) == false)
                         return false;
 
-                    rgbArrayForMeasureInput[pattern, level, 0] = red;
-                    rgbArrayForMeasureInput[pattern, level, 1] = green;
-                    rgbArrayForMeasureInput[pattern, level, 2] = blue;
+                    rgbArrayForMeasureInput[pattern, level, 0] = measuredX;
+                    rgbArrayForMeasureInput[pattern, level, 1] = measuredY;
+                    rgbArrayForMeasureInput[pattern, level, 2] = measuredZ;
                 }
             }
 

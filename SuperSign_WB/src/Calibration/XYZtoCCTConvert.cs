@@ -43,10 +43,6 @@ namespace SuperSign_WB.Calibration
 			double us = 0.0;
 			double vs = 0.0;
 			double di = 0.0;
-			p = 0.0;
-			us = 0.0;
-			vs = 0.0;
-			di = 0.0;
 			// All three components near zero give no chromaticity, so -1 is returned instead of
 			// dividing by zero below.
 			if (x < 1E-20 && y < 1E-20 && z < 1E-20)
