@@ -21,13 +21,13 @@ namespace SuperSign_WB.CalibrationView
 
         private string deviceID;
         private Point MouseStartPoint;
-        private double measureNi;
-        private double measurerv;
-        private double measuredjx;
+        private double referenceX;
+        private double referenceY;
+        private double referenceLuminance;
 
-        private double[,] refferenceNi;
-        private double[,] refferencerv;
-        private double[,] refferenceDjx;
+        private double[,] cellX;
+        private double[,] cellY;
+        private double[,] cellLuminance;
 
 
         [DllImport("user32.dll", SetLastError = true)]
@@ -44,9 +44,9 @@ namespace SuperSign_WB.CalibrationView
         {
             _mainWindow = Application.Current.MainWindow as MainWindow;
             deviceID = "None";
-            refferenceNi = new double[5, 5];
-            refferencerv = new double[5, 5];
-            refferenceDjx = new double[5, 5];
+            cellX = new double[CommonObject.VideoWallInfo.MAX_WALL_SIZE, CommonObject.VideoWallInfo.MAX_WALL_SIZE];
+            cellY = new double[CommonObject.VideoWallInfo.MAX_WALL_SIZE, CommonObject.VideoWallInfo.MAX_WALL_SIZE];
+            cellLuminance = new double[CommonObject.VideoWallInfo.MAX_WALL_SIZE, CommonObject.VideoWallInfo.MAX_WALL_SIZE];
             // InitializeComponent must run before MakeGrid and InitGrid, because they read the
             // up-down controls and Grid_VideoWall.
             InitializeComponent();
@@ -325,11 +325,11 @@ namespace SuperSign_WB.CalibrationView
                         CommonObject.Instance.VideoWallInfo.AsignedCount++;
 
                         //툴팁 및 라벨 등록
-                        cell.Tooltip_No.Text = ((String)(FindResource("XAML_CONTROLBOX_DEVICEID_TXT2"))) + listitem.Number.ToString();
-                        cell.Tooltip_ModelName.Text = ((String)(FindResource("XAML_PROPERTY_MODELNAME"))) + " : " + listitem.ModelName;
-                        cell.Tooltip_ConnectionInfo.Text = ((String)(FindResource("XAML_DP_TOOLTIP_ConnectionInfo"))) + " : " + listitem.ConnectionInfo;
-                        cell.Tooltip_SetID.Text = ((String)(FindResource("XAML_DP_TOOLTIP_SETID"))) + " : " + listitem.SetID;
-                        cell.Label_No.Content = ((String)(FindResource("XAML_CONTROLBOX_DEVICEID_TXT2"))) + listitem.Number.ToString();
+                        cell.Tooltip_No.Text = (String)FindResource("XAML_CONTROLBOX_DEVICEID_TXT2") + listitem.Number.ToString();
+                        cell.Tooltip_ModelName.Text = (String)FindResource("XAML_PROPERTY_MODELNAME") + " : " + listitem.ModelName;
+                        cell.Tooltip_ConnectionInfo.Text = (String)FindResource("XAML_DP_TOOLTIP_ConnectionInfo") + " : " + listitem.ConnectionInfo;
+                        cell.Tooltip_SetID.Text = (String)FindResource("XAML_DP_TOOLTIP_SETID") + " : " + listitem.SetID;
+                        cell.Label_No.Content = (String)FindResource("XAML_CONTROLBOX_DEVICEID_TXT2") + listitem.Number.ToString();
 
 
                         // Marking the cell as assigned is what makes the next item skip it.
@@ -371,7 +371,7 @@ namespace SuperSign_WB.CalibrationView
 
             //그리드 요소중 레퍼런스가 여러개일경우 계산오류가 발생하기 때문에 
             //카운트로 1개만 선택돼있는지 아닌지 체크(포문 돌릴때 마다 초가화)
-            int refferencecount = 0;
+            int referenceCount = 0;
             foreach (DisplayCell cell in CommonObject.Instance.CameraCalibrationView.Grid_VideoWall.Children)
             {
                 // Every assigned cell is put into measurement mode before the single measure
@@ -408,7 +408,7 @@ namespace SuperSign_WB.CalibrationView
                     CameraCalibration.ExitMode(cell.IndexRow, cell.IndexCol);
                 }
 
-                if (cell.IsRefferenced)
+                if (cell.IsReferenced)
                 {
                     // For the reference cell the chromaticity is x = X / (X + Y + Z) and y = Y /
                     // (X + Y + Z). For example, X = 95, Y = 100 and Z = 105 give a sum of 300, so
@@ -416,57 +416,53 @@ namespace SuperSign_WB.CalibrationView
                     // Y and Z are all zero, the double division gives NaN. The result arrays are
                     // indexed from 0 while IndexRow and IndexCol start at 1, which is why 1 is
                     // subtracted.
-                    measureNi = CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.X[cell.IndexRow - 1, cell.IndexCol - 1] / (CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.X[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Y[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Z[cell.IndexRow - 1, cell.IndexCol - 1]);
-                    measurerv = CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Y[cell.IndexRow - 1, cell.IndexCol - 1] / (CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.X[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Y[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Z[cell.IndexRow - 1, cell.IndexCol - 1]);
-                    measuredjx = CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.LU[cell.IndexRow - 1, cell.IndexCol - 1];
+                    referenceX = CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.X[cell.IndexRow - 1, cell.IndexCol - 1] / (CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.X[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Y[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Z[cell.IndexRow - 1, cell.IndexCol - 1]);
+                    referenceY = CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Y[cell.IndexRow - 1, cell.IndexCol - 1] / (CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.X[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Y[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Z[cell.IndexRow - 1, cell.IndexCol - 1]);
+                    referenceLuminance = CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.LU[cell.IndexRow - 1, cell.IndexCol - 1];
 
-                    refferencecount++;
+                    referenceCount++;
                 }
-                else if (!cell.IsRefferenced && cell.IsAssigned)
+                else if (!cell.IsReferenced && cell.IsAssigned)
                 {
                     // Every assigned non-reference cell keeps its own x, y and luminance in the
                     // 5x5 arrays, one slot per cell. The arrays are sized 5x5 because the row and
                     // column up-downs allow at most 5. Only the single reference cell's values go
                     // into the measure fields.
-                    refferenceNi[cell.IndexRow - 1, cell.IndexCol - 1] = CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.X[cell.IndexRow - 1, cell.IndexCol - 1] / (CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.X[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Y[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Z[cell.IndexRow - 1, cell.IndexCol - 1]);
-                    refferencerv[cell.IndexRow - 1, cell.IndexCol - 1] = CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Y[cell.IndexRow - 1, cell.IndexCol - 1] / (CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.X[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Y[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Z[cell.IndexRow - 1, cell.IndexCol - 1]);
-                    refferenceDjx[cell.IndexRow - 1, cell.IndexCol - 1] = CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.LU[cell.IndexRow - 1, cell.IndexCol - 1];
+                    cellX[cell.IndexRow - 1, cell.IndexCol - 1] = CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.X[cell.IndexRow - 1, cell.IndexCol - 1] / (CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.X[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Y[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Z[cell.IndexRow - 1, cell.IndexCol - 1]);
+                    cellY[cell.IndexRow - 1, cell.IndexCol - 1] = CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Y[cell.IndexRow - 1, cell.IndexCol - 1] / (CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.X[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Y[cell.IndexRow - 1, cell.IndexCol - 1] + CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.Z[cell.IndexRow - 1, cell.IndexCol - 1]);
+                    cellLuminance[cell.IndexRow - 1, cell.IndexCol - 1] = CommonObject.Instance.VideoWallInfo._wbs_SHM_Buff.result.LU[cell.IndexRow - 1, cell.IndexCol - 1];
                 }
             }
 
             // The measure fields hold only the last reference cell seen in the loop above. So
             // differences are shown only when exactly one cell is the reference. When none or
             // several are, a message popup is shown instead and no values are displayed.
-            if (refferencecount == 1)
+            if (referenceCount == 1)
             {
                 foreach (DisplayCell cell in CommonObject.Instance.CameraCalibrationView.Grid_VideoWall.Children)
                 {
-                    if (cell.IsRefferenced)
+                    if (cell.IsReferenced)
                     {
-                        double __measureNi = measureNi;
-                        double __measurerv = measurerv;
-                        double __measuredjx = measuredjx;
-
                         // Mode 1 shows the absolute values on the reference cell. Mode 2 shows the
                         // differences on every other assigned cell.
                         showMeasureResult(cell,
-                            __measureNi.ToString("F4"),
-                            __measurerv.ToString("F4"),
-                            __measuredjx.ToString("F4"),
+                            referenceX.ToString("F4"),
+                            referenceY.ToString("F4"),
+                            referenceLuminance.ToString("F4"),
                             1);
                     }
-                    else if (cell.IsAssigned && !(cell.IsRefferenced))
+                    else if (cell.IsAssigned && !(cell.IsReferenced))
                     {
                         // Each delta is this cell's value minus the reference cell's value. For
                         // example, x = 0.3200 against a reference of 0.3167 shows Δx : 0.0033.
-                        double diffNi = refferenceNi[cell.IndexRow - 1, cell.IndexCol - 1] - measureNi;
-                        double diffrv = refferencerv[cell.IndexRow - 1, cell.IndexCol - 1] - measurerv;
-                        double diffDjx = refferenceDjx[cell.IndexRow - 1, cell.IndexCol - 1] - measuredjx;
+                        double diffX = cellX[cell.IndexRow - 1, cell.IndexCol - 1] - referenceX;
+                        double diffY = cellY[cell.IndexRow - 1, cell.IndexCol - 1] - referenceY;
+                        double diffLuminance = cellLuminance[cell.IndexRow - 1, cell.IndexCol - 1] - referenceLuminance;
 
                         showMeasureResult(cell,
-                            diffNi.ToString("F4"),
-                            diffrv.ToString("F4"),
-                            diffDjx.ToString("F4"),
+                            diffX.ToString("F4"),
+                            diffY.ToString("F4"),
+                            diffLuminance.ToString("F4"),
                             2);
                     }
                 }
@@ -476,9 +472,9 @@ namespace SuperSign_WB.CalibrationView
                 _mainWindow.BackPanel.Visibility = System.Windows.Visibility.Visible;
 
                 DetailPopup popup = new DetailPopup();
-                popup.Title.Content = ((String)(FindResource("XAML_MSG_NORMAL"))).ToString();
-                popup.TextBlock.Text = ((String)(FindResource("XAML_CONTROLBOX_NOREFMEASURE_TXT"))).ToString();
-                popup.BtnOK.Content = ((String)(FindResource("XAML_MSGBOX_YES"))).ToString();
+                popup.Title.Content = (String)FindResource("XAML_MSG_NORMAL");
+                popup.TextBlock.Text = (String)FindResource("XAML_CONTROLBOX_NOREFMEASURE_TXT");
+                popup.BtnOK.Content = (String)FindResource("XAML_MSGBOX_YES");
                 popup.BtnOK.Margin = new System.Windows.Thickness(138, 106, 0, 0);
 
                 popup.BtnCancel.Visibility = Visibility.Hidden;
@@ -491,7 +487,7 @@ namespace SuperSign_WB.CalibrationView
             }
         }
 
-        private void showMeasureResult(DisplayCell cell, string Ni, string rv, string djx, int reffercheck)
+        private void showMeasureResult(DisplayCell cell, string x, string y, string luminance, int mode)
         {
             BrushConverter bc = new BrushConverter();
 
@@ -501,17 +497,17 @@ namespace SuperSign_WB.CalibrationView
 
             // Only 1 and 2 write text. Any other value recolours the labels but leaves whatever
             // ClearMeasure put there.
-            if (reffercheck == 1)
+            if (mode == 1)
             {
-                cell.Label_x.Content = "x : " + Ni;
-                cell.Label_y.Content = "y : " + rv;
-                cell.Label_Y.Content = "Y : " + djx;
+                cell.Label_x.Content = "x : " + x;
+                cell.Label_y.Content = "y : " + y;
+                cell.Label_Y.Content = "Y : " + luminance;
             }
-            else if (reffercheck == 2)
+            else if (mode == 2)
             {
-                cell.Label_x.Content = "Δx : " + Ni;
-                cell.Label_y.Content = "Δy : " + rv;
-                cell.Label_Y.Content = "ΔY : " + djx;
+                cell.Label_x.Content = "Δx : " + x;
+                cell.Label_y.Content = "Δy : " + y;
+                cell.Label_Y.Content = "ΔY : " + luminance;
             }
         }
 
@@ -542,10 +538,10 @@ namespace SuperSign_WB.CalibrationView
         private void Btn_Clear_Click(object sender, RoutedEventArgs e)
         {
             DetailPopup popup = new DetailPopup();
-            popup.Title.Content = ((String)(FindResource("XAML_MSG_NORMAL"))).ToString();
-            popup.TextBlock.Text = ((String)(FindResource("XAML_CONTROLBOX_INITMEASURE_TXT"))).ToString();
-            popup.BtnCancel.Content = ((String)(FindResource("XAML_MSGBOX_CANCEL"))).ToString();
-            popup.BtnOK.Content = ((String)(FindResource("XAML_MSGBOX_OK"))).ToString();
+            popup.Title.Content = (String)FindResource("XAML_MSG_NORMAL");
+            popup.TextBlock.Text = (String)FindResource("XAML_CONTROLBOX_INITMEASURE_TXT");
+            popup.BtnCancel.Content = (String)FindResource("XAML_MSGBOX_CANCEL");
+            popup.BtnOK.Content = (String)FindResource("XAML_MSGBOX_OK");
             popup.Owner = _mainWindow;
 
             _mainWindow.BackPanel.Visibility = System.Windows.Visibility.Visible;

@@ -95,7 +95,7 @@ namespace SuperSign_WB.PopupUI
             bool bLimit = false;
             // Limit of 1000 is checked per item, so a batch stops partway once the shared list
             // reaches it; items before that point stay added.
-            if(Volatile.Read(ref CommonObject.Instance.DeviceList).Count >= 1000)
+            if(Volatile.Read(ref CommonObject.Instance.DeviceList).Count >= CommonObject.Instance.MAX_DEVICE_COUNT)
             {
                 DetailPopup warningPopup = new DetailPopup();
                 warningPopup.Title.Content = (string)this.FindResource(PopupString.MESSAGE_BOX_TITLE_NOTIFY);   //  알림 

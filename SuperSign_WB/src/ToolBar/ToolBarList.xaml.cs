@@ -100,7 +100,7 @@ namespace SuperSign_WB.ToolBar
             // The pattern event is not sent unless at least one device is selected.
             if (CommonObject.Instance.SelectedDeviceList.Count < 1)
             {
-                Filefail_Popup(
+                Message_Popup(
                        "NotReady_Info",
                        "NotReady_Message",
                        "NotReady_Button");
@@ -123,7 +123,7 @@ namespace SuperSign_WB.ToolBar
         {
             if (CommonObject.Instance.SelectedDeviceList.Count < 1)
             {
-                Filefail_Popup(
+                Message_Popup(
                        "NotReady_Info",
                        "NotReady_Message",
                        "NotReady_Button");
@@ -148,7 +148,7 @@ namespace SuperSign_WB.ToolBar
             // produced.
             if (CommonObject.Instance.DeviceList.Count == 0)
             {
-                Filefail_Popup(
+                Message_Popup(
                        "CreateFail_Info",
                        "CreateFail_DeviceCount_Message",
                        "TableDataClose_Button");
@@ -171,7 +171,7 @@ namespace SuperSign_WB.ToolBar
                 // turned off.
                 if (saveDialog.DereferenceLinks == false)
                 {
-                    Filefail_Popup("FileSaveFail_Info",
+                    Message_Popup("FileSaveFail_Info",
                        "OverWriteMode_Message",
                         "TableDataClose_Button");
                     return;
@@ -180,7 +180,7 @@ namespace SuperSign_WB.ToolBar
                 // The chosen path must contain the expected format text, or nothing is written.
                 if (fileName.Contains((String)FindResource("FileFormat"))==false)
                 {
-                    Filefail_Popup("FileSaveFail_Info",
+                    Message_Popup("FileSaveFail_Info",
                         "WrongFastFileName_Message",
                         "TableDataClose_Button");
                     return;
@@ -531,7 +531,7 @@ namespace SuperSign_WB.ToolBar
             // The collision notice appears after a load that added the non-duplicate devices, so
             // skipped devices are reported and not silently dropped.
             if(duplicateCount > 0)
-                Filefail_Popup(
+                Message_Popup(
                           "FileDataAdjust_Info",
                           "FileMacaddressCollision_Message",
                          "TableDataClose_Button");
@@ -540,11 +540,11 @@ namespace SuperSign_WB.ToolBar
         /// 
         /// Duplicate check before adding a device
         /// 
-        public bool CheckedDuplication(String mac, String connetType)
+        public bool CheckedDuplication(String mac, String connectionType)
         {
             // Non-network devices are never treated as duplicates. For network devices a match
             // needs the same MAC on an existing device that is also a network device.
-            if (connetType.Equals(UICommonString.CONNECTION_TYPE_NETWORK) == false)
+            if (connectionType.Equals(UICommonString.CONNECTION_TYPE_NETWORK) == false)
             {
                 return true;
             }
@@ -593,7 +593,7 @@ namespace SuperSign_WB.ToolBar
         /// 
         /// Popup that notifies success or failure of work such as file saving or reading
         /// 
-        public void Filefail_Popup(String title, String content, String close)
+        public void Message_Popup(String title, String content, String close)
         {
             DetailPopup popup = new DetailPopup();
             popup.Title.Content = (String)FindResource(title);
@@ -656,7 +656,7 @@ namespace SuperSign_WB.ToolBar
             bool isAllowed = false;
             int totalCount = CommonObject.Instance.DeviceList.Count + addCount;
 
-            if (totalCount > 1000)
+            if (totalCount > CommonObject.Instance.MAX_DEVICE_COUNT)
             {
                 DetailPopup popup = new DetailPopup();
                 popup.Title.Content = (String)FindResource("MaximumDeviceListLimit_Info");

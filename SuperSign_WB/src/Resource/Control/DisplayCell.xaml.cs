@@ -36,7 +36,7 @@ namespace SuperSign_WB.Resource.Control
         // ADD-S 2015/07/23 #23
         public bool IsSelected { get; set; }
         public bool IsAssigned { get; set; }
-        public bool IsRefferenced { get; set; }
+        public bool IsReferenced { get; set; }
         public int IndexRow { get; set; }
         public int IndexCol { get; set; }
 
@@ -64,7 +64,7 @@ namespace SuperSign_WB.Resource.Control
 
             IsSelected = false;
             IsAssigned = false;
-            IsRefferenced = false;
+            IsReferenced = false;
             ConnectionType = string.Empty;
             ConnectionInfo = string.Empty;
             MacAddress = string.Empty;
@@ -129,7 +129,7 @@ namespace SuperSign_WB.Resource.Control
             Cell_Border.BorderBrush = (Brush)bc.ConvertFrom("#FFC1CACB");           
             Cell_Border.BorderThickness = borderWidth;
             IsSelected = false;
-            IsRefferenced = false;
+            IsReferenced = false;
             // An assigned cell keeps its assigned colour after deselection. Only a cell without a
             // device goes back to white.
             if (IsAssigned)
@@ -180,7 +180,7 @@ namespace SuperSign_WB.Resource.Control
             // A reference cell is also a selected cell, so code that counts selected cells
             // includes it.
             IsSelected = true;
-            IsRefferenced = true;
+            IsReferenced = true;
             Cell_Border.Background = (Brush)bc.ConvertFrom("#FFBC8F8F");
             this.Label_No.Foreground = (Brush)bc.ConvertFrom("#FFBC8F8F");
 
@@ -195,7 +195,7 @@ namespace SuperSign_WB.Resource.Control
         /// </summary>
         private void Cell_Grid_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (IsRefferenced) 
+            if (IsReferenced) 
             {
                 return;
             }
@@ -356,7 +356,7 @@ namespace SuperSign_WB.Resource.Control
             // SetReference left them until InitSelection runs.
             if (IsAssigned && IsSelected)
             {
-                IsRefferenced = false;
+                IsReferenced = false;
                 BrushConverter bc = new BrushConverter();
                 Cell_Border.Background = (Brush)bc.ConvertFrom("#FF8EADC8");
             }
@@ -374,7 +374,7 @@ namespace SuperSign_WB.Resource.Control
                 }
                 // ADD-E 2015/07/29
 
-                DisplayCellContextMenu ctxMenu = new DisplayCellContextMenu(this.IsRefferenced, this.Number);
+                DisplayCellContextMenu ctxMenu = new DisplayCellContextMenu(this.IsReferenced, this.Number);
 
                 // Windows Forms gives the cursor in screen pixels; they are turned into the
                 // device-independent units of the window position.
