@@ -124,7 +124,7 @@ namespace SuperSign_WB.CalibrationView
         {
             CommonObject.Instance.VideoWallInfo._wallInfo.row = Int32.Parse(Toolkit_Row.Text);
             CommonObject.Instance.VideoWallInfo._wallInfo.col = Int32.Parse(Toolkit_Column.Text);
-            CommonObject.Instance.VideoWallInfo.AsignedCount = 0;
+            CommonObject.Instance.VideoWallInfo.AssignedCount = 0;
 
             // Clear is only offered once the wall is larger than 1x1.
             if (CommonObject.Instance.VideoWallInfo._wallInfo.row > 1 || CommonObject.Instance.VideoWallInfo._wallInfo.col > 1)
@@ -144,8 +144,7 @@ namespace SuperSign_WB.CalibrationView
             {
                 if (cell.IsSelected)
                 {
-                    DeviceProperty result = null;
-                    result = Volatile.Read(ref CommonObject.Instance.DeviceList).Find(device => device.DeviceID == cell.DeviceID);
+                    DeviceProperty result = Volatile.Read(ref CommonObject.Instance.DeviceList).Find(device => device.DeviceID == cell.DeviceID);
                     if (result != null)
                     {
                         Volatile.Read(ref CommonObject.Instance.SelectedDeviceList).Add(result);
@@ -239,13 +238,13 @@ namespace SuperSign_WB.CalibrationView
             {
                 // A drag starts only after the pointer moves past the system drag threshold from
                 // the press point, so plain clicks still select rows.
-                if (Math.Abs(diff.X) > (double)SystemParameters.MinimumHorizontalDragDistance || Math.Abs(diff.Y) > (double)SystemParameters.MinimumVerticalDragDistance)
+                if (Math.Abs(diff.X) > SystemParameters.MinimumHorizontalDragDistance || Math.Abs(diff.Y) > SystemParameters.MinimumVerticalDragDistance)
                 {
                     // Get the dragged ListViewItem
                     ListView listView = sender as ListView;
                     // The event source may be a child element inside the row, so the search walks
                     // up the visual tree to find the item container.
-                    ListViewItem listViewItem = FindAnchestor<ListViewItem>((DependencyObject)e.OriginalSource);
+                    ListViewItem listViewItem = FindAncestor<ListViewItem>((DependencyObject)e.OriginalSource);
 
                     if (listViewItem != null)
                     {
@@ -264,7 +263,7 @@ namespace SuperSign_WB.CalibrationView
         /// Returns the element itself or its nearest visual ancestor of type T, or null when the
         /// root is reached without a match.
         /// </summary>
-        private static T FindAnchestor<T>(DependencyObject current) where T : DependencyObject
+        private static T FindAncestor<T>(DependencyObject current) where T : DependencyObject
         {
             do
             {
@@ -290,7 +289,7 @@ namespace SuperSign_WB.CalibrationView
             Thickness th;
 
             // All cells are reset before assigning, so repeated clicks start from an empty wall.
-            CommonObject.Instance.VideoWallInfo.AsignedCount = 0;
+            CommonObject.Instance.VideoWallInfo.AssignedCount = 0;
 
             foreach (DisplayCell cell in Grid_VideoWall.Children)
             {
@@ -322,7 +321,7 @@ namespace SuperSign_WB.CalibrationView
                         cell.Number = listitem.Number.ToString();
                         cell.DeviceID = listitem.DeviceID;
 
-                        CommonObject.Instance.VideoWallInfo.AsignedCount++;
+                        CommonObject.Instance.VideoWallInfo.AssignedCount++;
 
                         //툴팁 및 라벨 등록
                         cell.Tooltip_No.Text = (String)FindResource("XAML_CONTROLBOX_DEVICEID_TXT2") + listitem.Number.ToString();
@@ -572,7 +571,7 @@ namespace SuperSign_WB.CalibrationView
 
             CommonObject.Instance.VideoWallInfo._wallInfo.row = 0;
             CommonObject.Instance.VideoWallInfo._wallInfo.col = 0;
-            CommonObject.Instance.VideoWallInfo.AsignedCount = 0;
+            CommonObject.Instance.VideoWallInfo.AssignedCount = 0;
             Grid_VideoWall.Children.Clear();
             Toolkit_Row.Text = "1";
             Toolkit_Column.Text = "1";

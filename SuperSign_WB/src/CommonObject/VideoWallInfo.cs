@@ -21,7 +21,7 @@ namespace SuperSign_WB.CommonObject
         public const int IMAGE_HEIGHT = 400;
 
         public DisplayWallInfo _wallInfo = new DisplayWallInfo();
-        public int AsignedCount;
+        public int AssignedCount;
         public WBS_SHM_Buff _wbs_SHM_Buff = new WBS_SHM_Buff();
 
         /// <summary>

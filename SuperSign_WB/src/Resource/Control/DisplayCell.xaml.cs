@@ -274,7 +274,7 @@ namespace SuperSign_WB.Resource.Control
                
                 // Counted again from the cells, so a drop on an assigned cell or a move from another
                 // cell does not add one.
-                CommonObject.Instance.VideoWallInfo.AsignedCount = CommonObject.Instance.CameraCalibrationView.Grid_VideoWall.Children.OfType<DisplayCell>().Count(cell => cell.IsAssigned);
+                CommonObject.Instance.VideoWallInfo.AssignedCount = CommonObject.Instance.CameraCalibrationView.Grid_VideoWall.Children.OfType<DisplayCell>().Count(cell => cell.IsAssigned);
 
                 this.Label_No.Content = (string)this.FindResource("String_No") + droppedDevice.Number.ToString();
                 this.Tooltip_No.Text = (string)this.FindResource("String_No") + droppedDevice.Number.ToString();

@@ -19,7 +19,6 @@ namespace SuperSign_WB.Resource.Control
 
         public IPAddressControl()
         {
-            // Formatting a literal with no arguments returns it unchanged.
             this.defaultAddress = "192.168.1.53";
             this.InitializeComponent();
         }
@@ -28,10 +27,9 @@ namespace SuperSign_WB.Resource.Control
         /// Keeps only digits, caps the value at 255 and strips leading zeros, for example "a07"
         /// becomes "7" and "300" becomes "255".
         /// </summary>
-        private void NormalizeOctet(TextBox textBox)
+        private void NormalizeOctet(TextBox box)
         {
             char c;
-            TextBox box = textBox;
             StringBuilder builder = new StringBuilder();
             for (int i = 0; i < box.Text.Count<char>(); i++)
             {
