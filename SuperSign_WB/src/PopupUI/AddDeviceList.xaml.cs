@@ -30,7 +30,7 @@ namespace SuperSign_WB.PopupUI
             this.m_deviceProperties = new List<DeviceProperty>();
             // The main window is captured before InitializeComponent so Window_Closing can reach
             // its BackPanel.
-            this.m_MainWindow = (Application.Current.MainWindow as MainWindow);
+            this.m_MainWindow = Application.Current.MainWindow as MainWindow;
             this.InitializeComponent();
             this.InitView();
         }
@@ -92,7 +92,7 @@ namespace SuperSign_WB.PopupUI
         /// <returns></returns>
         private bool CheckAddFeature()
         {
-            bool bLimit = false;
+            bool isAllowed = false;
             // Limit of 1000 is checked per item, so a batch stops partway once the shared list
             // reaches it; items before that point stay added.
             if(Volatile.Read(ref CommonObject.Instance.DeviceList).Count >= CommonObject.Instance.MAX_DEVICE_COUNT)
@@ -116,9 +116,9 @@ namespace SuperSign_WB.PopupUI
             else
             {
                 // Returns true when adding is allowed, and false when the limit is reached.
-                bLimit = true;
+                isAllowed = true;
             }
-            return bLimit;
+            return isAllowed;
         }
 
         /// <summary>
@@ -133,47 +133,47 @@ namespace SuperSign_WB.PopupUI
             // properties and closes with DialogResult true.
             try
             {
-                foreach(AddDeviceListViewData data in (List_AddDevice.Items))
+                foreach(AddDeviceListViewData data in List_AddDevice.Items)
                 {
                     if(CheckAddFeature() != true)
                     {
                         break;
                     }
-                    var calibrationdata = new SensorDeviceListData();
+                    var sensorData = new SensorDeviceListData();
                     // Number is the count before this device is added, plus one, so with 5 devices
                     // the new entry gets 6. The sensor, camera, delete and DeviceNumber values all
                     // read the count before the Add below, so they agree.
-                    calibrationdata.Number = Volatile.Read(ref CommonObject.Instance.DeviceList).Count + 1;
-                    calibrationdata.ModelName = data.ModelName;
-                    calibrationdata.SetID = data.SetID;
-                    calibrationdata.DeviceID = data.DeviceID;
-                    calibrationdata.ConnectionType = data.ConnectionType;
-                    calibrationdata.ConnectionInfo = data.ConnectionInfo;
-                    calibrationdata.Tag = UIDefaultValue.DEFAULT_TAG;
-                    calibrationdata.MacAddress = data.MacAddress;
-                    CommonObject.Instance.SensorCalibrationView.List_DeviceListView.Items.Add(calibrationdata);
+                    sensorData.Number = Volatile.Read(ref CommonObject.Instance.DeviceList).Count + 1;
+                    sensorData.ModelName = data.ModelName;
+                    sensorData.SetID = data.SetID;
+                    sensorData.DeviceID = data.DeviceID;
+                    sensorData.ConnectionType = data.ConnectionType;
+                    sensorData.ConnectionInfo = data.ConnectionInfo;
+                    sensorData.Tag = UIDefaultValue.DEFAULT_TAG;
+                    sensorData.MacAddress = data.MacAddress;
+                    CommonObject.Instance.SensorCalibrationView.List_DeviceListView.Items.Add(sensorData);
                     // Clears the header checkbox after each sensor row is added.
                     CommonObject.Instance.SensorCalibrationView.checkHeader_sensor.IsChecked = false;
 
-                    var data2 = new CameraDeviceListData();
-                    data2.Number = Volatile.Read(ref CommonObject.Instance.DeviceList).Count + 1;
-                    data2.ModelName = data.ModelName;
-                    data2.ConnectionType = data.ConnectionType;
-                    data2.MacAddress = data.MacAddress;
-                    data2.ConnectionInfo = data.ConnectionInfo;
-                    data2.SetID = data.SetID;
-                    data2.DeviceID = data.DeviceID;
-                    CommonObject.Instance.CameraCalibrationView.List_CameraDeviceList.Items.Add(data2);
+                    var cameraData = new CameraDeviceListData();
+                    cameraData.Number = Volatile.Read(ref CommonObject.Instance.DeviceList).Count + 1;
+                    cameraData.ModelName = data.ModelName;
+                    cameraData.ConnectionType = data.ConnectionType;
+                    cameraData.MacAddress = data.MacAddress;
+                    cameraData.ConnectionInfo = data.ConnectionInfo;
+                    cameraData.SetID = data.SetID;
+                    cameraData.DeviceID = data.DeviceID;
+                    CommonObject.Instance.CameraCalibrationView.List_CameraDeviceList.Items.Add(cameraData);
 
-                    var DeleteData = new DeleteDeviceListViewData();
-                    DeleteData.Number = Volatile.Read(ref CommonObject.Instance.DeviceList).Count + 1;
-                    DeleteData.ModelName = data.ModelName;
-                    DeleteData.SetID = data.SetID;
-                    DeleteData.DeviceID = data.DeviceID;
-                    DeleteData.ConnectionType = data.ConnectionType;
-                    DeleteData.ConnectionInfo = data.ConnectionInfo;
-                    DeleteData.MacAddress = data.MacAddress;
-                    Volatile.Read(ref CommonObject.Instance.DeleteDeviceViewList).Add(DeleteData);
+                    var deleteData = new DeleteDeviceListViewData();
+                    deleteData.Number = Volatile.Read(ref CommonObject.Instance.DeviceList).Count + 1;
+                    deleteData.ModelName = data.ModelName;
+                    deleteData.SetID = data.SetID;
+                    deleteData.DeviceID = data.DeviceID;
+                    deleteData.ConnectionType = data.ConnectionType;
+                    deleteData.ConnectionInfo = data.ConnectionInfo;
+                    deleteData.MacAddress = data.MacAddress;
+                    Volatile.Read(ref CommonObject.Instance.DeleteDeviceViewList).Add(deleteData);
 
                     // m_deviceProperties is matched to the list rows by position: the n-th row
                     // uses the n-th property passed to SetDeviceProperty. If there are fewer
@@ -209,16 +209,10 @@ namespace SuperSign_WB.PopupUI
         /// <param name="e"></param>
         private void Btn_AddCancel_Click(object sender, RoutedEventArgs e)
         {
-            try
-            {
-            }
-            finally
-            {
-                // Cancel also sets DialogResult true, so the caller cannot tell cancel from done
-                // by that value alone.
-                DialogResult = true;
-                this.Close();
-            }
+            // Cancel also sets DialogResult true, so the caller cannot tell cancel from done by
+            // that value alone.
+            DialogResult = true;
+            this.Close();
         }
 
         /// <summary>

@@ -14,18 +14,18 @@ namespace SuperSign_WB.PopupUI
     /// </summary>
     public partial class SerialDevice : UserControl
     {
-        private MainWindow parentHandle;
+        private MainWindow mainWindow;
 
         private List<int> List_Set = new List<int>();
 
-        private static AddDeviceList childHandle;
+        private static AddDeviceList parentWndHandle;
 
         private string stringMessage = string.Format("");
 
 
         public SerialDevice()
         {
-            this.parentHandle = Application.Current.MainWindow as MainWindow;
+            this.mainWindow = Application.Current.MainWindow as MainWindow;
 
             this.InitializeComponent();
 
@@ -40,7 +40,7 @@ namespace SuperSign_WB.PopupUI
         {
             // The field is static, so every SerialDevice shares the last handle passed here, and
             // it must be set before the Add button is clicked.
-            childHandle = handle;
+            parentWndHandle = handle;
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace SuperSign_WB.PopupUI
         private void InitSerialComponent()
         {
             // SetID
-            for (int n = 1; n < 1001; n++)
+            for (int n = 1; n <= Instance.MAX_DEVICE_COUNT; n++)
             {
                 // Set numbers run from 1 to 1000 inclusive.
                 this.List_Set.Add(n);
@@ -59,8 +59,7 @@ namespace SuperSign_WB.PopupUI
             this.Cmb_SetID.SelectedIndex = 0;
 
             // COM Port
-            string[] portNames = null;
-            portNames = System.IO.Ports.SerialPort.GetPortNames();
+            string[] portNames = System.IO.Ports.SerialPort.GetPortNames();
             Array.Sort(portNames);
             // Every port name is offered in sorted order, the first selected. With no ports the Add
             // button stays disabled, so the click handler can assume a selected port.
@@ -155,30 +154,30 @@ namespace SuperSign_WB.PopupUI
                 popup.BtnCancel.Visibility = Visibility.Hidden;
                 popup.BtnOK.Content = (string)this.FindResource("");
                 popup.BtnOK.Margin = new Thickness(138, 106, 0, 0);
-                popup.Owner = this.parentHandle;
+                popup.Owner = this.mainWindow;
 
                 // The back panel stays visible while the modal warning is open.
-                childHandle.Scan_BackPanel.Visibility = Visibility.Visible;
+                parentWndHandle.Scan_BackPanel.Visibility = Visibility.Visible;
                 popup.ShowDialog();
 
                 // However the warning closes, the back panel is hidden and the add abandoned, so
                 // a device with missing values is never added.
-                childHandle.Scan_BackPanel.Visibility = Visibility.Hidden;
+                parentWndHandle.Scan_BackPanel.Visibility = Visibility.Hidden;
                 return;
             }
 
             // Both this number and the row number below are taken before the row is added at the
             // end, so they match. For example, with 3 rows both are 4. Adding the row earlier
             // would shift one of them.
-            property.DeviceNumber = childHandle.List_AddDevice.Items.Count + 1;
+            property.DeviceNumber = parentWndHandle.List_AddDevice.Items.Count + 1;
             // A GUID has 16 bytes, which gives a 24-character Base64 string ending in "==".
             property.DeviceID = Convert.ToBase64String(Guid.NewGuid().ToByteArray());
 
-            childHandle.SetDeviceProperty(property);
+            parentWndHandle.SetDeviceProperty(property);
             
             AddDeviceListViewData data = new AddDeviceListViewData();
 
-            data.Number = childHandle.List_AddDevice.Items.Count + 1;
+            data.Number = parentWndHandle.List_AddDevice.Items.Count + 1;
             data.ModelName = property.ModelName;
             data.ConnectionType = UICommonString.CONNECTION_TYPE_SERIAL;
             data.ConnectionInfo = property.SerialProperty.PortName;
@@ -186,9 +185,9 @@ namespace SuperSign_WB.PopupUI
             data.SetID = property.SetID;
             data.DeviceID = property.DeviceID;
 
-            childHandle.List_AddDevice.Items.Add(data);
+            parentWndHandle.List_AddDevice.Items.Add(data);
             // This scrolls to the row just added, which is always the last one.
-            childHandle.List_AddDevice.ScrollIntoView(childHandle.List_AddDevice.Items[childHandle.List_AddDevice.Items.Count - 1]);
+            parentWndHandle.List_AddDevice.ScrollIntoView(parentWndHandle.List_AddDevice.Items[parentWndHandle.List_AddDevice.Items.Count - 1]);
         }
     }
 }
