@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using Sensor = SELSALIO.Driver.IPlugIn.ISensor;
+using SELSALIO.Driver.IPlugIn;
 using SuperSign_WB.PopupUI;
 namespace SuperSign_WB.ControlPanel
 {
@@ -77,7 +77,7 @@ namespace SuperSign_WB.ControlPanel
                 return;
             }
 
-            Sensor sensor = Calibration.SensorCalibration.FindSensor(strSensorType, System.Threading.Volatile.Read(ref CommonObject.Instance.SensorList));
+            ISensor sensor = Calibration.SensorCalibration.FindSensor(strSensorType, System.Threading.Volatile.Read(ref CommonObject.Instance.SensorList));
 
             if (sensor == null)
             {

@@ -5,11 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using SELSALIO.Driver.IPlugIn;
 
-using LGDisplay = SELSALIO.Driver.IPlugIn.EventTarget;
-using EventType = SELSALIO.Driver.IPlugIn.EventCommandType;
-using Sensor = SELSALIO.Driver.IPlugIn.ISensor;
-
-
 namespace SuperSign_WB.ControlPanel
 {
     public partial class TabSensorMenu : UserControl
@@ -99,7 +94,7 @@ namespace SuperSign_WB.ControlPanel
                 // An empty list triggers a driver request for the sensors. The cast assumes the
                 // reply is a List of ISensor. Items are added here without checking the combo
                 // first.
-                Volatile.Write(ref CommonObject.Instance.SensorList, (List<Sensor>)CommonObject.Instance.DriverInterface.SendEvent(LGDisplay.Target_Sensor, EventType.CMD_GetValue, SensorControlCommand.GET_SENSOR_LIST, null, null));
+                Volatile.Write(ref CommonObject.Instance.SensorList, (List<ISensor>)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Sensor, EventCommandType.CMD_GetValue, SensorControlCommand.GET_SENSOR_LIST, null, null));
                 foreach (var sensor in CommonObject.Instance.SensorList)
                 {
                     string plugins = sensor.ToString();
@@ -156,7 +151,7 @@ namespace SuperSign_WB.ControlPanel
             {
                 // Same sensor fetch and fill as on the Measure tab, but it targets this panel's
                 // own combo box.
-                Volatile.Write(ref CommonObject.Instance.SensorList, (List<Sensor>)CommonObject.Instance.DriverInterface.SendEvent(LGDisplay.Target_Sensor, EventType.CMD_GetValue, SensorControlCommand.GET_SENSOR_LIST, null, null));
+                Volatile.Write(ref CommonObject.Instance.SensorList, (List<ISensor>)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Sensor, EventCommandType.CMD_GetValue, SensorControlCommand.GET_SENSOR_LIST, null, null));
                 foreach (var sensor in CommonObject.Instance.SensorList)
                 {
                     string plugins = sensor.ToString();
@@ -212,7 +207,7 @@ namespace SuperSign_WB.ControlPanel
             {
                 // The driver is queried again only when no sensors are cached yet. Otherwise each
                 // panel fills its combo from the shared list.
-                Volatile.Write(ref CommonObject.Instance.SensorList, (List<Sensor>)CommonObject.Instance.DriverInterface.SendEvent(LGDisplay.Target_Sensor, EventType.CMD_GetValue, SensorControlCommand.GET_SENSOR_LIST, null, null));
+                Volatile.Write(ref CommonObject.Instance.SensorList, (List<ISensor>)CommonObject.Instance.DriverInterface.SendEvent(EventTarget.Target_Sensor, EventCommandType.CMD_GetValue, SensorControlCommand.GET_SENSOR_LIST, null, null));
                 foreach (var sensor in CommonObject.Instance.SensorList)
                 {
                     string plugins = sensor.ToString();
