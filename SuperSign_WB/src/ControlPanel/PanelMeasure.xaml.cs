@@ -27,7 +27,7 @@ namespace SuperSign_WB.ControlPanel
         static public int numRGain = 0;
         static public int numGGain = 0;
         static public int numBGain = 0;
-        static public int numcolorTemperatue = 0;
+        static public int numColorTemperature = 0;
         static public float numLuminance = 0;
         static public float numCoordiX = 0;
         static public float numCoordiY = 0;
@@ -124,7 +124,7 @@ namespace SuperSign_WB.ControlPanel
             irColorTemp = Calibration.XYZtoCCTConvert.XYZtoCorColorTemp(fLumX, fLumY, fLumZ);
 
             Tbx_ColorTemperature.Text = irColorTemp.ToString();
-            numcolorTemperatue = irColorTemp;
+            numColorTemperature = irColorTemp;
             // Y from the sensor is shown as the luminance.
             Tbx_Luminance.Text = fLumY.ToString();
             numLuminance = fLumY;

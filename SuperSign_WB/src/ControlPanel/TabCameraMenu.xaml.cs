@@ -20,8 +20,6 @@ namespace SuperSign_WB.ControlPanel
             InitializeComponent();
 
             btnColorvalue.SetResourceReference(Control.ToolTipProperty, "PM_TabCameraAppMenu_btnColorvalue");
-
-            btnColorvalue.SetResourceReference(Control.ToolTipProperty, "PM_TabCameraAppMenu_btnColorvalue");
             btnCameraSetting.SetResourceReference(Control.ToolTipProperty, "PM_TabCameraAppMenu_btnCameraSetting");
             btnCalibrationMenu.SetResourceReference(Control.ToolTipProperty, "PM_TabCameraAppMenu_btnCalibrationMenu");
 
@@ -158,18 +156,18 @@ namespace SuperSign_WB.ControlPanel
 
         private void CalibrationMenuNotPopup()
         {
-            DetailPopup DetailAlarm = new DetailPopup();
-            DetailAlarm.Title.Content = this.FindResource("PM_TabCameraAppMenu_DialogCameraCalibrationMenu_Title") as string;
-            DetailAlarm.TextBlock.Text = this.FindResource("PM_TabCameraAppMenu_DialogCameraCalibrationMenu_Message") as string;
+            DetailPopup detailAlarm = new DetailPopup();
+            detailAlarm.Title.Content = this.FindResource("PM_TabCameraAppMenu_DialogCameraCalibrationMenu_Title") as string;
+            detailAlarm.TextBlock.Text = this.FindResource("PM_TabCameraAppMenu_DialogCameraCalibrationMenu_Message") as string;
             // The warning offers only an OK button.
-            DetailAlarm.BtnCancel.Visibility = Visibility.Hidden;
-            DetailAlarm.BtnOK.Content = this.FindResource("PM_TabCameraAppMenu_DialogCameraCalibrationMenu_OK") as string;
-            DetailAlarm.BtnOK.Margin = new Thickness(138, 106, 0, 0);
-            DetailAlarm.Owner = mainWindow;
+            detailAlarm.BtnCancel.Visibility = Visibility.Hidden;
+            detailAlarm.BtnOK.Content = this.FindResource("PM_TabCameraAppMenu_DialogCameraCalibrationMenu_OK") as string;
+            detailAlarm.BtnOK.Margin = new Thickness(138, 106, 0, 0);
+            detailAlarm.Owner = mainWindow;
             // BackPanel is shown behind the modal dialog; ShowDialog blocks until the dialog
             // closes.
             mainWindow.BackPanel.Visibility = Visibility.Visible;
-            switch (DetailAlarm.ShowDialog())
+            switch (detailAlarm.ShowDialog())
             {
                 case true:
                     // The popup also hides BackPanel itself however it closes.
