@@ -1717,7 +1717,7 @@ namespace SuperSign_WB.Calibration
         public static bool SetTargetRGGain(int rGain, int gGain, ISensor sensor, float targetXCoord, float targetYCoord, double GapX, double GapY)
         {
             float X, Y, Z, oldtargetxcoord, oldtargetycoord, gaptargetxcoord, gaptargetycoord;
-            int gapx, gapy, ttingx;
+            int gapx, gapy, gainSteps;
             int xgaincount = 0;
             // Tolerance of 0.0008, loosened to 0.0009 after ten rounds. After 21 rounds a final
             // check with 0.001 decides the result.
@@ -1740,21 +1740,21 @@ namespace SuperSign_WB.Calibration
                 if (Math.Abs(GapX) < 0.0001)
                 {
                     if (Math.Abs(gaptargetxcoord) < accur)
-                        ttingx = 0;
+                        gainSteps = 0;
                     else
-                        ttingx = 2;
+                        gainSteps = 2;
                 }
                 else
-                    ttingx = (int)((Math.Abs(gaptargetxcoord) / GapX) + 0.5);
+                    gainSteps = (int)((Math.Abs(gaptargetxcoord) / GapX) + 0.5);
                 if (Math.Abs(gaptargetxcoord) < accur)
                 { }
                 else
                 {
                     // x above the target lowers red, and x below raises it.
                     if (gapx == 1)
-                        rGain = rGain - ttingx;
+                        rGain = rGain - gainSteps;
                     else
-                        rGain = rGain + ttingx;
+                        rGain = rGain + gainSteps;
                 }
 
                 // Clamps to 0..254. Each clamp, on either channel, counts toward the abort check
@@ -1786,8 +1786,8 @@ namespace SuperSign_WB.Calibration
 
                 // Updates the chromaticity change per gain step from the move just made, so later
                 // steps adapt to the panel's response.
-                if (ttingx != 0)
-                    GapX = Math.Abs(oldtargetxcoord - X) / ttingx;
+                if (gainSteps != 0)
+                    GapX = Math.Abs(oldtargetxcoord - X) / gainSteps;
 
                 // Ygain Processing
                 oldtargetxcoord = X; oldtargetycoord = Y;
@@ -1803,21 +1803,21 @@ namespace SuperSign_WB.Calibration
                 if (Math.Abs(GapY) < 0.0001)
                 {
                     if (Math.Abs(gaptargetycoord) < accur)
-                        ttingx = 0;
+                        gainSteps = 0;
                     else
-                        ttingx = 2;
+                        gainSteps = 2;
                 }
                 else
-                    ttingx = (int)((Math.Abs(gaptargetycoord) / GapY) + 0.5);
+                    gainSteps = (int)((Math.Abs(gaptargetycoord) / GapY) + 0.5);
                 if (Math.Abs(gaptargetycoord) < accur)
                 { }
                 else
                 {
                     // y above the target lowers green.
                     if (gapy == 1)
-                        gGain = gGain - ttingx;
+                        gGain = gGain - gainSteps;
                     else
-                        gGain = gGain + ttingx;
+                        gGain = gGain + gainSteps;
                 }
 
                 if (gGain < 0)
@@ -1843,8 +1843,8 @@ namespace SuperSign_WB.Calibration
                 if (GetCurrentXYCoord(sensor, out X, out Y, out Ygain) == false)
                     return false;
 
-                if (ttingx != 0)
-                    GapY = Math.Abs(oldtargetycoord - Y) / ttingx;
+                if (gainSteps != 0)
+                    GapY = Math.Abs(oldtargetycoord - Y) / gainSteps;
 
                 if (Math.Abs(X - targetXCoord) < accur && Math.Abs(Y - targetYCoord) < accur)
                     return true;
@@ -1873,7 +1873,7 @@ namespace SuperSign_WB.Calibration
         {
             float X, Y, Z, oldtargetxcoord, oldtargetycoord, gaptargetxcoord, gaptargetycoord;
             int gapx, gapy;
-            int ttingx = 0;
+            int gainSteps = 0;
             int xgaincount = 0;
             double accur = 0.0008;
             int counter = 0;
@@ -1892,21 +1892,21 @@ namespace SuperSign_WB.Calibration
                 if (Math.Abs(GapY) < 0.0001)
                 {
                     if (Math.Abs(gaptargetycoord) < accur)
-                        ttingx = 0;
+                        gainSteps = 0;
                     else
-                        ttingx = 2;
+                        gainSteps = 2;
                 }
                 else
-                    ttingx = (int)((Math.Abs(gaptargetycoord) / GapY) + 0.5);
+                    gainSteps = (int)((Math.Abs(gaptargetycoord) / GapY) + 0.5);
                 if (Math.Abs(gaptargetycoord) < accur)
                 { }
                 else
                 {
                     // The sign is the opposite of the green case: y above the target raises blue.
                     if (gapy == 1)
-                        bGain = bGain + ttingx;
+                        bGain = bGain + gainSteps;
                     else
-                        bGain = bGain - ttingx;
+                        bGain = bGain - gainSteps;
                 }
 
                 if (bGain < 0)
@@ -1932,8 +1932,8 @@ namespace SuperSign_WB.Calibration
                 if (GetCurrentXYCoord(sensor, out X, out Y) == false)
                     return false;
 
-                if (ttingx != 0)
-                    GapY = Math.Abs(oldtargetycoord - Y) / ttingx;
+                if (gainSteps != 0)
+                    GapY = Math.Abs(oldtargetycoord - Y) / gainSteps;
 
                 // Xgain Processing
                 oldtargetxcoord = X; oldtargetycoord = Y;
@@ -1947,20 +1947,20 @@ namespace SuperSign_WB.Calibration
                 if (Math.Abs(GapX) < 0.0001)
                 {
                     if (Math.Abs(gaptargetxcoord) < accur)
-                        ttingx = 0;
+                        gainSteps = 0;
                     else
-                        ttingx = 2;
+                        gainSteps = 2;
                 }
                 else
-                    ttingx = (int)((Math.Abs(gaptargetxcoord) / GapX) + 0.5);
+                    gainSteps = (int)((Math.Abs(gaptargetxcoord) / GapX) + 0.5);
                 if (Math.Abs(gaptargetxcoord) < accur)
                 { }
                 else
                 {
                     if (gapx == 1)
-                        rGain = rGain - ttingx;
+                        rGain = rGain - gainSteps;
                     else
-                        rGain = rGain + ttingx;
+                        rGain = rGain + gainSteps;
                 }
 
                 if (rGain < 0)
@@ -1985,8 +1985,8 @@ namespace SuperSign_WB.Calibration
                 Thread.Sleep(250);
                 if (GetCurrentXYCoord(sensor, out X, out Y, out Ygain) == false)
                     return false;
-                if (ttingx != 0)
-                    GapX = Math.Abs(oldtargetxcoord - X) / ttingx;
+                if (gainSteps != 0)
+                    GapX = Math.Abs(oldtargetxcoord - X) / gainSteps;
                 if (Math.Abs(X - targetXCoord) < accur && Math.Abs(Y - targetYCoord) < accur)
                     return true;
 
@@ -2012,7 +2012,7 @@ namespace SuperSign_WB.Calibration
         {
             float X, Y, Z, oldtargetxcoord, oldtargetycoord, gaptargetxcoord, gaptargetycoord;
             int gapx, gapy;
-            int ttingx = 0;
+            int gainSteps = 0;
             int xgaincount = 0;
             double accur = 0.0008;
             // The incoming x step estimate is doubled, which halves the first blue step compared
@@ -2034,21 +2034,21 @@ namespace SuperSign_WB.Calibration
                 if (Math.Abs(GapX) < 0.0001)
                 {
                     if (Math.Abs(gaptargetxcoord) < accur)
-                        ttingx = 0;
+                        gainSteps = 0;
                     else
-                        ttingx = 2;
+                        gainSteps = 2;
                 }
                 else
-                    ttingx = (int)((Math.Abs(gaptargetxcoord) / GapX) + 0.5);
+                    gainSteps = (int)((Math.Abs(gaptargetxcoord) / GapX) + 0.5);
                 if (Math.Abs(gaptargetxcoord) < accur)
                 { }
                 else
                 {
                     // x above the target raises blue, and x below lowers it.
                     if (gapx == 1)
-                        bGain = bGain + ttingx;
+                        bGain = bGain + gainSteps;
                     else
-                        bGain = bGain - ttingx;
+                        bGain = bGain - gainSteps;
                 }
 
                 if (bGain < 0)
@@ -2074,8 +2074,8 @@ namespace SuperSign_WB.Calibration
                 if (GetCurrentXYCoord(sensor, out X, out Y) == false)
                     return false;
 
-                if (ttingx != 0)
-                    GapX = Math.Abs(oldtargetxcoord - X) / ttingx;
+                if (gainSteps != 0)
+                    GapX = Math.Abs(oldtargetxcoord - X) / gainSteps;
 
                 // Ygain Processing
                 oldtargetxcoord = X; oldtargetycoord = Y;
@@ -2089,20 +2089,20 @@ namespace SuperSign_WB.Calibration
                 if (Math.Abs(GapY) < 0.0001)
                 {
                     if (Math.Abs(gaptargetycoord) < accur)
-                        ttingx = 0;
+                        gainSteps = 0;
                     else
-                        ttingx = 2;
+                        gainSteps = 2;
                 }
                 else
-                    ttingx = (int)((Math.Abs(gaptargetycoord) / GapY) + 0.5);
+                    gainSteps = (int)((Math.Abs(gaptargetycoord) / GapY) + 0.5);
                 if (Math.Abs(gaptargetycoord) < accur)
                 { }
                 else
                 {
                     if (gapy == 1)
-                        gGain = gGain - ttingx;
+                        gGain = gGain - gainSteps;
                     else
-                        gGain = gGain + ttingx;
+                        gGain = gGain + gainSteps;
                 }
 
                 if (gGain < 0)
@@ -2127,8 +2127,8 @@ namespace SuperSign_WB.Calibration
                 Thread.Sleep(250);
                 if (GetCurrentXYCoord(sensor, out X, out Y, out Ygain) == false)
                     return false;
-                if (ttingx != 0)
-                    GapY = Math.Abs(oldtargetycoord - Y) / ttingx;
+                if (gainSteps != 0)
+                    GapY = Math.Abs(oldtargetycoord - Y) / gainSteps;
                 if (Math.Abs(X - targetXCoord) < accur && Math.Abs(Y - targetYCoord) < accur)
                     return true;
 

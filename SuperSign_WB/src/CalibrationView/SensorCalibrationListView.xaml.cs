@@ -40,11 +40,10 @@ namespace SuperSign_WB.CalibrationView
 
         private void comboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            string text = string.Empty;
             var cmb = sender as ComboBox;
             // SelectedItem is one of the ints from deviceSetIDList, so the text is its decimal
             // form, for example "12".
-            text = cmb.SelectedItem.ToString();
+            string text = cmb.SelectedItem.ToString();
             int index = this.List_DeviceListView.Items.IndexOf(cmb.DataContext);
             SetDeviceSetID(index, text);
         }
@@ -223,13 +222,13 @@ namespace SuperSign_WB.CalibrationView
         }
         private void textbox_tag_KeyDown(object sender, KeyEventArgs e)
         {
-            UIElement keyEventArgs = e.OriginalSource as UIElement;
+            UIElement source = e.OriginalSource as UIElement;
             if (e.Key == Key.Return)
             {
                 // Marks Enter as handled and moves focus to the next control below, so Enter steps
                 // down to the next tag box.
                 e.Handled = true;
-                keyEventArgs.MoveFocus(new TraversalRequest(FocusNavigationDirection.Down));
+                source.MoveFocus(new TraversalRequest(FocusNavigationDirection.Down));
             }
         }
     }

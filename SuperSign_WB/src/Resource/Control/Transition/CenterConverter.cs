@@ -12,7 +12,7 @@ namespace SuperSign_WB.Resource.Control.Transition
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // The value must be a boxed double; an int or null throws on unboxing.
-            return (((double) value) / 2.0);
+            return (double)value / 2.0;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
