@@ -68,137 +68,137 @@ namespace SELSALIO.Driver.CameraManager
         /// never sets the handle, so Request waits the full 30 seconds. With no camera service (no
         /// Initialize, or no camera type found) every request gets WBS_RETURN_CAMERA_ERROR.
         /// </summary>
-        private void Request_on_MD_Camera_Manager(CommonEventArgs o)
+        private void Request_on_MD_Camera_Manager(CommonEventArgs request)
         {
             if (m_cameraWbService == null)
             {
-                o.Result = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
-                o.WaitingHandle.Set();
+                request.Result = CameraManagerObject.WBS_RETURN_CAMERA_ERROR;
+                request.WaitingHandle.Set();
                 return;
             }
-            if (o.Feature == StringResources.YnfpDqU5w(120))
+            if (request.Feature == StringResources.YnfpDqU5w(120))
             {
-                o.Result = m_cameraWbService.WBS_OpenControl();
-                o.WaitingHandle.Set();
+                request.Result = m_cameraWbService.WBS_OpenControl();
+                request.WaitingHandle.Set();
             }
-            if (o.Feature == StringResources.YnfpDqU5w(132))
+            if (request.Feature == StringResources.YnfpDqU5w(132))
             {
-                o.Result = m_cameraWbService.WBS_CloseControl();
-                o.WaitingHandle.Set();
+                request.Result = m_cameraWbService.WBS_CloseControl();
+                request.WaitingHandle.Set();
             }
-            if (o.Feature == StringResources.YnfpDqU5w(146))
+            if (request.Feature == StringResources.YnfpDqU5w(146))
             {
-                o.Result = m_cameraWbService.WBS_OpenControl();
+                request.Result = m_cameraWbService.WBS_OpenControl();
                 // Result is unboxed as int, so each step must store a boxed int; zero means
                 // success.
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.Result = LiveViewControl(o);
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                request.Result = LiveViewControl(request);
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.WaitingHandle.Set();
+                request.WaitingHandle.Set();
             }
-            if (o.Feature == StringResources.YnfpDqU5w(166))
+            if (request.Feature == StringResources.YnfpDqU5w(166))
             {
-                o.Result = m_cameraWbService.WBS_OpenControl();
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                request.Result = m_cameraWbService.WBS_OpenControl();
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.Result = m_cameraWbService.WBS_CameraSetupControl();
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                request.Result = m_cameraWbService.WBS_CameraSetupControl();
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.WaitingHandle.Set();
+                request.WaitingHandle.Set();
             }
-            if (o.Feature == StringResources.YnfpDqU5w(192))
+            if (request.Feature == StringResources.YnfpDqU5w(192))
             {
-                o.Result = m_cameraWbService.WBS_OpenControl();
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                request.Result = m_cameraWbService.WBS_OpenControl();
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.Result = m_cameraWbService.WBS_DetectMonitorControl(o);
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                request.Result = m_cameraWbService.WBS_DetectMonitorControl(request);
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.WaitingHandle.Set();
+                request.WaitingHandle.Set();
             }
-            if (o.Feature == StringResources.YnfpDqU5w(222))
+            if (request.Feature == StringResources.YnfpDqU5w(222))
             {
-                o.Result = m_cameraWbService.WBS_OpenControl();
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                request.Result = m_cameraWbService.WBS_OpenControl();
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.Result = m_cameraWbService.WBS_DetectReflectControl();
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                request.Result = m_cameraWbService.WBS_DetectReflectControl();
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.WaitingHandle.Set();
+                request.WaitingHandle.Set();
             }
-            if (o.Feature == StringResources.YnfpDqU5w(252))
+            if (request.Feature == StringResources.YnfpDqU5w(252))
             {
-                o.Result = m_cameraWbService.WBS_OpenControl();
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                request.Result = m_cameraWbService.WBS_OpenControl();
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.Result = m_cameraWbService.WBS_MeasureControl(o);
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                request.Result = m_cameraWbService.WBS_MeasureControl(request);
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.WaitingHandle.Set();
+                request.WaitingHandle.Set();
             }
-            if (o.Feature == StringResources.YnfpDqU5w(270))
+            if (request.Feature == StringResources.YnfpDqU5w(270))
             {
-                o.Result = m_cameraWbService.WBS_OpenControl();
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                request.Result = m_cameraWbService.WBS_OpenControl();
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.Result = m_cameraWbService.WBS_DetectMonitorMultiControl(o);
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                request.Result = m_cameraWbService.WBS_DetectMonitorMultiControl(request);
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.WaitingHandle.Set();
+                request.WaitingHandle.Set();
             }
-            if(o.Feature == StringResources.YnfpDqU5w(310))
+            if(request.Feature == StringResources.YnfpDqU5w(310))
             {
-                o.Result = m_cameraWbService.WBS_OpenControl();
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                request.Result = m_cameraWbService.WBS_OpenControl();
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.Result = m_cameraWbService.WBS_DetectReflectAdaptiveControl(o);
-                if ((int)o.Result != CameraManagerObject.WBS_RETURN_OK)
+                request.Result = m_cameraWbService.WBS_DetectReflectAdaptiveControl(request);
+                if ((int)request.Result != CameraManagerObject.WBS_RETURN_OK)
                 {
-                    o.WaitingHandle.Set();
+                    request.WaitingHandle.Set();
                     return;
                 }
-                o.WaitingHandle.Set();
+                request.WaitingHandle.Set();
             }
         }
 
@@ -206,10 +206,10 @@ namespace SELSALIO.Driver.CameraManager
         /// The start command sends 1 to the native live view and starts the shared-memory poller.
         /// Any other command sends 0 and asks the poller to stop.
         /// </summary>
-        private int LiveViewControl(CommonEventArgs o)
+        private int LiveViewControl(CommonEventArgs request)
         {
             int ret = 0;
-            if(o.Command == StringResources.YnfpDqU5w(356))
+            if(request.Command == StringResources.YnfpDqU5w(356))
             {
                 ret = m_cameraWbService.WBS_LiveViewControl(1);
                 // The poller is started or stopped whatever code the native call returned.
