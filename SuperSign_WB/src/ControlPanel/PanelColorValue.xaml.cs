@@ -228,7 +228,7 @@ namespace SuperSign_WB.ControlPanel
             add = 0;
             b = 0;
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, ScR = 1, ScG = 1, ScB = 1 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
             string outR_Gain, outG_Gain, outB_Gain;
             if (!ReadRGBGain(out outR_Gain, out outG_Gain, out outB_Gain))
             {
@@ -545,7 +545,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnRed_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 255, G = 0, B = 0 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 4;
             circle_y = 0;
@@ -555,7 +555,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnRed1_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 255, G = 0, B = 64 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 4;
             circle_y = 0;
@@ -565,7 +565,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnRed2_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 255, G = 0, B = 128 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 4;
             circle_y = 0;
@@ -575,7 +575,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnRed3_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 255, G = 0, B = 192 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
             circle_x = 4;
             circle_y = 0;
             circle_rowcount = 3;
@@ -584,7 +584,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnRed4_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 255, G = 0, B = 255 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 4;
             circle_y = 0;
@@ -595,7 +595,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue8_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 192, G = 0, B = 255 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 3;
             circle_y = 0;
@@ -604,7 +604,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue7_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 128, G = 0, B = 255 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 2;
             circle_y = 0;
@@ -613,7 +613,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue6_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 64, G = 0, B = 255 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
             
             circle_x = 1;
             circle_y = 0;
@@ -622,7 +622,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue5_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 0, G = 0, B = 255 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 0;
             circle_y = 0;
@@ -631,7 +631,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue4_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 0, G = 64, B = 255 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 0;
             circle_y = 1;
@@ -640,7 +640,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue3_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 0, G = 128, B = 255 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 0;
             circle_y = 2;
@@ -649,7 +649,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue2_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 0, G = 192, B = 255 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 0;
             circle_y = 3;
@@ -658,7 +658,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue1_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 0, G = 255, B = 255 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 0;
             circle_y = 4;
@@ -667,7 +667,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue0_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 0, G = 255, B = 192 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 0;
             circle_y = 4;
@@ -677,7 +677,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 0, G = 255, B = 128 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 0;
             circle_y = 4;
@@ -687,7 +687,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue1_2_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 0, G = 255, B = 64 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 0;
             circle_y = 4;
@@ -697,7 +697,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue3_3_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 0, G = 255, B = 0 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 0;
             circle_y = 4;
@@ -707,7 +707,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue2_2_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 64, G = 255, B = 0 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 1;
             circle_y = 4;
@@ -717,7 +717,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue5_5_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 128, G = 255, B = 0 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 2;
             circle_y = 4;
@@ -727,7 +727,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue6_6_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 192, G = 255, B = 0 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 3;
             circle_y = 4;
@@ -741,7 +741,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue10_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 255, G = 255, B = 0 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 4;
             circle_y = 4;
@@ -751,7 +751,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue11_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 255, G =192, B = 0 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 4;
             circle_y = 3;
@@ -761,7 +761,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue12_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 255, G = 128, B = 0 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 4;
             circle_y = 2;
@@ -771,7 +771,7 @@ namespace SuperSign_WB.ControlPanel
         private void btnBlue13_Click(object sender, RoutedEventArgs e)
         {
             SolidColorBrush sb = new SolidColorBrush(new Color() { ScA = 1, R = 255, G = 64, B = 0 });
-            Img_Choosen_Color.Fill = sb;
+            Img_Chosen_Color.Fill = sb;
 
             circle_x = 4;
             circle_y = 1;

@@ -112,7 +112,7 @@ namespace SuperSign_WB.PopupUI
             // entry, this is always "0".
             property.SerialProperty.Parity = this.Cmb_Parity.SelectedIndex.ToString();
             // int.Parse throws FormatException if the text is empty or not an integer.
-            property.TimeOut = int.Parse(this.Tookit_TimeOut.Text);
+            property.TimeOut = int.Parse(this.Toolkit_TimeOut.Text);
             property.SetID = this.Cmb_SetID.SelectedItem.ToString();
             property.Tag = UIDefaultValue.DEFAULT_TAG;
 
