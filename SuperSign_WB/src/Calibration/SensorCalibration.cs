@@ -17,7 +17,8 @@ namespace SuperSign_WB.Calibration
     {
         /// <summary>
         /// Target x chromaticity values, indexed by targetindex in MakeTargetXYCoord. This table
-        /// and targetYCoords are read at the same index, so they must keep the same length and order.
+        /// and targetYCoords are read at the same index, so they must keep the same length and
+        /// order.
         /// </summary>
         private static double[] targetXCoords = new double[] { 0.4519, 0.4442, 0.4369, 0.43, 0.4234,
                                             0.4171, 0.411, 0.4053, 0.3999, 0.3946,
@@ -47,8 +48,8 @@ namespace SuperSign_WB.Calibration
                                             0.2631, 0.2629, 0.2627, 0.2625, 0.2624,
                                             0.2622, 0.262, 0.2618};
         /// <summary>
-        /// Target y chromaticity values, paired by index with targetXCoords. Adding or removing an entry in
-        /// one table without the other shifts every later target pair.
+        /// Target y chromaticity values, paired by index with targetXCoords. Adding or removing an
+        /// entry in one table without the other shifts every later target pair.
         /// </summary>
         private static double[] targetYCoords = new double[] { 0.4086, 0.4064, 0.4041, 0.4016, 0.399,
                                             0.3963, 0.3935, 0.3907, 0.3879, 0.3851,

@@ -12,8 +12,8 @@ namespace SuperSign_WB.CommonObject
     public static class Instance
     {
         /// <summary>
-        /// Most devices the list holds, and the upper bound for Set ID choices: the list view offers
-        /// the values 1 to this number.
+        /// Most devices the list holds, and the upper bound for Set ID choices: the list view
+        /// offers the values 1 to this number.
         /// </summary>
         public const int MAX_DEVICE_COUNT = 1000;
 
